@@ -1,0 +1,12 @@
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations.Workflow.Migrations
+{
+    [DbContext(typeof(WorkflowContext))]
+    [Migration("20260330122926_addColumn_IsTermsAndConditionsRead_Table_ResignationRequest")]
+    public partial class addColumn_IsTermsAndConditionsRead_Table_ResignationRequest : Migration
+    {
+    }
+}

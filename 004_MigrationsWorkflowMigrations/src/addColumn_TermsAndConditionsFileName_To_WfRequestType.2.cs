@@ -1,0 +1,12 @@
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations.Workflow.Migrations
+{
+    public partial class addColumn_TermsAndConditionsFileName_To_WfRequestType : Migration
+    {
+    }
+}
