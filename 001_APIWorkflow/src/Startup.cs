@@ -1,0 +1,45 @@
+using API.Workflow.Filters;
+using DAL.Workflow.ApplicationContext;
+using Hangfire;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using System;
+
+namespace API.Workflow
+{
+    public class Startup
+    {
+        public Startup(IConfiguration configuration)
+        {
+            Configuration = configuration;
+            AppConfiguration.Configuration = configuration;
+            AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+        }
+
+        public IConfiguration Configuration { get; }
+
+        public void ConfigureServices(IServiceCollection services)
+        {
+            services.AddControllers();
+            services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly);
+            services.AddHangfire(config => config.UseInMemoryStorage());
+            services.AddHangfireServer();
+        }
+
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env)
+        {
+            UpdateDataBaseWithFile.Update();
+            UpdateDataBaseWithFile.CopyEmpPicture();
+
+            app.UseRouting();
+            app.UseHangfireDashboard("/hangfire", new DashboardOptions
+            {
+                Authorization = new[] { new HangFireAuthorizationFilter() }
+            });
+            app.UseEndpoints(endpoints => endpoints.MapControllers());
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Microsoft.Extensions.Configuration;
+using System;
+
+namespace DAL.Workflow.ApplicationContext
+{
+    /// <summary>
+    /// The program's settings: appsettings.json beside the program and environment variables, or
+    /// the host's configuration once Startup hands it over.
+    /// </summary>
+    public class AppConfiguration
+    {
+        public static IConfiguration Configuration { get; set; } = new ConfigurationBuilder()
+            .SetBasePath(AppContext.BaseDirectory)
+            .AddJsonFile("appsettings.json", true)
+            .AddEnvironmentVariables()
+            .Build();
+
+        public string sqlConnectionString => Configuration["sqlConnectionString"];
+        /// <summary>SqlServer (default) or PostgreSQL.</summary>
+        public static string DatabaseProvider => Configuration["DatabaseProvider"] ?? "SqlServer";
+        public static bool IsPostgreSql => string.Equals(DatabaseProvider, "PostgreSQL", StringComparison.OrdinalIgnoreCase);
+        public static bool CreateDatabaseSchema => Configuration.GetValue<bool>("CreateDatabaseSchema");
+        public static string SqlScriptFolderPath => Configuration["SqlScriptFolderPath"];
+        public static string ErpPhysicalPath => Configuration["ErpPhysicalPath"];
+    }
+}
