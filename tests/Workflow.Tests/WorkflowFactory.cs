@@ -1,0 +1,37 @@
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Npgsql;
+using System.Collections.Generic;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Workflow.Tests
+{
+    /// <summary>The real program on the PostgreSQL stand-in, with extra settings for one test.</summary>
+    public class WorkflowFactory : WebApplicationFactory<API.Workflow.Program>
+    {
+        public const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=workflow;Username=workflow;Password=workflow;Search Path=dbo";
+        private readonly Dictionary<string, string> _settings;
+
+        public WorkflowFactory(Dictionary<string, string> settings = null)
+        {
+            _settings = settings ?? new Dictionary<string, string>();
+        }
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseEnvironment("PostgreSQL");
+            builder.ConfigureAppConfiguration(config => config.AddInMemoryCollection(_settings));
+        }
+
+        public static object Scalar(string sql)
+        {
+            using var connection = new NpgsqlConnection(ConnectionString);
+            connection.Open();
+            using var command = new NpgsqlCommand(sql, connection);
+            return command.ExecuteScalar();
+        }
+    }
+}
