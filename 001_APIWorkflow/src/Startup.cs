@@ -23,6 +23,7 @@ namespace API.Workflow
 
         public void ConfigureServices(IServiceCollection services)
         {
+            services.AddDbContext<WorkflowContext>(options => options.UseWorkflowDatabase(new AppConfiguration().sqlConnectionString));
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());
@@ -31,6 +32,11 @@ namespace API.Workflow
 
         public void Configure(IApplicationBuilder app, IWebHostEnvironment env)
         {
+            if (AppConfiguration.CreateDatabaseSchema)
+            {
+                using var scope = app.ApplicationServices.CreateScope();
+                scope.ServiceProvider.GetRequiredService<WorkflowContext>().Database.EnsureCreated();
+            }
             UpdateDataBaseWithFile.Update();
             UpdateDataBaseWithFile.CopyEmpPicture();
 

@@ -28,11 +28,11 @@ namespace Workflow.Tests
             File.WriteAllText(folder + "rows-10.txt", "INSERT INTO update_test VALUES (1);\nGO\nINSERT INTO update_test VALUES (2);");
             var settings = new Dictionary<string, string> { ["SqlScriptFolderPath"] = folder };
 
-            using (var factory = new WorkflowFactory(settings)) factory.CreateClient();
+            using (var factory = WorkflowFactory.With(settings)) factory.CreateClient();
             Assert.Equal(2L, WorkflowFactory.Scalar("SELECT count(*) FROM update_test"));
             Assert.Equal("2,10", WorkflowFactory.Scalar("SELECT string_agg(ConfigurationNo::text, ',' ORDER BY ConfigurationNo) FROM ConfigurationUpdates"));
 
-            using (var factory = new WorkflowFactory(settings)) factory.CreateClient();
+            using (var factory = WorkflowFactory.With(settings)) factory.CreateClient();
             Assert.Equal(2L, WorkflowFactory.Scalar("SELECT count(*) FROM update_test"));
         }
 
@@ -50,7 +50,7 @@ namespace Workflow.Tests
             }
             File.WriteAllText(images + "16/1.png", "kept");
 
-            using (var factory = new WorkflowFactory(new Dictionary<string, string> { ["ErpPhysicalPath"] = erp })) factory.CreateClient();
+            using (var factory = WorkflowFactory.With(new Dictionary<string, string> { ["ErpPhysicalPath"] = erp })) factory.CreateClient();
 
             foreach (var folder in new[] { "15", guid })
             {

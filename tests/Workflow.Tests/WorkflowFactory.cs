@@ -13,12 +13,21 @@ namespace Workflow.Tests
     public class WorkflowFactory : WebApplicationFactory<API.Workflow.Program>
     {
         public const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=workflow;Username=workflow;Password=workflow;Search Path=dbo";
-        private readonly Dictionary<string, string> _settings;
+        private Dictionary<string, string> _settings = new Dictionary<string, string>();
 
-        public WorkflowFactory(Dictionary<string, string> settings = null)
+        private static bool _schemaReset;
+
+        public WorkflowFactory()
         {
-            _settings = settings ?? new Dictionary<string, string>();
+            if (!_schemaReset)
+            {
+                // The first program of a run creates the schema anew from the current model.
+                Scalar("DROP SCHEMA IF EXISTS dbo CASCADE; CREATE SCHEMA dbo");
+                _schemaReset = true;
+            }
         }
+
+        public static WorkflowFactory With(Dictionary<string, string> settings) => new WorkflowFactory { _settings = settings };
 
         protected override void ConfigureWebHost(IWebHostBuilder builder)
         {

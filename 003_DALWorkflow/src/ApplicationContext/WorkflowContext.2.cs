@@ -293,8 +293,9 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<HelpdeskRequest> HelpdeskRequests { get; set; }
         /// <summary>
         /// EF Core calls this once for each context instance, before its first query or save. There
-        /// is no IsConfigured check, so the branch SQL Server connection applies even when options
-        /// come in through a constructor. A different provider registered that way would clash with
+        /// is no IsConfigured check, so the branch connection (SQL Server, or the PostgreSQL stand-in
+        /// that the DatabaseProvider setting picks) applies even when options come in through a
+        /// constructor. A different provider registered that way would clash with
         /// this one instead of replacing it.
         /// </summary>
         protected override void OnConfiguring(Microsoft.EntityFrameworkCore.DbContextOptionsBuilder optionsBuilder)
@@ -304,6 +305,9 @@ namespace DAL.Workflow.ApplicationContext
             // The connection string is read from ConnectionManager each time a context is
             // configured. A new instance picks up whatever value it holds at that moment, while a
             // context already in use keeps the connection it opened.
+            if (AppConfiguration.IsPostgreSql)
+                optionsBuilder.UseWorkflowDatabase(ConnectionManager.BranchConnectionString);
+            else
             optionsBuilder.UseSqlServer(
                 ConnectionManager.BranchConnectionString
                 , o => {

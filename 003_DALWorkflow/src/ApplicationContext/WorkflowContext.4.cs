@@ -85,8 +85,8 @@ namespace DAL.Workflow.ApplicationContext
                 Setting = new AppConfiguration();
                 OpsBuilder = new DbContextOptionsBuilder<WorkflowContext>();
                 // Configuration changes after startup are not seen, because the options are fixed
-                // here.
-                OpsBuilder.UseSqlServer(Setting.sqlConnectionString);
+                // here. The DatabaseProvider setting picks SQL Server or the PostgreSQL stand-in.
+                OpsBuilder.UseWorkflowDatabase(Setting.sqlConnectionString);
                 DbOptions = OpsBuilder.Options;
             }
             public DbContextOptionsBuilder<WorkflowContext> OpsBuilder { get; set; }

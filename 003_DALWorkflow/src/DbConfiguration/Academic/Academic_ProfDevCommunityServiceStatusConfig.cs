@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.Academic;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.Academic
+{
+    public class Academic_ProfDevCommunityServiceStatusConfig : IEntityTypeConfiguration<Academic_ProfDevCommunityServiceStatus>
+    {
+        public void Configure(EntityTypeBuilder<Academic_ProfDevCommunityServiceStatus> builder)
+        {
+            builder.HasKey(e => e.ProfDevCommunityServiceStatusCode);
+
+            builder.ToTable("AcademicProfessionalDevelopmentCommunityServiceStatuses", "dbo");
+        }
+    }
+}

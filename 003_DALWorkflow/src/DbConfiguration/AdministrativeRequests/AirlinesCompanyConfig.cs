@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
+{
+    public class AirlinesCompanyConfig : IEntityTypeConfiguration<AirlinesCompany>
+    {
+        public void Configure(EntityTypeBuilder<AirlinesCompany> builder)
+        {
+            builder.HasKey(e => e.AirlinesCompanyCode);
+
+            builder.ToTable("AirlinesCompany", "dbo");
+        }
+    }
+}

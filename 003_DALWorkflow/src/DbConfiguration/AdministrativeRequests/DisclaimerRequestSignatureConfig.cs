@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
+{
+    public class DisclaimerRequestSignatureConfig : IEntityTypeConfiguration<DisclaimerRequestSignature>
+    {
+        public void Configure(EntityTypeBuilder<DisclaimerRequestSignature> builder)
+        {
+            builder.HasKey(e => e.DisclaimerRequestSignatureCode);
+
+            builder.ToTable("DisclaimerRequestSignatures", "dbo");
+        }
+    }
+}

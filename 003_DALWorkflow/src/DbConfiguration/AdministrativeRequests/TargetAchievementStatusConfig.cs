@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
+{
+    public class TargetAchievementStatusConfig : IEntityTypeConfiguration<TargetAchievementStatus>
+    {
+        public void Configure(EntityTypeBuilder<TargetAchievementStatus> builder)
+        {
+            builder.HasKey(e => e.TargetAchievementStatusCode);
+
+            builder.ToTable("TargetAchievementStatus", "dbo");
+        }
+    }
+}

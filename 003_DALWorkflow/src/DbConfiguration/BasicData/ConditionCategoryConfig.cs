@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class ConditionCategoryConfig : IEntityTypeConfiguration<ConditionCategory>
+    {
+        public void Configure(EntityTypeBuilder<ConditionCategory> builder)
+        {
+            builder.HasKey(e => e.ConditionCategoryCode);
+
+            builder.ToTable("ConditionCategories", "dbo");
+        }
+    }
+}

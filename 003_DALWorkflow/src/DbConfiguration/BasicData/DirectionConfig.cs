@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class DirectionConfig : IEntityTypeConfiguration<Direction>
+    {
+        public void Configure(EntityTypeBuilder<Direction> builder)
+        {
+            builder.HasKey(e => e.DirectionCode);
+
+            builder.ToTable("Directions", "dbo");
+        }
+    }
+}

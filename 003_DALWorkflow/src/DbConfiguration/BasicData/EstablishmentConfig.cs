@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class EstablishmentConfig : IEntityTypeConfiguration<Establishment>
+    {
+        public void Configure(EntityTypeBuilder<Establishment> builder)
+        {
+            builder.HasKey(e => e.EstablishmentCode);
+
+            builder.ToTable("Establishments", "dbo");
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class PenaltiesListConfig : IEntityTypeConfiguration<PenaltiesList>
+    {
+        public void Configure(EntityTypeBuilder<PenaltiesList> builder)
+        {
+            builder.HasKey(e => e.PenaltyCode);
+
+            builder.ToTable("PenaltiesList", "dbo");
+        }
+    }
+}

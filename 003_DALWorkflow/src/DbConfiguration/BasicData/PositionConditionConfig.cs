@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class PositionConditionConfig : IEntityTypeConfiguration<PositionCondition>
+    {
+        public void Configure(EntityTypeBuilder<PositionCondition> builder)
+        {
+            builder.HasKey(e => e.PositionConditionCode);
+
+            builder.ToTable("PositionConditions", "dbo");
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class ScholarshipTypeConfig : IEntityTypeConfiguration<ScholarshipType>
+    {
+        public void Configure(EntityTypeBuilder<ScholarshipType> builder)
+        {
+            builder.HasKey(e => e.ScholarshipTypeCode);
+
+            builder.ToTable("ScholarshipTypes", "dbo");
+        }
+    }
+}

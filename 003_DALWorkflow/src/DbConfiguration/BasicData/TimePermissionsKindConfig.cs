@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class TimePermissionsKindConfig : IEntityTypeConfiguration<TimePermissionsKind>
+    {
+        public void Configure(EntityTypeBuilder<TimePermissionsKind> builder)
+        {
+            builder.HasKey(e => e.ComeLateOrOutEarly);
+
+            builder.ToTable("TimePermissionsKinds", "dbo");
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.BasicData
+{
+    public class TypeResidencyFeeConfig : IEntityTypeConfiguration<TypeResidencyFee>
+    {
+        public void Configure(EntityTypeBuilder<TypeResidencyFee> builder)
+        {
+            builder.HasKey(e => e.TypeResidencyFeeCode);
+
+            builder.ToTable("TypeResidencyFees", "dbo");
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration
+{
+    public class EmpDelegationDetailConfig : IEntityTypeConfiguration<EmpDelegationDetail>
+    {
+        public void Configure(EntityTypeBuilder<EmpDelegationDetail> builder)
+        {
+            builder.HasKey(e => e.EmpDelegationDetailCode);
+
+            builder.ToTable("EmpDelegationDetails", "dbo");
+        }
+    }
+}

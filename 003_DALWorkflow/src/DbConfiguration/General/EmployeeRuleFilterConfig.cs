@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.General;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.General
+{
+    public class EmployeeRuleFilterConfig : IEntityTypeConfiguration<EmployeeRuleFilter>
+    {
+        public void Configure(EntityTypeBuilder<EmployeeRuleFilter> builder)
+        {
+            builder.HasKey(e => e.EmployeeRuleFilterId);
+
+            builder.ToTable("EmployeeRuleFilter", "dbo");
+        }
+    }
+}

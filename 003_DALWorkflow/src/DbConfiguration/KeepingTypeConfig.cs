@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.RecruitRequests;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration
+{
+    public class KeepingTypeConfig : IEntityTypeConfiguration<WF_KeepingTypes>
+    {
+        public void Configure(EntityTypeBuilder<WF_KeepingTypes> builder)
+        {
+            builder.HasKey(e => e.KeepingTypeCode);
+
+            builder.ToTable("WfKeepingTypes", "dbo");
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration
+{
+    public class NotificationUserConfig : IEntityTypeConfiguration<NotificationUser>
+    {
+        public void Configure(EntityTypeBuilder<NotificationUser> builder)
+        {
+            builder.HasKey(e => e.NotificationUserCode);
+
+            builder.ToTable("NotificationUser", "dbo");
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities.TrainingCoursesRequests;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.RecruitRequests
+{
+    public class TrainingCourseRequestConfig : IEntityTypeConfiguration<TrainingCourseRequest>
+    {
+        public void Configure(EntityTypeBuilder<TrainingCourseRequest> builder)
+        {
+            builder.HasKey(e => e.TrainingCourseRequestCode);
+
+            builder.ToTable("TrainingCourseRequests", "dbo");
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using DAL.Workflow.Entities.RecruitRequests;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration.RecruitRequests
+{
+    public class TransferRequestConfig : IEntityTypeConfiguration<TransferRequest>
+    {
+        public void Configure(EntityTypeBuilder<TransferRequest> builder)
+        {
+            builder.HasKey(e => e.MasterRequestCode);
+            // The row shares the code of its master request, so the key is never generated here.
+            builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
+
+            builder.ToTable("WF_TransferRequest", "dbo");
+        }
+    }
+}

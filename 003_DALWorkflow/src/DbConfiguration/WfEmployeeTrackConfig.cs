@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration
+{
+    public class WfEmployeeTrackConfig : IEntityTypeConfiguration<WfEmployeeTrack>
+    {
+        public void Configure(EntityTypeBuilder<WfEmployeeTrack> builder)
+        {
+            builder.HasKey(e => e.EmployeeTrackId);
+
+            builder.ToTable("WfEmployeeTracks", "dbo");
+        }
+    }
+}

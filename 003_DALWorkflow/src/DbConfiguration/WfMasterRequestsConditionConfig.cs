@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration
+{
+    public class WfMasterRequestsConditionConfig : IEntityTypeConfiguration<WfMasterRequestsCondition>
+    {
+        public void Configure(EntityTypeBuilder<WfMasterRequestsCondition> builder)
+        {
+            builder.HasKey(e => e.MasterRequestConditionCode);
+
+            builder.ToTable("WfMasterRequestsConditions", "dbo");
+        }
+    }
+}

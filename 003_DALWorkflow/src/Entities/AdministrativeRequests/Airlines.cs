@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class Airlines
+    {
+        public int AirlineCode { get; set; }
+    }
+}

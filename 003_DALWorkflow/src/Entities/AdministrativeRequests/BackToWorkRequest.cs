@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class BackToWorkRequest
+    {
+        public int BackToWorkRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class ChangeSectionDepartRequest
+    {
+        public int ChangeSectionDepartRequestCode { get; set; }
+    }
+}

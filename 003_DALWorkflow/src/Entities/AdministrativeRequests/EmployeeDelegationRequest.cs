@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class EmployeeDelegationRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

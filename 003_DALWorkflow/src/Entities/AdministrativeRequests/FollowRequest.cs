@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class FollowRequest
+    {
+        public int FollowRequestCode { get; set; }
+    }
+}

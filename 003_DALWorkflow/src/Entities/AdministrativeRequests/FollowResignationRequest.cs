@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class FollowResignationRequest
+    {
+        public int FollowResignationRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class GeneralRequestType
+    {
+        public int GeneralRequestTypeCode { get; set; }
+    }
+}

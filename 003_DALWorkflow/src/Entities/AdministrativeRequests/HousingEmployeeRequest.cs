@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class HousingEmployeeRequest
+    {
+        public int HousingEmployeeRequestCode { get; set; }
+    }
+}

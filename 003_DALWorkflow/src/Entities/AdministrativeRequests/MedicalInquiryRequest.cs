@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class MedicalInquiryRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class MedicalInsuranceRequestFamilyMember
+    {
+        public int MedicalInsuranceRequestFamilyMemberCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class MedicalInsuranceRequestStatus
+    {
+        public int MedicalInsuranceRequestStatusCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class NewSectionDepartRequest
+    {
+        public int NewSectionDepartRequestCode { get; set; }
+    }
+}

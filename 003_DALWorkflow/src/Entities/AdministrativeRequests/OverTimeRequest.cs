@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class OverTimeRequest
+    {
+        public long OverTimeRequestId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class OverTimeRequestFinalSignature
+    {
+        public long OverTimeRequestFinalSignatureId { get; set; }
+    }
+}

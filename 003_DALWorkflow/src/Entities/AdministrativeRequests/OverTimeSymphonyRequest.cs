@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class OverTimeSymphonyRequest
+    {
+        public long OverTimeRequestId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class PenaltyRequest
+    {
+        public long PenaltyRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class PenaltyRequestSignature
+    {
+        public long PenaltyRequestSignatureCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class PrintBusinessCardRequest
+    {
+        public int PrintBusinessCardRequestCode { get; set; }
+    }
+}

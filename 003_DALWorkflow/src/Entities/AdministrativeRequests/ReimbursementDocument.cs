@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class ReimbursementDocument
+    {
+        public int ReimbursementDocumentCode { get; set; }
+    }
+}

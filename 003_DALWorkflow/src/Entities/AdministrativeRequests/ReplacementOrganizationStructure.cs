@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class ReplacementOrganizationStructure
+    {
+        public int ReplacementOrganizationStructureCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class ScholarshipRequest
+    {
+        public int ScholarshipRequestCode { get; set; }
+    }
+}

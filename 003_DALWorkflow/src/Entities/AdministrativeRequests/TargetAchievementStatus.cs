@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class TargetAchievementStatus
+    {
+        public int TargetAchievementStatusCode { get; set; }
+    }
+}

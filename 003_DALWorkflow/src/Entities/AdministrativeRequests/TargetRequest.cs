@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class TargetRequest
+    {
+        public int TargetRequestCode { get; set; }
+    }
+}

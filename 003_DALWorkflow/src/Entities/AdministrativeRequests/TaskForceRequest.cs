@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class TaskForceRequest
+    {
+        public int TaskForceRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class VehiclesRequest
+    {
+        public int VehiclesRequestCode { get; set; }
+    }
+}

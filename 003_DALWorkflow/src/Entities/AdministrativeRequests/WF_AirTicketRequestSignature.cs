@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class WF_AirTicketRequestSignature
+    {
+        public int AirTicketRequestSignatureCode { get; set; }
+    }
+}

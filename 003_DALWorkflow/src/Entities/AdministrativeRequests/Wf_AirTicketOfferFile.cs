@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class Wf_AirTicketOfferFile
+    {
+        public int AirTicketOfferFileCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AttendanceRequests
+{
+    public class CompensationRequestFinalDayRestSignature
+    {
+        public long CompensationRequestFinalDayRestSignatureId { get; set; }
+    }
+}

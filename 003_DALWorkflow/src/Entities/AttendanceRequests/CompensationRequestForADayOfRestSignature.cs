@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AttendanceRequests
+{
+    public class CompensationRequestForADayOfRestSignature
+    {
+        public long CompensationRequestForADayOfRestSignatureId { get; set; }
+    }
+}

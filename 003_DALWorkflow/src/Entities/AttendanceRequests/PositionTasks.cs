@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AttendanceRequests
+{
+    public class PositionTasks
+    {
+        public int PositionTasksCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.AttendanceRequests
+{
+    public class Wf_ChangeDayoffRequest
+    {
+        public long ChangeDayoffRequestId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class AirTicketForEveryYear
+    {
+        public int AirTicketForEveryYearCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class BonusType
+    {
+        public int BonusTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class CompensationAllowanceLevels
+    {
+        public int CompensationAllowanceLevelCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class DisclaimerCondition
+    {
+        public int DisclaimerConditionCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class EmployeeGrades
+    {
+        public int EmployeeGradeCode { get; set; }
+    }
+}

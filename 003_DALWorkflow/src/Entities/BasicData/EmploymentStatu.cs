@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class EmploymentStatu
+    {
+        public int EmploymentStatusCode { get; set; }
+    }
+}

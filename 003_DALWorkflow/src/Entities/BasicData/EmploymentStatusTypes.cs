@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class EmploymentStatusTypes
+    {
+        public int EmploymentStatusTypeCode { get; set; }
+    }
+}

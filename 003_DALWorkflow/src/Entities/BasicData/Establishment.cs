@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class Establishment
+    {
+        public int EstablishmentCode { get; set; }
+    }
+}

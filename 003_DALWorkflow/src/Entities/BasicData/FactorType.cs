@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class FactorType
+    {
+        public int FactorTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class FinancialPaymentType
+    {
+        public int FinancialPaymentTypeCode { get; set; }
+    }
+}

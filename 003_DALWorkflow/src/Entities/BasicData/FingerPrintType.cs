@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class FingerPrintType
+    {
+        public int FingerPrintTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class HealthCard
+    {
+        public int HealthCardCode { get; set; }
+    }
+}

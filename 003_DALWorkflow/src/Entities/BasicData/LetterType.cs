@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class LetterType
+    {
+        public int letterTypeCode { get; set; }
+    }
+}

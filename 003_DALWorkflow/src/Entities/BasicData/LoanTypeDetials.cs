@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class LoanTypeDetials
+    {
+        public int LoanTypeDetialsCode { get; set; }
+    }
+}

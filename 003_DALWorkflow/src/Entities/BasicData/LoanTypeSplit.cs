@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class LoanTypeSplit
+    {
+        public int LoanTypeSplitCode { get; set; }
+    }
+}

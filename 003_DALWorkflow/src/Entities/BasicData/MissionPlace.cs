@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class MissionPlace
+    {
+        public int MissionPlaceCode { get; set; }
+    }
+}

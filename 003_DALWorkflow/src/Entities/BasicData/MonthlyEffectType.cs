@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class MonthlyEffectType
+    {
+        public int MonthlyEffectTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class Nationality
+    {
+        public short NationalityCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class OverTimeEventType
+    {
+        public int OverTimeEventTypeCode { get; set; }
+    }
+}

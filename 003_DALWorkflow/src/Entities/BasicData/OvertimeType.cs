@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class OvertimeType
+    {
+        public int OvertimeTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class ProjectContract
+    {
+        public int ProjectContractCode { get; set; }
+    }
+}

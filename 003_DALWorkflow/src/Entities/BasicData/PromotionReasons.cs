@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class PromotionReasons
+    {
+        public int PromotionReasonCode { get; set; }
+    }
+}

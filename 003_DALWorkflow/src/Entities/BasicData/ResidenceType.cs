@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class ResidenceType
+    {
+        public int ResidenceTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class SecurityUserSection
+    {
+        public int SecurityUserSectionCode { get; set; }
+    }
+}

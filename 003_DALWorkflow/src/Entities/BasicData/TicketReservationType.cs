@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class TicketReservationType
+    {
+        public int TicketReservationTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class TicketType
+    {
+        public int TicketTypeCode { get; set; }
+    }
+}

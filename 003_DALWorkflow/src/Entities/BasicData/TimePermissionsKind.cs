@@ -1,0 +1,10 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    /// <summary>
+    /// Permission requests find their kind by ComeLateOrOutEarly, which is its key.
+    /// </summary>
+    public class TimePermissionsKind
+    {
+        public int ComeLateOrOutEarly { get; set; }
+    }
+}

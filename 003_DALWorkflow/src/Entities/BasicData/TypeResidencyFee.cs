@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class TypeResidencyFee
+    {
+        public int TypeResidencyFeeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class WFSendEmailSetup
+    {
+        public int SendEmailSetupCode { get; set; }
+    }
+}

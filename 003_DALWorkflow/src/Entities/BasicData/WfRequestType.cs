@@ -1,0 +1,11 @@
+namespace DAL.Workflow.Entities.BasicData
+{
+    /// <summary>
+    /// Not in DAL.Workflow.Entities: HelpdeskRequestAppService imports it and also uses an enum
+    /// named WfRequestType (WfRequestType.HelpDesk).
+    /// </summary>
+    public class WfRequestType
+    {
+        public int RequestTypeId { get; set; }
+    }
+}

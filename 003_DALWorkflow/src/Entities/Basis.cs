@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Basis
+    {
+        public int BandCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Contract
+    {
+        public int ContractCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class CostCenter
+    {
+        public string CostCenterCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Country
+    {
+        public int CountryCode { get; set; }
+    }
+}

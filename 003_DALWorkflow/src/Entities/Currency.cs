@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Currency
+    {
+        public byte CurrencyCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Department
+    {
+        public string DepartmentCode { get; set; }
+    }
+}

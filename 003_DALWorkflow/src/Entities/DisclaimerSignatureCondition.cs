@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class DisclaimerSignatureCondition
+    {
+        public int DisclaimerSignatureConditionCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Division
+    {
+        public string DivisionCode { get; set; }
+    }
+}

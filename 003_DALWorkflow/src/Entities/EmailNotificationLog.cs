@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class EmailNotificationLog
+    {
+        public int EmailNotificationLogCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class EmpDelegation
+    {
+        public int EmpDelegationCode { get; set; }
+    }
+}

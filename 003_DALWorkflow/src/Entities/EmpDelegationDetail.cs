@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class EmpDelegationDetail
+    {
+        public int EmpDelegationDetailCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class EmpDelegationSection
+    {
+        public int EmpDelegationSectionCode { get; set; }
+    }
+}

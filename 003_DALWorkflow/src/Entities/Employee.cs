@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Employee
+    {
+        public int EmployeeCode { get; set; }
+    }
+}

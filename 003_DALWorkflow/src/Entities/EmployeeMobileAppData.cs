@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class EmployeeMobileAppData
+    {
+        public int EmployeeMobileAppDataCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class EmployeesExtend
+    {
+        public int EmployeeExtendCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class BonusesRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class CurrenciesRate
+    {
+        public int CurrenciesRateCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class FinancialPaymentHrRequestDetail
+    {
+        public int FinancialPaymentHrRequestDetailCode { get; set; }
+    }
+}

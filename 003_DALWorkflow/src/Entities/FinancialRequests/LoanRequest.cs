@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class LoanRequest
+    {
+        public long LoanRequestId { get; set; }
+    }
+}

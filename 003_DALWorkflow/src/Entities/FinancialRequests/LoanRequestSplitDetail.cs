@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class LoanRequestSplitDetail
+    {
+        public int LoanRequestSplitDetailCode { get; set; }
+    }
+}

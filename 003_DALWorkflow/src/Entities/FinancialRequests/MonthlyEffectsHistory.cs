@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class MonthlyEffectsHistory
+    {
+        public int MonthlyEffectsHistoryCode { get; set; }
+    }
+}

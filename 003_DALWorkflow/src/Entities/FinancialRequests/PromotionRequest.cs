@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class PromotionRequest
+    {
+        public int PromotionRequestCode { get; set; }
+    }
+}

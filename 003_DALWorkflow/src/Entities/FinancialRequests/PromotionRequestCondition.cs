@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class PromotionRequestCondition
+    {
+        public int PromotionRequestConditionCode { get; set; }
+    }
+}

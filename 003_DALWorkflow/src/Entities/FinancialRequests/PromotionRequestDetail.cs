@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class PromotionRequestDetail
+    {
+        public int PromotionRequestDetailCode { get; set; }
+    }
+}

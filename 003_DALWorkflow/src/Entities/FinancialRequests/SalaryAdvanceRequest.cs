@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class SalaryAdvanceRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

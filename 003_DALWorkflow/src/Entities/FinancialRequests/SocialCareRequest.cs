@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class SocialCareRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.FinancialRequests
+{
+    public class TimeSheetRequestDetail
+    {
+        public int TimeSheetRequestDetailCode { get; set; }
+    }
+}

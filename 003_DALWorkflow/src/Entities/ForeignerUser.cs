@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class ForeignerUser
+    {
+        public int ForeignerUserCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class CircularsDecisionEmployee
+    {
+        public int CircularsDecisionEmployeeCode { get; set; }
+    }
+}

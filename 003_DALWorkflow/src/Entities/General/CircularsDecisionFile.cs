@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class CircularsDecisionFile
+    {
+        public int CircularsDecisionFileCode { get; set; }
+    }
+}

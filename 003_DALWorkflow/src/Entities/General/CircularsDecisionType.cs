@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class CircularsDecisionType
+    {
+        public int CircularsDecisionTypeCode { get; set; }
+    }
+}

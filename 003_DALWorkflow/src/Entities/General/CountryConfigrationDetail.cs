@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class CountryConfigrationDetail
+    {
+        public int CountryConfigrationDetailCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class EmployeeRuleFilter
+    {
+        public int EmployeeRuleFilterId { get; set; }
+    }
+}

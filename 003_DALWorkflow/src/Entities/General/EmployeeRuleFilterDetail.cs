@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class EmployeeRuleFilterDetail
+    {
+        public int EmployeeRuleFilterDetailId { get; set; }
+    }
+}

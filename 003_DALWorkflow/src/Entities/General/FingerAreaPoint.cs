@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class FingerAreaPoint
+    {
+        public int FingerAreaPointCode { get; set; }
+    }
+}

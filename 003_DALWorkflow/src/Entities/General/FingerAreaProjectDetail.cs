@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class FingerAreaProjectDetail
+    {
+        public int FingerAreaProjectDetailCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class NewEmployeesRequestStatus
+    {
+        public int NewEmployeesRequestStatusCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class Task
+    {
+        public int TaskCode { get; set; }
+    }
+}

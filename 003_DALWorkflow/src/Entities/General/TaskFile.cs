@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.General
+{
+    public class TaskFile
+    {
+        public int TaskFileCode { get; set; }
+    }
+}

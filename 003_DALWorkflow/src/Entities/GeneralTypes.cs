@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class GeneralTypes
+    {
+        public byte GeneralTypeCode { get; set; }
+    }
+}

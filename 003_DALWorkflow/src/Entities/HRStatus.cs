@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class HRStatus
+    {
+        public int HRStatusCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class HealthCertificateType
+    {
+        public int HealthCertificateTypeCode { get; set; }
+    }
+}

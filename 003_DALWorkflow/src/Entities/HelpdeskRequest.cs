@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class HelpdeskRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

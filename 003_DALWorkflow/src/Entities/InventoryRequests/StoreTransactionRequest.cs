@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.InventoryRequests
+{
+    public class StoreTransactionRequest
+    {
+        public int StoreTransactionRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.InventoryRequests
+{
+    public class StoreTransactionRequestsDetails
+    {
+        public int StoreTransactionRequestsDetailCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Location
+    {
+        public byte LocationCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class MasterRequestsSignatureFile
+    {
+        public int MasterRequestSignatureFileCode { get; set; }
+    }
+}

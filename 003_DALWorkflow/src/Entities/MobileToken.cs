@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class MobileToken
+    {
+        public int MobileTokenCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class NewHireOnboardingChecklist
+    {
+        public int NewHireOnboardingChecklistCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class NewHireOnboardingChecklistFile
+    {
+        public int NewHireOnboardingChecklistFileCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Notification
+    {
+        public int NotificationCode { get; set; }
+    }
+}

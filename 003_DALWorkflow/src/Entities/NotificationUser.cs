@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class NotificationUser
+    {
+        public int NotificationUserCode { get; set; }
+    }
+}

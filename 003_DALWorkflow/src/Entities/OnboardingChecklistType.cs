@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class OnboardingChecklistType
+    {
+        public int OnboardingChecklistTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Position
+    {
+        public string PositionCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Projects
+    {
+        public int ProjectCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.PurchasesRequests
+{
+    public class ConslidatedPurchasesRequest
+    {
+        public int ConslidatedPurchasesRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class RecruitJob
+    {
+        public int RecruitJobCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.RecruitRequests
+{
+    public class JobOfferRequest
+    {
+        public int JobOfferRequestCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities.RecruitRequests
+{
+    public class RenewContractRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

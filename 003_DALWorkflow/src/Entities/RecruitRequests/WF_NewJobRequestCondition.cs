@@ -1,0 +1,8 @@
+namespace DAL.Workflow.Entities.RecruitRequests
+{
+    public class WF_NewJobRequestCondition
+    {
+        public int MasterRequestCode { get; set; }
+        public int ConditionCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class RequestsFile
+    {
+        public int RequestsFileCode { get; set; }
+    }
+}

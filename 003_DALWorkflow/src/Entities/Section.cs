@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class Section
+    {
+        public string SectionCode { get; set; }
+    }
+}

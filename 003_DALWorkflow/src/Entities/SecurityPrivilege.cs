@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class SecurityPrivilege
+    {
+        public int SecurityPrivilegeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class SecurityUser
+    {
+        public int SecurityUserCode { get; set; }
+    }
+}

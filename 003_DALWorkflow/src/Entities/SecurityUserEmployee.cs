@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class SecurityUserEmployee
+    {
+        public int SecurityUserEmployeeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class SubContractGroup
+    {
+        public int SubContractGroupCode { get; set; }
+    }
+}

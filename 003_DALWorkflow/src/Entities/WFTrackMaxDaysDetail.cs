@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WFTrackMaxDaysDetail
+    {
+        public int TrackMaxDaysDetailCode { get; set; }
+    }
+}

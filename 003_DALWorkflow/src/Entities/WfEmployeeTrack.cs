@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfEmployeeTrack
+    {
+        public int EmployeeTrackId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfMasterRequest
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

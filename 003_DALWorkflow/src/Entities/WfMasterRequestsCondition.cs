@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfMasterRequestsCondition
+    {
+        public int MasterRequestConditionCode { get; set; }
+    }
+}

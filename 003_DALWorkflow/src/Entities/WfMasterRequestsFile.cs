@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfMasterRequestsFile
+    {
+        public int MasterRequestFileCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfMasterRequestsSignature
+    {
+        public int MasterRequestSignatureCode { get; set; }
+    }
+}

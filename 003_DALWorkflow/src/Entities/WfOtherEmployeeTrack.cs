@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfOtherEmployeeTrack
+    {
+        public int OtherEmployeeTrackCode { get; set; }
+    }
+}

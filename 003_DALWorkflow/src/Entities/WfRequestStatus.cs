@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfRequestStatus
+    {
+        public byte RequestStatusCode { get; set; }
+    }
+}

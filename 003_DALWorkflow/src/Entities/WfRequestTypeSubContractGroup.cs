@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfRequestTypeSubContractGroup
+    {
+        public int RequestTypeSubContractGroupCode { get; set; }
+    }
+}

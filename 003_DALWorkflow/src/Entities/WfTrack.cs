@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfTrack
+    {
+        public int TrackId { get; set; }
+    }
+}

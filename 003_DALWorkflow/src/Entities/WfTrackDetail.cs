@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfTrackDetail
+    {
+        public int TrackDetailCode { get; set; }
+    }
+}

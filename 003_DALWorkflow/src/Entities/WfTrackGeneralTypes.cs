@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfTrackGeneralTypes
+    {
+        public int TrackGeneralTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfTrackLevel
+    {
+        public int TrackLevelCode { get; set; }
+    }
+}

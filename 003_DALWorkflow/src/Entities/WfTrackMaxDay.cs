@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfTrackMaxDay
+    {
+        public int TrackMaxDayCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfTrackNationalities
+    {
+        public int TrackNationalityCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfUserTrackNotification
+    {
+        public int UserTrackNotificationCode { get; set; }
+    }
+}

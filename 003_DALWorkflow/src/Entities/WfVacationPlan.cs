@@ -1,0 +1,7 @@
+namespace DAL.Workflow.Entities
+{
+    public class WfVacationPlan
+    {
+        public int VacationPlanCode { get; set; }
+    }
+}
