@@ -1,4 +1,5 @@
 using API.Workflow.Filters;
+using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using Hangfire;
 using Microsoft.AspNetCore.Builder;
@@ -24,6 +25,7 @@ namespace API.Workflow
         public void ConfigureServices(IServiceCollection services)
         {
             services.AddDbContext<WorkflowContext>(options => options.UseWorkflowDatabase(new AppConfiguration().sqlConnectionString));
+            services.AddScoped<IUnitOfWork, UnitOfWork>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

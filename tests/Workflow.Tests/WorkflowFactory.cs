@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Npgsql;
+using System;
 using System.Collections.Generic;
 using Xunit;
 
@@ -12,7 +13,8 @@ namespace Workflow.Tests
     /// <summary>The real program on the PostgreSQL stand-in, with extra settings for one test.</summary>
     public class WorkflowFactory : WebApplicationFactory<API.Workflow.Program>
     {
-        public const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=workflow;Username=workflow;Password=workflow;Search Path=dbo";
+        public static readonly string ConnectionString = Environment.GetEnvironmentVariable("sqlConnectionString")
+            ?? "Host=127.0.0.1;Port=5432;Database=workflow;Username=workflow;Password=workflow;Search Path=dbo";
         private Dictionary<string, string> _settings = new Dictionary<string, string>();
 
         private static bool _schemaReset;
