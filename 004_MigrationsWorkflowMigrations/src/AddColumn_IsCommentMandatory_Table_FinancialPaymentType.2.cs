@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations.Workflow.Migrations
 {
-    [DbContext(typeof(WorkflowContext))]
-    [Migration("20260405093126_AddColumn_IsCommentMandatory_Table_FinancialPaymentType")]
     public partial class AddColumn_IsCommentMandatory_Table_FinancialPaymentType : Migration
     {
     }

@@ -6,8 +6,6 @@ using DAL.Workflow.ApplicationContext;
 
 namespace Migrations.Workflow.Migrations
 {
-    [DbContext(typeof(WorkflowContext))]
-    [Migration("20260329095536_ModifyHelpdeskRequestAddCustomerCommentColumn")]
     public partial class ModifyHelpdeskRequestAddCustomerCommentColumn : Migration
     {
        

@@ -10,6 +10,14 @@ namespace Migrations.Workflow.Migrations
 
     public partial class ReAddFingerPrintTypeDepartmentsTable : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            AddFingerPrintTypeDepartmentsTable.CreateFingerPrintTypeDepartments(migrationBuilder);
+        }
 
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropTable(name: "FingerPrintTypeDepartments", schema: "dbo");
+        }
     }
 }

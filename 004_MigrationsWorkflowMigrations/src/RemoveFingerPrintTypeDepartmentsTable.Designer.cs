@@ -10,5 +10,14 @@ namespace Migrations.Workflow.Migrations
     [Migration("20260408111006_RemoveFingerPrintTypeDepartmentsTable")]
     public partial class RemoveFingerPrintTypeDepartmentsTable : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropTable(name: "FingerPrintTypeDepartments", schema: "dbo");
+        }
+
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            AddFingerPrintTypeDepartmentsTable.CreateFingerPrintTypeDepartments(migrationBuilder);
+        }
     }
 }

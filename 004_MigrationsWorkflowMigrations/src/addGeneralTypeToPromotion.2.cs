@@ -8,8 +8,6 @@ using DAL.Workflow.ApplicationContext;
 
 namespace Migrations.Workflow.Migrations
 {
-    [DbContext(typeof(WorkflowContext))]
-    [Migration("20260329101303_addGeneralTypeToPromotion")]
     public partial class addGeneralTypeToPromotion : Migration
     {
     }

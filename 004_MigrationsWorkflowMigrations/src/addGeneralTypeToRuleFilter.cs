@@ -7,8 +7,6 @@ using DAL.Workflow.ApplicationContext;
 
 namespace Migrations.Workflow.Migrations
 {
-    [DbContext(typeof(WorkflowContext))]
-    [Migration("20260405095952_addGeneralTypeToRuleFilter")]
     public partial class addGeneralTypeToRuleFilter : Migration
     {
         

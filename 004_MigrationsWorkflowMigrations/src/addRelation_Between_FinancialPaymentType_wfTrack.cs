@@ -4,8 +4,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations.Workflow.Migrations
 {
-    [DbContext(typeof(WorkflowContext))]
-    [Migration("20260406133036_addRelation_ Between_FinancialPaymentType_wfTrack")]
     public partial class addRelation_Between_FinancialPaymentType_wfTrack : Migration
     {
     }
