@@ -1,4 +1,7 @@
 using API.Workflow.Filters;
+using BLL.Workflow._IAppServices.Academic;
+using BLL.Workflow.AppServices.Academic;
+using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using Hangfire;
@@ -7,6 +10,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using SST.Integration;
 using System;
 
 namespace API.Workflow
@@ -26,8 +30,13 @@ namespace API.Workflow
         {
             services.AddDbContext<WorkflowContext>(options => options.UseWorkflowDatabase(new AppConfiguration().sqlConnectionString));
             services.AddScoped<IUnitOfWork, UnitOfWork>();
+            services.AddScoped<IIntegrationManagerForCore, IntegrationManagerForCore>();
+            services.AddScoped<IAcademicActivityTypeAppService, AcademicActivityTypeAppService>();
+            services.AddScoped<IAcademicAgencyNatureAppService, AcademicAgencyNatureAppService>();
+            services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
+            services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             services.AddControllers();
-            services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly);
+            services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());
             services.AddHangfireServer();
         }

@@ -1,3 +1,5 @@
+using DAL.Workflow.IRepositories.Academic;
+
 namespace DAL.Workflow
 {
     /// <summary>
@@ -6,5 +8,9 @@ namespace DAL.Workflow
     public interface IUnitOfWork
     {
         int Commit();
+        IAcademicActivityTypeRepo AcademicActivityTypeRepo { get; }
+        IAcademicAgencyNatureRepo AcademicAgencyNatureRepo { get; }
+        IAcademicAgencyTypeRepo AcademicAgencyTypeRepo { get; }
+        IAcademicAuthorOrderRepo AcademicAuthorOrderRepo { get; }
     }
 }

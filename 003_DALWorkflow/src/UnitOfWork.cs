@@ -1,10 +1,16 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.IRepositories.Academic;
+using DAL.Workflow.Repositories.Academic;
 
 namespace DAL.Workflow
 {
     public class UnitOfWork : IUnitOfWork
     {
         private readonly WorkflowContext _context;
+        private IAcademicActivityTypeRepo _academicActivityTypeRepo;
+        private IAcademicAgencyNatureRepo _academicAgencyNatureRepo;
+        private IAcademicAgencyTypeRepo _academicAgencyTypeRepo;
+        private IAcademicAuthorOrderRepo _academicAuthorOrderRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -15,5 +21,10 @@ namespace DAL.Workflow
         {
             return _context.SaveChanges();
         }
+
+        public IAcademicActivityTypeRepo AcademicActivityTypeRepo => _academicActivityTypeRepo ??= new AcademicActivityTypeRepo(_context);
+        public IAcademicAgencyNatureRepo AcademicAgencyNatureRepo => _academicAgencyNatureRepo ??= new AcademicAgencyNatureRepo(_context);
+        public IAcademicAgencyTypeRepo AcademicAgencyTypeRepo => _academicAgencyTypeRepo ??= new AcademicAgencyTypeRepo(_context);
+        public IAcademicAuthorOrderRepo AcademicAuthorOrderRepo => _academicAuthorOrderRepo ??= new AcademicAuthorOrderRepo(_context);
     }
 }

@@ -4,4 +4,3 @@ namespace DAL.Workflow.EntityFactory { }
 namespace DAL.Workflow.Relations { }
 namespace DAL.Workflow.Repository { }
 namespace SST.Dapper.Query { }
-namespace SST.ExtensionMethods { }
