@@ -1,6 +1,8 @@
 using API.Workflow.Filters;
 using BLL.Workflow._IAppServices.Academic;
+using BLL.Workflow._IAppServices.AttendanceRequests;
 using BLL.Workflow.AppServices.Academic;
+using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
@@ -35,6 +37,7 @@ namespace API.Workflow
             services.AddScoped<IAcademicAgencyNatureAppService, AcademicAgencyNatureAppService>();
             services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
             services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
+            services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -1,4 +1,6 @@
+using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
+using DAL.Workflow.IRepositories.AttendanceRrequests;
 
 namespace DAL.Workflow
 {
@@ -12,5 +14,7 @@ namespace DAL.Workflow
         IAcademicAgencyNatureRepo AcademicAgencyNatureRepo { get; }
         IAcademicAgencyTypeRepo AcademicAgencyTypeRepo { get; }
         IAcademicAuthorOrderRepo AcademicAuthorOrderRepo { get; }
+        IPositionTasksRepo PositionTasksRepo { get; }
+        IWfCommenRepo WfCommenRepo { get; }
     }
 }

@@ -1,6 +1,10 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
+using DAL.Workflow.IRepositories.AttendanceRrequests;
+using DAL.Workflow.Repositories;
 using DAL.Workflow.Repositories.Academic;
+using DAL.Workflow.Repositories.AttendanceRrequests;
 
 namespace DAL.Workflow
 {
@@ -11,6 +15,8 @@ namespace DAL.Workflow
         private IAcademicAgencyNatureRepo _academicAgencyNatureRepo;
         private IAcademicAgencyTypeRepo _academicAgencyTypeRepo;
         private IAcademicAuthorOrderRepo _academicAuthorOrderRepo;
+        private IPositionTasksRepo _positionTasksRepo;
+        private IWfCommenRepo _wfCommenRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -26,5 +32,7 @@ namespace DAL.Workflow
         public IAcademicAgencyNatureRepo AcademicAgencyNatureRepo => _academicAgencyNatureRepo ??= new AcademicAgencyNatureRepo(_context);
         public IAcademicAgencyTypeRepo AcademicAgencyTypeRepo => _academicAgencyTypeRepo ??= new AcademicAgencyTypeRepo(_context);
         public IAcademicAuthorOrderRepo AcademicAuthorOrderRepo => _academicAuthorOrderRepo ??= new AcademicAuthorOrderRepo(_context);
+        public IPositionTasksRepo PositionTasksRepo => _positionTasksRepo ??= new PositionTasksRepo(_context);
+        public IWfCommenRepo WfCommenRepo => _wfCommenRepo ??= new WfCommenRepo(_context);
     }
 }

@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities
     public class Department
     {
         public string DepartmentCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities
     public class Position
     {
         public string PositionCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
     }
 }

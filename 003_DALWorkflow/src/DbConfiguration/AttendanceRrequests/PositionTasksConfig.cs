@@ -11,6 +11,9 @@ namespace DAL.Workflow.DbConfiguration.AttendanceRrequests
             builder.HasKey(e => e.PositionTasksCode);
 
             builder.ToTable("PositionTaskss", "dbo");
+
+            builder.HasOne(e => e.DepartmentCodeNavigation).WithMany().HasForeignKey(e => e.DepartmentCode);
+            builder.HasOne(e => e.positionCodeNavigation).WithMany().HasForeignKey(e => e.positionCode);
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace Models.Workflow.Resource
+{
+    /// <summary>
+    /// Messages shared by the workflow requests and their basic data.
+    /// </summary>
+    public static class WorkflowCommonRes
+    {
+        public static string MsgTaskCodeUsedWithAnotherTask => "This task code is already used by another task.";
+        public static string MsgDepartmentNotValid => "The department is not valid.";
+        public static string MsgPositionNotValid => "The position is not valid.";
+        public static string TaskCodeRequired => "The task code is required.";
+    }
+}
