@@ -1,3 +1,7 @@
+using DAL.Workflow.IRepositories;
+using DAL.Workflow.IRepositories.Academic;
+using DAL.Workflow.IRepositories.AttendanceRrequests;
+
 namespace DAL.Workflow
 {
     /// <summary>
@@ -6,5 +10,11 @@ namespace DAL.Workflow
     public interface IUnitOfWork
     {
         int Commit();
+        IAcademicActivityTypeRepo AcademicActivityTypeRepo { get; }
+        IAcademicAgencyNatureRepo AcademicAgencyNatureRepo { get; }
+        IAcademicAgencyTypeRepo AcademicAgencyTypeRepo { get; }
+        IAcademicAuthorOrderRepo AcademicAuthorOrderRepo { get; }
+        IPositionTasksRepo PositionTasksRepo { get; }
+        IWfCommenRepo WfCommenRepo { get; }
     }
 }
