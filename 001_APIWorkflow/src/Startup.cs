@@ -1,6 +1,8 @@
 using API.Workflow.Filters;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.IRepositories;
+using DAL.Workflow.Repositories;
 using Hangfire;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -26,6 +28,7 @@ namespace API.Workflow
         {
             services.AddDbContext<WorkflowContext>(options => options.UseWorkflowDatabase(new AppConfiguration().sqlConnectionString));
             services.AddScoped<IUnitOfWork, UnitOfWork>();
+            services.AddScoped<ISyncWithPayRollRepo, SyncWithPayRollRepo>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

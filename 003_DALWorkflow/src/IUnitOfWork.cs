@@ -1,3 +1,5 @@
+using DAL.Workflow.IRepositories;
+
 namespace DAL.Workflow
 {
     /// <summary>
@@ -6,5 +8,6 @@ namespace DAL.Workflow
     public interface IUnitOfWork
     {
         int Commit();
+        ISyncWithPayRollRepo SyncWithPayRollRepo { get; }
     }
 }

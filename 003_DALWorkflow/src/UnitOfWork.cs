@@ -1,10 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.IRepositories;
+using DAL.Workflow.Repositories;
 
 namespace DAL.Workflow
 {
     public class UnitOfWork : IUnitOfWork
     {
         private readonly WorkflowContext _context;
+        private ISyncWithPayRollRepo _syncWithPayRollRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -15,5 +18,7 @@ namespace DAL.Workflow
         {
             return _context.SaveChanges();
         }
+
+        public ISyncWithPayRollRepo SyncWithPayRollRepo => _syncWithPayRollRepo ??= new SyncWithPayRollRepo(_context);
     }
 }

@@ -1,3 +1,4 @@
+using Dapper;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using DALTATO.Dapper;

@@ -654,7 +654,7 @@ namespace DAL.Workflow.Repositories
 
                 // The master request is marked as synced only after the payroll scope has
                 // completed, and outside it.
-                this.UpdateMasterRequestIsSync(connectionString, _newJobRequest.MasterRequestCode);
+                UpdateMasterRequestIsSync(connectionString, _newJobRequest.MasterRequestCode);
 
             }
         }

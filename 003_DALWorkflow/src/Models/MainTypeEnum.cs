@@ -1,0 +1,10 @@
+namespace DAL.Workflow.Models
+{
+    /// <summary>
+    /// The main type of a request: 0 adds a new request (its cancellation is another main type).
+    /// </summary>
+    public enum MainTypeEnum
+    {
+        Add = 0
+    }
+}
