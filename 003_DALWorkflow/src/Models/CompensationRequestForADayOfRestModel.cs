@@ -14,7 +14,6 @@ namespace DAL.Workflow.Models
         public byte? Period { get; set; }
         public int? CompensationAllowanceTypeCode { get; set; }
         public byte MainType { get; set; }
-        public long? CancelRequestNumber { get; set; }
         public byte? AllowanceType { get; set; }
         public byte? FactorTypeCode { get; set; }
         public double? FinalCompensationDayAfterFactor { get; set; }

@@ -16,9 +16,7 @@ namespace DAL.Workflow.Models
         public int? PromotionReasonCode { get; set; }
         public byte? OldLocation { get; set; }
         public byte? NewLocation { get; set; }
-        public string OldDivision { get; set; }
         public string NewDivision { get; set; }
-        public string OldDepartment { get; set; }
         public string NewDepartment { get; set; }
         public string OldSection { get; set; }
         public string NewSection { get; set; }

@@ -5,7 +5,6 @@ namespace DAL.Workflow.Models
     /// </summary>
     public class SalaryDetailModel
     {
-        public int SalaryDetailCode { get; set; }
         public int BandCode { get; set; }
         public double? Amount { get; set; }
         public byte? CurrencyCode { get; set; }

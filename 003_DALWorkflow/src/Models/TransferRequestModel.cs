@@ -21,8 +21,6 @@ namespace DAL.Workflow.Models
         public byte? NewLocationCode { get; set; }
         public string OldPositionCode { get; set; }
         public string OldSectionCode { get; set; }
-        public string OldDivisionCode { get; set; }
-        public string OldDepartmentCode { get; set; }
         public string CostCenter { get; set; }
         public int? OldLevelCode { get; set; }
         public byte? OldGeneralTypeCode { get; set; }
