@@ -6,6 +6,8 @@ using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.IRepositories;
+using DAL.Workflow.Repositories;
 using Hangfire;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -38,6 +40,7 @@ namespace API.Workflow
             services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
             services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
+            services.AddScoped<ISyncWithPayRollRepo, SyncWithPayRollRepo>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

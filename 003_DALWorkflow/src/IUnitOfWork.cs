@@ -16,5 +16,6 @@ namespace DAL.Workflow
         IAcademicAuthorOrderRepo AcademicAuthorOrderRepo { get; }
         IPositionTasksRepo PositionTasksRepo { get; }
         IWfCommenRepo WfCommenRepo { get; }
+        ISyncWithPayRollRepo SyncWithPayRollRepo { get; }
     }
 }

@@ -17,6 +17,7 @@ namespace DAL.Workflow
         private IAcademicAuthorOrderRepo _academicAuthorOrderRepo;
         private IPositionTasksRepo _positionTasksRepo;
         private IWfCommenRepo _wfCommenRepo;
+        private ISyncWithPayRollRepo _syncWithPayRollRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -34,5 +35,6 @@ namespace DAL.Workflow
         public IAcademicAuthorOrderRepo AcademicAuthorOrderRepo => _academicAuthorOrderRepo ??= new AcademicAuthorOrderRepo(_context);
         public IPositionTasksRepo PositionTasksRepo => _positionTasksRepo ??= new PositionTasksRepo(_context);
         public IWfCommenRepo WfCommenRepo => _wfCommenRepo ??= new WfCommenRepo(_context);
+        public ISyncWithPayRollRepo SyncWithPayRollRepo => _syncWithPayRollRepo ??= new SyncWithPayRollRepo(_context);
     }
 }
