@@ -19,13 +19,15 @@ namespace Workflow.Tests
     public class PayrollSyncTests : IClassFixture<WorkflowFactory>
     {
         private readonly WorkflowFactory _factory;
-        private readonly string _branch = ConnectionManager.BranchConnectionString;
-        private readonly string _payroll = ConnectionManager.PayrollConnectionString;
+        private readonly string _branch;
+        private readonly string _payroll;
 
         public PayrollSyncTests(WorkflowFactory factory)
         {
             _factory = factory;
             _factory.CreateClient();
+            _branch = ConnectionManager.BranchConnectionString;
+            _payroll = ConnectionManager.PayrollConnectionString;
         }
 
         private SyncWithPayRollRepo Arrange(IServiceScope scope, params (string Key, string Value)[] config)
