@@ -1,0 +1,9 @@
+namespace DAL.Workflow.Models
+{
+    /// <summary>
+    /// Fingerprint area logs to save as logged in a project.
+    /// </summary>
+    public class FingerAreaLogsModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    /// <summary>
+    /// A maintenance type.
+    /// </summary>
+    public class MaintenanceTypeDto
+    {
+    }
+}

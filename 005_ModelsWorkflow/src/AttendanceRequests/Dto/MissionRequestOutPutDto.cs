@@ -1,0 +1,9 @@
+namespace Models.Workflow.AttendanceRequests.Dto
+{
+    /// <summary>
+    /// A mission request.
+    /// </summary>
+    public class MissionRequestOutPutDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A compensation allowance type.
+    /// </summary>
+    public class CompensationAllowanceTypeDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A direction.
+    /// </summary>
+    public class DirectionDto
+    {
+    }
+}

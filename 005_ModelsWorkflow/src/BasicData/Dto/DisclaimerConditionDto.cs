@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A disclaimer condition.
+    /// </summary>
+    public class DisclaimerConditionDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// An employment status type.
+    /// </summary>
+    public class EmploymentStatusTypesDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A general request type category.
+    /// </summary>
+    public class GeneralRequestTypeCategoryDto
+    {
+    }
+}

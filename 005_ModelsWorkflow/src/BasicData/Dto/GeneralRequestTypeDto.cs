@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A general request type.
+    /// </summary>
+    public class GeneralRequestTypeDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A general request type with its track.
+    /// </summary>
+    public class GeneralRequestTypeOutPutDto
+    {
+    }
+}

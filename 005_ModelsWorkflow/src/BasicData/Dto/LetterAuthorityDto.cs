@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A letter authority.
+    /// </summary>
+    public class LetterAuthorityDto
+    {
+    }
+}

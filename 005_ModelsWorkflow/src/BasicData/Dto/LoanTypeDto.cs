@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A loan type.
+    /// </summary>
+    public class LoanTypeDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A loan type in a list.
+    /// </summary>
+    public class LoanTypeListDto
+    {
+    }
+}

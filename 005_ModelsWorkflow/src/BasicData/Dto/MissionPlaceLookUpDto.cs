@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// The lookups of the mission place screen.
+    /// </summary>
+    public class MissionPlaceLookUpDto
+    {
+    }
+}

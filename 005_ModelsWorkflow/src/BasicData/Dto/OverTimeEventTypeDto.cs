@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// An overtime event type.
+    /// </summary>
+    public class OverTimeEventTypeDto
+    {
+    }
+}

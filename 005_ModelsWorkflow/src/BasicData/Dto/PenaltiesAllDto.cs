@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A penalty type with its penalties.
+    /// </summary>
+    public class PenaltiesAllDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A letter type.
+    /// </summary>
+    public class letterTypeDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// A fingerprint logged in a project area.
+    /// </summary>
+    public class FingerAreaLogInProjectDto
+    {
+    }
+}

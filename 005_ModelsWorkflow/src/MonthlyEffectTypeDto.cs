@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// A monthly effect type.
+    /// </summary>
+    public class MonthlyEffectTypeDto
+    {
+    }
+}

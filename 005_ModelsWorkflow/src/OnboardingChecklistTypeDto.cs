@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// An onboarding checklist type.
+    /// </summary>
+    public class OnboardingChecklistTypeDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// An onboarding checklist type row of the search grid.
+    /// </summary>
+    public class OnboardingChecklistTypeGridDto
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using SST.ExtensionMethods.Paging;
+using System;
+
+namespace Models.Workflow
+{
+    /// <summary>
+    /// Search of requests: the request type, the searching user, the main type (new request or
+    /// cancellation), the action date and the page.
+    /// </summary>
+    public class RequestSearchDto
+    {
+        public int? SrchRequestType { get; set; }
+        public int SrchUserId { get; set; }
+        public int? SrchMainType { get; set; }
+        public DateTime? SrchActionDate { get; set; }
+        public PagingRequest PagingRequest { get; set; }
+    }
+}
