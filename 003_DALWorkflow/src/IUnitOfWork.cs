@@ -1,3 +1,7 @@
+using DAL.Workflow.IRepositories.Academic;
+using DAL.Workflow.IRepositories.AdministrativeRequests;
+using DAL.Workflow.IRepositories.RecruitRequests;
+
 namespace DAL.Workflow
 {
     /// <summary>
@@ -6,5 +10,10 @@ namespace DAL.Workflow
     public interface IUnitOfWork
     {
         int Commit();
+        IAcademicAwardRepo AcademicAwardRepo { get; }
+        IMaintenancesRequestRepo MaintenancesRequestRepo { get; }
+        IMedicalInquiryRequestRepo MedicalInquiryRequestRepo { get; }
+        IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
+        ICasualRequestRepo CasualRequestRepo { get; }
     }
 }

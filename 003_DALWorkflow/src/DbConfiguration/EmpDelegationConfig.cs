@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.EmpDelegationCode);
 
             builder.ToTable("EmpDelegations", "dbo");
+
+            builder.HasMany(e => e.EmpDelegationDetails).WithOne().HasForeignKey(e => e.EmpDelegationCode);
         }
     }
 }

@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.EmployeeCode);
 
             builder.ToTable("Employees", "dbo");
+
+            builder.HasOne(e => e.SectionCodeNavigation).WithMany().HasForeignKey(e => e.SectionCode);
         }
     }
 }

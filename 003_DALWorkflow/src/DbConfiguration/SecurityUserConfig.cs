@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.SecurityUserCode);
 
             builder.ToTable("SecurityUser", "dbo");
+
+            builder.HasOne(e => e.EmployeeCodeNavigation).WithMany().HasForeignKey(e => e.EmployeeCode);
         }
     }
 }

@@ -3,5 +3,12 @@ namespace DAL.Workflow.Entities
     public class Employee
     {
         public int EmployeeCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
+        public string SectionCode { get; set; }
+        public string DivisionCode { get; set; }
+        public string DepartmentCode { get; set; }
+        public byte? GeneralTypeCode { get; set; }
+        public Section SectionCodeNavigation { get; set; }
     }
 }

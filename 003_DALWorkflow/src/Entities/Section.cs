@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities
     public class Section
     {
         public string SectionCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
     }
 }

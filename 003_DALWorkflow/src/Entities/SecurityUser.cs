@@ -3,5 +3,9 @@ namespace DAL.Workflow.Entities
     public class SecurityUser
     {
         public int SecurityUserCode { get; set; }
+        public int? EmployeeCode { get; set; }
+        public Employee EmployeeCodeNavigation { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

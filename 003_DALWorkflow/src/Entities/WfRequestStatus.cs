@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities
     public class WfRequestStatus
     {
         public byte RequestStatusCode { get; set; }
+        public string RequestStatusName { get; set; }
+        public string RequestStatusNameEn { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities
     public class WfTrack
     {
         public int TrackId { get; set; }
+        public bool IsOrdered { get; set; }
+        public bool AutoApproveSigSequence { get; set; }
     }
 }

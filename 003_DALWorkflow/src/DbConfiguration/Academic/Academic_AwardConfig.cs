@@ -11,6 +11,11 @@ namespace DAL.Workflow.DbConfiguration.Academic
             builder.HasKey(e => e.AwardCode);
 
             builder.ToTable("AcademicAwards", "dbo");
+
+            builder.HasOne(e => e.AwardTypeCodeNavigation).WithMany().HasForeignKey(e => e.AwardTypeCode);
+            builder.HasOne(e => e.AgencyTypeCodeNavigation).WithMany().HasForeignKey(e => e.AgencyTypeCode);
+            builder.HasOne(e => e.AgencyNatureCodeNavigation).WithMany().HasForeignKey(e => e.AgencyNatureCode);
+            builder.HasOne(e => e.CurrencyCodeNavigation).WithMany().HasForeignKey(e => e.CurrencyCode);
         }
     }
 }

@@ -13,6 +13,8 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
 
             builder.ToTable("MaintenancesRequests", "dbo");
+
+            builder.HasOne(e => e.WFMaintenanceTypeCodeNavigation).WithMany().HasForeignKey(e => e.MaintenanceTypeCode);
         }
     }
 }

@@ -11,6 +11,12 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.HasKey(e => e.OverTimeRequestId);
 
             builder.ToTable("WF_OverTimeRequest", "dbo");
+
+            builder.HasOne(e => e.EmployeeCodeNavigation).WithMany().HasForeignKey(e => e.EmployeeId);
+            builder.HasOne(e => e.WfRequestStatus).WithMany().HasForeignKey(e => e.DepartmentApproval);
+            builder.HasOne(e => e.CreatedByNavigation).WithMany().HasForeignKey(e => e.CreatedBy);
+            builder.HasOne(e => e.ModifiedByNavigation).WithMany().HasForeignKey(e => e.ModifiedBy);
+            builder.HasOne(e => e.TrackCodeNavigation).WithMany().HasForeignKey(e => e.TrackCode);
         }
     }
 }

@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.PenaltyRequestSignatureCode);
 
             builder.ToTable("PenaltyRequestSignatures", "dbo");
+
+            builder.HasOne(e => e.SecurityUserNavigation).WithMany().HasForeignKey(e => e.SecurityUserCode);
         }
     }
 }

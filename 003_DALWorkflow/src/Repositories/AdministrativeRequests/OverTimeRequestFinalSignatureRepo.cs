@@ -208,8 +208,8 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 {
                     OvertimeType evaningFactorForExOnLeaves = _context.OvertimeTypes.Where(p => p.OvertimeTypeCode == 8).FirstOrDefault();
                     double? eveningFactorForExOnLeaves = evaningFactorForExOnLeaves.Factor;
-                    OvertimeType morningFactorForExOnLeaves = _context.OvertimeTypes.Where(p => p.OvertimeTypeCode == 9).FirstOrDefault();
-                    double? morningFactorForExOnLeaves = morningFactorForExOnLeaves.Factor;
+                    OvertimeType morningTypeForExOnLeaves = _context.OvertimeTypes.Where(p => p.OvertimeTypeCode == 9).FirstOrDefault();
+                    double? morningFactorForExOnLeaves = morningTypeForExOnLeaves.Factor;
                     overTimeRequest_2.FinalMinutes = entity.ActualMinutesEvening + entity.ActualMinutesMorning;
                     modifiedCost = (entity.ActualMinutesMorning.GetValueOrDefault() * eveningFactorForExOnLeaves.GetValueOrDefault()) +
                                    (entity.ActualMinutesEvening.GetValueOrDefault() * morningFactorForExOnLeaves.GetValueOrDefault());
@@ -284,8 +284,8 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
             {
                 OvertimeType evaningFactorForExOnLeaves = _context.OvertimeTypes.Where(p => p.OvertimeTypeCode == 8).FirstOrDefault();
                 double? eveningFactorForExOnLeaves = evaningFactorForExOnLeaves.Factor;
-                OvertimeType morningFactorForExOnLeaves = _context.OvertimeTypes.Where(p => p.OvertimeTypeCode == 9).FirstOrDefault();
-                double? morningFactorForExOnLeaves = morningFactorForExOnLeaves.Factor;
+                OvertimeType morningTypeForExOnLeaves = _context.OvertimeTypes.Where(p => p.OvertimeTypeCode == 9).FirstOrDefault();
+                double? morningFactorForExOnLeaves = morningTypeForExOnLeaves.Factor;
                 overTimeRequest.FinalMinutes = entity.ActualMinutesEvening + entity.ActualMinutesMorning;
                 modifiedCost = (entity.ActualMinutesMorning.GetValueOrDefault() * eveningFactorForExOnLeaves.GetValueOrDefault()) +
                                (entity.ActualMinutesEvening.GetValueOrDefault() * morningFactorForExOnLeaves.GetValueOrDefault());

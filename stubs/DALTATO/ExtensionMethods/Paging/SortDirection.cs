@@ -1,0 +1,9 @@
+// Stands in for the maker's DALTATO.ExtensionMethods.Paging.SortDirection.
+namespace DALTATO.ExtensionMethods.Paging
+{
+    public enum SortDirection
+    {
+        ASC,
+        DESC
+    }
+}
