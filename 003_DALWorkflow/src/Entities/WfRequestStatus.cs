@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using DAL.Workflow.Entities.AttendanceRequests;
+
 namespace DAL.Workflow.Entities
 {
     public class WfRequestStatus
@@ -5,5 +8,6 @@ namespace DAL.Workflow.Entities
         public byte RequestStatusCode { get; set; }
         public string RequestStatusName { get; set; }
         public string RequestStatusNameEn { get; set; }
+        public ICollection<Wf_ChangeDayoffRequest> WfChangeDayoffRequests { get; set; }
     }
 }

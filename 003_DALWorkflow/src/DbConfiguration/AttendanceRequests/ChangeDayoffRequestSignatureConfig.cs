@@ -11,6 +11,9 @@ namespace DAL.Workflow.DbConfiguration.AttendanceRequests
             builder.HasKey(e => e.ChangeDayoffRequestSignatureId);
 
             builder.ToTable("ChangeDayoffRequestSignatures", "dbo");
+
+            builder.HasOne(e => e.SecurityUser).WithMany().HasForeignKey(e => e.SecurityUserCode);
+            builder.HasOne(e => e.WF_RequestStatus).WithMany().HasForeignKey(e => e.Approved);
         }
     }
 }
