@@ -1,6 +1,8 @@
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
 using DAL.Workflow.IRepositories.AttendanceRrequests;
+using DAL.Workflow.IRepositories.AdministrativeRequests;
+using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow
 {
@@ -17,5 +19,10 @@ namespace DAL.Workflow
         IPositionTasksRepo PositionTasksRepo { get; }
         IWfCommenRepo WfCommenRepo { get; }
         ISyncWithPayRollRepo SyncWithPayRollRepo { get; }
+        IAcademicAwardRepo AcademicAwardRepo { get; }
+        IMaintenancesRequestRepo MaintenancesRequestRepo { get; }
+        IMedicalInquiryRequestRepo MedicalInquiryRequestRepo { get; }
+        IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
+        ICasualRequestRepo CasualRequestRepo { get; }
     }
 }
