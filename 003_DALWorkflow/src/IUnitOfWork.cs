@@ -2,6 +2,7 @@ using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
 using DAL.Workflow.IRepositories.AttendanceRrequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
+using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow
@@ -24,5 +25,6 @@ namespace DAL.Workflow
         IMedicalInquiryRequestRepo MedicalInquiryRequestRepo { get; }
         IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
         ICasualRequestRepo CasualRequestRepo { get; }
+        IPenaltyRequestRepo PenaltyRequestRepo { get; }
     }
 }

@@ -6,6 +6,7 @@ using DAL.Workflow.Repositories;
 using DAL.Workflow.Repositories.Academic;
 using DAL.Workflow.Repositories.AttendanceRrequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
+using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.Repositories.AdministrativeRequests;
 using DAL.Workflow.Repositories.RecruitRequests;
@@ -27,6 +28,7 @@ namespace DAL.Workflow
         private IMedicalInquiryRequestRepo _medicalInquiryRequestRepo;
         private IOverTimeRequestFinalSignatureRepo _overTimeRequestFinalSignatureRepo;
         private ICasualRequestRepo _casualRequestRepo;
+        private IPenaltyRequestRepo _penaltyRequestRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -38,6 +40,7 @@ namespace DAL.Workflow
         public IMedicalInquiryRequestRepo MedicalInquiryRequestRepo => _medicalInquiryRequestRepo ??= new MedicalInquiryRequestRepo(_context);
         public IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo => _overTimeRequestFinalSignatureRepo ??= new OverTimeRequestFinalSignatureRepo(_context);
         public ICasualRequestRepo CasualRequestRepo => _casualRequestRepo ??= new CasualRequestRepo(_context);
+        public IPenaltyRequestRepo PenaltyRequestRepo => _penaltyRequestRepo ??= new PenaltyRequestRepo(_context);
 
         public int Commit()
         {

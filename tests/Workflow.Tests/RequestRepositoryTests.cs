@@ -3,6 +3,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.Academic;
 using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods.Paging;
@@ -130,6 +131,41 @@ namespace Workflow.Tests
             Assert.True(uow.MaintenancesRequestRepo.IsRequestDuplicateByMaintenanceTypeAndRequestDate(601, day, null));
             Assert.False(uow.MaintenancesRequestRepo.IsRequestDuplicateByMaintenanceTypeAndRequestDate(601, day, request.MasterRequestCode));
             Assert.False(uow.MaintenancesRequestRepo.IsRequestDuplicateByMaintenanceTypeAndRequestDate(601, day.AddDays(1), null));
+        }
+
+        [Fact]
+        public void PenaltiesCountTheirApprovedRepeatsAndAreSearchedAndClosed()
+        {
+            var (uow, context) = Scope();
+            context.PenaltiesLists.Add(new PenaltiesList { PenaltyCode = 601, Name = "Late arrival", Arabic_Name = "تأخير" });
+            context.SaveChanges();
+            var day = new DateTime(2032, 3, 20);
+            PenaltyRequest Penalty(int employee, DateTime date, byte approval, string comment) => new PenaltyRequest
+            {
+                EmployeeCode = employee, PenaltyCode = 601, PenaltyDate = date, DepartmentApproval = approval, Comment = comment,
+                CreationDate = DateTime.Now, TrackCode = Track, CreatorUser = User
+            };
+            var approved = Penalty(LinkedUser, day.AddDays(-10), 1, "first warning");
+            var pending = Penalty(LinkedUser, day.AddDays(-5), 0, "second warning");
+            uow.PenaltyRequestRepo.Add(approved);
+            uow.PenaltyRequestRepo.Add(pending);
+            uow.PenaltyRequestRepo.Add(Penalty(OtherUser, day.AddDays(-10), 1, "first warning"));
+            uow.Commit();
+
+            (uow, context) = Scope();
+            var next = Penalty(LinkedUser, day, 0, null);
+            Assert.Equal(2, uow.PenaltyRequestRepo.SetPenaltyRepeat(next, day.AddMonths(-1)));
+            Assert.Equal(1, uow.PenaltyRequestRepo.SetPenaltyRepeat(next, day.AddDays(-9)));
+            Assert.Equal(new[] { pending.PenaltyRequestCode, approved.PenaltyRequestCode }, uow.PenaltyRequestRepo.GetAll(Search()).Select(p => p.PenaltyRequestCode));
+            Assert.Equal(new[] { pending.PenaltyRequestCode }, uow.PenaltyRequestRepo.GetAll(Search(null, "second")).Select(p => p.PenaltyRequestCode));
+            Assert.Equal("Late arrival", uow.PenaltyRequestRepo.GetDetails(approved.PenaltyRequestCode).PenaltiesListNavigation.Name);
+            Assert.True(uow.PenaltyRequestRepo.CheckHavePendingRequestByTrackId(Track));
+
+            uow.PenaltyRequestRepo.SetBaseRequestCanceled(pending.PenaltyRequestCode);
+            uow.Commit();
+            var closed = uow.PenaltyRequestRepo.GetWithOutSigById(pending.PenaltyRequestCode);
+            Assert.True(closed.Closed);
+            Assert.Equal(1, closed.MainType);
         }
 
         [Fact]
