@@ -1,6 +1,9 @@
 using API.Workflow.Filters;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.IRepositories.BasicData;
+using DAL.Workflow.IRepositories.General;
+using DAL.Workflow.Repositories.BasicData;
 using Hangfire;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -26,6 +29,22 @@ namespace API.Workflow
         {
             services.AddDbContext<WorkflowContext>(options => options.UseWorkflowDatabase(new AppConfiguration().sqlConnectionString));
             services.AddScoped<IUnitOfWork, UnitOfWork>();
+            services.AddScoped<ICircularsDecisionRepo, CircularsDecisionRepo>();
+            services.AddScoped<ICircularsDecisionTypeRepo, CircularsDecisionTypeRepo>();
+            services.AddScoped<IDocumentsTypesRepo, DocumentsTypesRepo>();
+            services.AddScoped<IEmployeeRuleFilterRepo, EmployeeRuleFilterRepo>();
+            services.AddScoped<IEmployeeRuleFilterDetailRepo, EmployeeRuleFilterDetailRepo>();
+            services.AddScoped<IEmploymentStatusTypesRepo, EmploymentStatusTypesRepo>();
+            services.AddScoped<IFinancialPaymentTypeRepo, FinancialPaymentTypeRepo>();
+            services.AddScoped<IFingerPrintTypeRepo, FingerPrintTypeRepo>();
+            services.AddScoped<IGeneralRequestTypeCategoryRepo, GeneralRequestTypeCategoryRepo>();
+            services.AddScoped<IGeneralRequestTypeRepo, GeneralRequestTypeRepo>();
+            services.AddScoped<IGeneralTypeRepo, GeneralTypeRepo>();
+            services.AddScoped<ILetterAuthorityRepo, LetterAuthorityRepo>();
+            services.AddScoped<ILetterTypeRepo, LetterTypeRepo>();
+            services.AddScoped<ILoanTypeRepo, LoanTypeRepo>();
+            services.AddScoped<IMaintenanceTypeRepo, MaintenanceTypeRepo>();
+            services.AddScoped<IOverTimeTypeRepo, OverTimeTypeRepo>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

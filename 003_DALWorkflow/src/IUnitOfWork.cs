@@ -1,3 +1,6 @@
+using DAL.Workflow.IRepositories.BasicData;
+using DAL.Workflow.IRepositories.General;
+
 namespace DAL.Workflow
 {
     /// <summary>
@@ -5,6 +8,22 @@ namespace DAL.Workflow
     /// </summary>
     public interface IUnitOfWork
     {
+        ICircularsDecisionRepo CircularsDecisionRepo { get; }
+        ICircularsDecisionTypeRepo CircularsDecisionTypeRepo { get; }
+        IDocumentsTypesRepo DocumentsTypesRepo { get; }
+        IEmployeeRuleFilterRepo EmployeeRuleFilterRepo { get; }
+        IEmployeeRuleFilterDetailRepo EmployeeRuleFilterDetailRepo { get; }
+        IEmploymentStatusTypesRepo EmploymentStatusTypesRepo { get; }
+        IFinancialPaymentTypeRepo FinancialPaymentTypeRepo { get; }
+        IFingerPrintTypeRepo FingerPrintTypeRepo { get; }
+        IGeneralRequestTypeCategoryRepo GeneralRequestTypeCategoryRepo { get; }
+        IGeneralRequestTypeRepo GeneralRequestTypeRepo { get; }
+        IGeneralTypeRepo GeneralTypeRepo { get; }
+        ILetterAuthorityRepo LetterAuthorityRepo { get; }
+        ILetterTypeRepo LetterTypeRepo { get; }
+        ILoanTypeRepo LoanTypeRepo { get; }
+        IMaintenanceTypeRepo MaintenanceTypeRepo { get; }
+        IOverTimeTypeRepo OverTimeTypeRepo { get; }
         int Commit();
     }
 }

@@ -21,9 +21,12 @@ namespace DAL.Workflow.ApplicationContext
             foreach (IMutableEntityType entityType in modelBuilder.Model.GetEntityTypes())
             {
                 entityType.SetIsTableExcludedFromMigrations(false);
-                entityType.SetTableName(entityType.GetTableName()?.ToLowerInvariant());
+                // An owned type (an Audit) shares its owner's table and key column, so those follow the owner.
+                if (!entityType.IsOwned())
+                    entityType.SetTableName(entityType.GetTableName()?.ToLowerInvariant());
                 foreach (IMutableProperty property in entityType.GetProperties())
-                    property.SetColumnName(property.GetColumnName().ToLowerInvariant());
+                    if (!(entityType.IsOwned() && property.IsPrimaryKey()))
+                        property.SetColumnName(property.GetColumnName().ToLowerInvariant());
             }
         }
     }

@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.EmploymentStatusTypeCode);
 
             builder.ToTable("EmploymentStatusTypes", "dbo");
+
+            builder.OwnsOne(e => e.Audit, CreateModifyConfig.Configure);
         }
     }
 }

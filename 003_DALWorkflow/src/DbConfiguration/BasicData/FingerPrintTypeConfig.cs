@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.FingerPrintTypeCode);
 
             builder.ToTable("FingerPrintTypes", "dbo");
+
+            builder.HasMany(e => e.FingerPrintTypeDepartmentNavigation).WithOne().HasForeignKey(e => e.FingerPrintTypeCode);
         }
     }
 }

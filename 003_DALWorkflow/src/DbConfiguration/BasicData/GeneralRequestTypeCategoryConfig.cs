@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.GeneralRequestTypeCategoryCode);
 
             builder.ToTable("GeneralRequestTypeCategories", "dbo");
+
+            builder.OwnsOne(e => e.Audit, CreateModifyConfig.Configure);
         }
     }
 }

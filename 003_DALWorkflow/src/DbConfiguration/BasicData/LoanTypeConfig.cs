@@ -11,6 +11,9 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.LoanTypeCode);
 
             builder.ToTable("WF_LoanType", "dbo");
+
+            builder.HasMany(e => e.LoanTypeDetialsNavigation).WithOne().HasForeignKey(e => e.LoanTypeCode);
+            builder.HasMany(e => e.LoanTypeSplitNavigation).WithOne().HasForeignKey(e => e.LoanTypeCode);
         }
     }
 }

@@ -11,6 +11,11 @@ namespace DAL.Workflow.DbConfiguration.General
             builder.HasKey(e => e.CircularsDecisionCode);
 
             builder.ToTable("CircularsDecisions", "dbo");
+
+            builder.OwnsOne(e => e.Audit, CreateModifyConfig.Configure);
+            builder.HasOne(e => e.CircularsDecisionTypeNavigation).WithMany().HasForeignKey(e => e.CircularsDecisionTypeCode);
+            builder.HasMany(e => e.CircularsDecisionEmployeesNavigations).WithOne().HasForeignKey(e => e.CircularsDecisionCode);
+            builder.HasMany(e => e.CircularsDecisionFilesNavigations).WithOne().HasForeignKey(e => e.CircularsDecisionCode);
         }
     }
 }

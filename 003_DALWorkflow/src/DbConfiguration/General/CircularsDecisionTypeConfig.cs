@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.General
             builder.HasKey(e => e.CircularsDecisionTypeCode);
 
             builder.ToTable("CircularsDecisionTypes", "dbo");
+
+            builder.OwnsOne(e => e.Audit, CreateModifyConfig.Configure);
         }
     }
 }

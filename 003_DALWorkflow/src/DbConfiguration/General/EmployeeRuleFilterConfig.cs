@@ -11,6 +11,9 @@ namespace DAL.Workflow.DbConfiguration.General
             builder.HasKey(e => e.EmployeeRuleFilterId);
 
             builder.ToTable("EmployeeRuleFilter", "dbo");
+
+            builder.OwnsOne(e => e.Audit, CreateModifyConfig.Configure);
+            builder.HasMany(e => e.EmployeeRuleFilterDetails).WithOne().HasForeignKey(e => e.EmployeeRuleFilterId);
         }
     }
 }

@@ -3,5 +3,6 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
     public class GeneralRequestType
     {
         public int GeneralRequestTypeCode { get; set; }
+        public bool HaveDifferentTrack { get; set; }
     }
 }

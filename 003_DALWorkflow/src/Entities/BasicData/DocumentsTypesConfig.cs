@@ -10,6 +10,8 @@ namespace DAL.Workflow.Entities.BasicData
             builder.HasKey(e => e.DocumentTypeCode);
 
             builder.ToTable("DocumentsTypes", "dbo");
+
+            builder.OwnsOne(e => e.Audit, DbConfiguration.CreateModifyConfig.Configure);
         }
     }
 }

@@ -3,5 +3,6 @@ namespace DAL.Workflow.Entities.BasicData
     public class GeneralRequestTypeCategory
     {
         public int GeneralRequestTypeCategoryCode { get; set; }
+        public CreateModify Audit { get; set; }
     }
 }

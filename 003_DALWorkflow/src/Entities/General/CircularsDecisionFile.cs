@@ -3,5 +3,6 @@ namespace DAL.Workflow.Entities.General
     public class CircularsDecisionFile
     {
         public int CircularsDecisionFileCode { get; set; }
+        public int CircularsDecisionCode { get; set; }
     }
 }
