@@ -4,6 +4,8 @@ using DAL.Workflow.IRepositories.AttendanceRrequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
+using DAL.Workflow.IRepositories.BasicData;
+using DAL.Workflow.IRepositories.General;
 
 namespace DAL.Workflow
 {
@@ -12,6 +14,22 @@ namespace DAL.Workflow
     /// </summary>
     public interface IUnitOfWork
     {
+        ICircularsDecisionRepo CircularsDecisionRepo { get; }
+        ICircularsDecisionTypeRepo CircularsDecisionTypeRepo { get; }
+        IDocumentsTypesRepo DocumentsTypesRepo { get; }
+        IEmployeeRuleFilterRepo EmployeeRuleFilterRepo { get; }
+        IEmployeeRuleFilterDetailRepo EmployeeRuleFilterDetailRepo { get; }
+        IEmploymentStatusTypesRepo EmploymentStatusTypesRepo { get; }
+        IFinancialPaymentTypeRepo FinancialPaymentTypeRepo { get; }
+        IFingerPrintTypeRepo FingerPrintTypeRepo { get; }
+        IGeneralRequestTypeCategoryRepo GeneralRequestTypeCategoryRepo { get; }
+        IGeneralRequestTypeRepo GeneralRequestTypeRepo { get; }
+        IGeneralTypeRepo GeneralTypeRepo { get; }
+        ILetterAuthorityRepo LetterAuthorityRepo { get; }
+        ILetterTypeRepo LetterTypeRepo { get; }
+        ILoanTypeRepo LoanTypeRepo { get; }
+        IMaintenanceTypeRepo MaintenanceTypeRepo { get; }
+        IOverTimeTypeRepo OverTimeTypeRepo { get; }
         int Commit();
         IAcademicActivityTypeRepo AcademicActivityTypeRepo { get; }
         IAcademicAgencyNatureRepo AcademicAgencyNatureRepo { get; }

@@ -10,6 +10,9 @@ using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.Repositories.AdministrativeRequests;
 using DAL.Workflow.Repositories.RecruitRequests;
+using DAL.Workflow.IRepositories.BasicData;
+using DAL.Workflow.IRepositories.General;
+using DAL.Workflow.Repositories.BasicData;
 
 namespace DAL.Workflow
 {
@@ -29,6 +32,22 @@ namespace DAL.Workflow
         private IOverTimeRequestFinalSignatureRepo _overTimeRequestFinalSignatureRepo;
         private ICasualRequestRepo _casualRequestRepo;
         private IPenaltyRequestRepo _penaltyRequestRepo;
+        private ICircularsDecisionRepo _circularsDecisionRepo;
+        private ICircularsDecisionTypeRepo _circularsDecisionTypeRepo;
+        private IDocumentsTypesRepo _documentsTypesRepo;
+        private IEmployeeRuleFilterRepo _employeeRuleFilterRepo;
+        private IEmployeeRuleFilterDetailRepo _employeeRuleFilterDetailRepo;
+        private IEmploymentStatusTypesRepo _employmentStatusTypesRepo;
+        private IFinancialPaymentTypeRepo _financialPaymentTypeRepo;
+        private IFingerPrintTypeRepo _fingerPrintTypeRepo;
+        private IGeneralRequestTypeCategoryRepo _generalRequestTypeCategoryRepo;
+        private IGeneralRequestTypeRepo _generalRequestTypeRepo;
+        private IGeneralTypeRepo _generalTypeRepo;
+        private ILetterAuthorityRepo _letterAuthorityRepo;
+        private ILetterTypeRepo _letterTypeRepo;
+        private ILoanTypeRepo _loanTypeRepo;
+        private IMaintenanceTypeRepo _maintenanceTypeRepo;
+        private IOverTimeTypeRepo _overTimeTypeRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -41,6 +60,22 @@ namespace DAL.Workflow
         public IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo => _overTimeRequestFinalSignatureRepo ??= new OverTimeRequestFinalSignatureRepo(_context);
         public ICasualRequestRepo CasualRequestRepo => _casualRequestRepo ??= new CasualRequestRepo(_context);
         public IPenaltyRequestRepo PenaltyRequestRepo => _penaltyRequestRepo ??= new PenaltyRequestRepo(_context);
+        public ICircularsDecisionRepo CircularsDecisionRepo => _circularsDecisionRepo ??= new CircularsDecisionRepo(_context);
+        public ICircularsDecisionTypeRepo CircularsDecisionTypeRepo => _circularsDecisionTypeRepo ??= new CircularsDecisionTypeRepo(_context);
+        public IDocumentsTypesRepo DocumentsTypesRepo => _documentsTypesRepo ??= new DocumentsTypesRepo(_context);
+        public IEmployeeRuleFilterRepo EmployeeRuleFilterRepo => _employeeRuleFilterRepo ??= new EmployeeRuleFilterRepo(_context);
+        public IEmployeeRuleFilterDetailRepo EmployeeRuleFilterDetailRepo => _employeeRuleFilterDetailRepo ??= new EmployeeRuleFilterDetailRepo(_context);
+        public IEmploymentStatusTypesRepo EmploymentStatusTypesRepo => _employmentStatusTypesRepo ??= new EmploymentStatusTypesRepo(_context);
+        public IFinancialPaymentTypeRepo FinancialPaymentTypeRepo => _financialPaymentTypeRepo ??= new FinancialPaymentTypeRepo(_context);
+        public IFingerPrintTypeRepo FingerPrintTypeRepo => _fingerPrintTypeRepo ??= new FingerPrintTypeRepo(_context);
+        public IGeneralRequestTypeCategoryRepo GeneralRequestTypeCategoryRepo => _generalRequestTypeCategoryRepo ??= new GeneralRequestTypeCategoryRepo(_context);
+        public IGeneralRequestTypeRepo GeneralRequestTypeRepo => _generalRequestTypeRepo ??= new GeneralRequestTypeRepo(_context);
+        public IGeneralTypeRepo GeneralTypeRepo => _generalTypeRepo ??= new GeneralTypeRepo(_context);
+        public ILetterAuthorityRepo LetterAuthorityRepo => _letterAuthorityRepo ??= new LetterAuthorityRepo(_context);
+        public ILetterTypeRepo LetterTypeRepo => _letterTypeRepo ??= new LetterTypeRepo(_context);
+        public ILoanTypeRepo LoanTypeRepo => _loanTypeRepo ??= new LoanTypeRepo(_context);
+        public IMaintenanceTypeRepo MaintenanceTypeRepo => _maintenanceTypeRepo ??= new MaintenanceTypeRepo(_context);
+        public IOverTimeTypeRepo OverTimeTypeRepo => _overTimeTypeRepo ??= new OverTimeTypeRepo(_context);
 
         public int Commit()
         {
