@@ -44,5 +44,6 @@ namespace DAL.Workflow
         IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
         ICasualRequestRepo CasualRequestRepo { get; }
         IPenaltyRequestRepo PenaltyRequestRepo { get; }
+        IChangeDayOffRequestRepo ChangeDayOffRequestRepo { get; }
     }
 }

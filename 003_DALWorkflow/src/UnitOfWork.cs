@@ -32,6 +32,7 @@ namespace DAL.Workflow
         private IOverTimeRequestFinalSignatureRepo _overTimeRequestFinalSignatureRepo;
         private ICasualRequestRepo _casualRequestRepo;
         private IPenaltyRequestRepo _penaltyRequestRepo;
+        private IChangeDayOffRequestRepo _changeDayOffRequestRepo;
         private ICircularsDecisionRepo _circularsDecisionRepo;
         private ICircularsDecisionTypeRepo _circularsDecisionTypeRepo;
         private IDocumentsTypesRepo _documentsTypesRepo;
@@ -60,6 +61,7 @@ namespace DAL.Workflow
         public IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo => _overTimeRequestFinalSignatureRepo ??= new OverTimeRequestFinalSignatureRepo(_context);
         public ICasualRequestRepo CasualRequestRepo => _casualRequestRepo ??= new CasualRequestRepo(_context);
         public IPenaltyRequestRepo PenaltyRequestRepo => _penaltyRequestRepo ??= new PenaltyRequestRepo(_context);
+        public IChangeDayOffRequestRepo ChangeDayOffRequestRepo => _changeDayOffRequestRepo ??= new ChangeDayOffRequestRepo(_context);
         public ICircularsDecisionRepo CircularsDecisionRepo => _circularsDecisionRepo ??= new CircularsDecisionRepo(_context);
         public ICircularsDecisionTypeRepo CircularsDecisionTypeRepo => _circularsDecisionTypeRepo ??= new CircularsDecisionTypeRepo(_context);
         public IDocumentsTypesRepo DocumentsTypesRepo => _documentsTypesRepo ??= new DocumentsTypesRepo(_context);

@@ -3,6 +3,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.Academic;
 using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Models;
@@ -166,6 +167,32 @@ namespace Workflow.Tests
             var closed = uow.PenaltyRequestRepo.GetWithOutSigById(pending.PenaltyRequestCode);
             Assert.True(closed.Closed);
             Assert.Equal(1, closed.MainType);
+        }
+
+        [Fact]
+        public void ChangeDayOffRequestsAreSearchedAndOnlyAnApprovedOneTakesTheDay()
+        {
+            var (uow, context) = Scope();
+            var day = new DateTime(2033, 6, 1);
+            Wf_ChangeDayoffRequest Request(int employee, DateTime date, byte approval) => new Wf_ChangeDayoffRequest
+            {
+                EmployeeId = employee, RequestDate = date, DepartmentApproval = approval, RecordAddDate = DateTime.Now, RecordAddBy = OtherUser, TrackCode = Track
+            };
+            var approved = Request(LinkedUser, day, 1);
+            var refused = Request(LinkedUser, day.AddDays(1), 2);
+            uow.ChangeDayOffRequestRepo.Add(approved);
+            uow.ChangeDayOffRequestRepo.Add(refused);
+            uow.ChangeDayOffRequestRepo.Add(Request(OtherUser, day, 1));
+            uow.Commit();
+
+            (uow, context) = Scope();
+            Assert.Equal(new[] { approved.ChangeDayoffRequestId }, uow.ChangeDayOffRequestRepo.GetAll(Search()).Select(p => p.ChangeDayoffRequestId));
+            Assert.Equal(new[] { refused.ChangeDayoffRequestId }, uow.ChangeDayOffRequestRepo.GetAll(Search(null, "Refused")).Select(p => p.ChangeDayoffRequestId));
+            Assert.True(uow.ChangeDayOffRequestRepo.CheckEmployeeChangeDayOff(LinkedUser, day));
+            Assert.False(uow.ChangeDayOffRequestRepo.CheckEmployeeChangeDayOff(LinkedUser, day.AddDays(1)));
+            uow.ChangeDayOffRequestRepo.SetBaseRequestCanceled(approved.ChangeDayoffRequestId);
+            uow.Commit();
+            Assert.True(uow.ChangeDayOffRequestRepo.GetWithOutSigById(approved.ChangeDayoffRequestId).Closed);
         }
 
         [Fact]
