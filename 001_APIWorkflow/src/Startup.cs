@@ -1,6 +1,8 @@
 using API.Workflow.Filters;
+using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices.AttendanceRequests;
+using BLL.Workflow.AppServices;
 using BLL.Workflow.AppServices.Academic;
 using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.Mapping;
@@ -41,6 +43,8 @@ namespace API.Workflow
             services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
             services.AddScoped<ISyncWithPayRollRepo, SyncWithPayRollRepo>();
+            services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
+            services.AddScoped<IWfCommonAppService, WfCommonAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -2,6 +2,7 @@ using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
 using DAL.Workflow.IRepositories.AttendanceRrequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
+using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow
@@ -24,5 +25,12 @@ namespace DAL.Workflow
         IMedicalInquiryRequestRepo MedicalInquiryRequestRepo { get; }
         IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
         ICasualRequestRepo CasualRequestRepo { get; }
+        IConfigParametersRepo ConfigParametersRepo { get; }
+        ISecurityUserRepo SecurityUserRepo { get; }
+        ITrackRepo TrackRepo { get; }
+        IEmployeeRepo EmployeeRepo { get; }
+        IEmployeeDelegationRepo EmployeeDelegationRepo { get; }
+        IMasterRequestRepo MasterRequestRepo { get; }
+        ICurrenciesRateRepo CurrenciesRateRepo { get; }
     }
 }

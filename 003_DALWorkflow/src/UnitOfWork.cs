@@ -9,6 +9,8 @@ using DAL.Workflow.IRepositories.AdministrativeRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.Repositories.AdministrativeRequests;
 using DAL.Workflow.Repositories.RecruitRequests;
+using DAL.Workflow.IRepositories.FinancialRequests;
+using DAL.Workflow.Repositories.FinancialRequests;
 
 namespace DAL.Workflow
 {
@@ -27,6 +29,13 @@ namespace DAL.Workflow
         private IMedicalInquiryRequestRepo _medicalInquiryRequestRepo;
         private IOverTimeRequestFinalSignatureRepo _overTimeRequestFinalSignatureRepo;
         private ICasualRequestRepo _casualRequestRepo;
+        private IConfigParametersRepo _configParametersRepo;
+        private ISecurityUserRepo _securityUserRepo;
+        private ITrackRepo _trackRepo;
+        private IEmployeeRepo _employeeRepo;
+        private IEmployeeDelegationRepo _employeeDelegationRepo;
+        private IMasterRequestRepo _masterRequestRepo;
+        private ICurrenciesRateRepo _currenciesRateRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -51,5 +60,12 @@ namespace DAL.Workflow
         public IPositionTasksRepo PositionTasksRepo => _positionTasksRepo ??= new PositionTasksRepo(_context);
         public IWfCommenRepo WfCommenRepo => _wfCommenRepo ??= new WfCommenRepo(_context);
         public ISyncWithPayRollRepo SyncWithPayRollRepo => _syncWithPayRollRepo ??= new SyncWithPayRollRepo(_context);
+        public IConfigParametersRepo ConfigParametersRepo => _configParametersRepo ??= new ConfigParametersRepo(_context);
+        public ISecurityUserRepo SecurityUserRepo => _securityUserRepo ??= new SecurityUserRepo(_context);
+        public ITrackRepo TrackRepo => _trackRepo ??= new TrackRepo(_context);
+        public IEmployeeRepo EmployeeRepo => _employeeRepo ??= new EmployeeRepo(_context);
+        public IEmployeeDelegationRepo EmployeeDelegationRepo => _employeeDelegationRepo ??= new EmployeeDelegationRepo(_context);
+        public IMasterRequestRepo MasterRequestRepo => _masterRequestRepo ??= new MasterRequestRepo(_context);
+        public ICurrenciesRateRepo CurrenciesRateRepo => _currenciesRateRepo ??= new CurrenciesRateRepo(_context);
     }
 }

@@ -23,7 +23,7 @@ namespace Workflow.Tests
             _client = factory.CreateClient();
             using var scope = factory.Services.CreateScope();
             var context = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
-            if (!context.Departments.Any())
+            if (context.Departments.Find("D1") == null)
             {
                 context.Departments.AddRange(new Department { DepartmentCode = "D1", Name = "Finance", ArabicName = "المالية" },
                     new Department { DepartmentCode = "D2", Name = "Stores", ArabicName = "المخازن" });

@@ -60,7 +60,7 @@ namespace BLL.Workflow.AppServices
 		{
 			// When true, signatures are rebuilt on updates too, not only when the request is
 			// added.
-			var IsRejectSignatureModified = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.Entities.ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified)));
+			var IsRejectSignatureModified = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified)));
 			lstMailAddresses = new List<EmployeeDto>();
 
 			// This keeps the employee code as it came in, which may be null. The delegation lookup
@@ -230,7 +230,7 @@ namespace BLL.Workflow.AppServices
 		}
 		public List<EmployeeDto> SaveRequestSignatures(WfMasterRequest entity, bool isAdd, out List<EmployeeDto> lstMailAddresses, int? assignmentCode = null, string hirarchyCode = "", string otherSectionCode = "")
 		{
-			var IsRejectSignatureModified = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.Entities.ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified)));
+			var IsRejectSignatureModified = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified)));
 			lstMailAddresses = new List<EmployeeDto>();
 			var oldEmpCode = entity.EmployeeCode;
 			if (entity.EmployeeCode == null)

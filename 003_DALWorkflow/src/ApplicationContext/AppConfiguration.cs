@@ -22,5 +22,7 @@ namespace DAL.Workflow.ApplicationContext
         public static bool CreateDatabaseSchema => Configuration.GetValue<bool>("CreateDatabaseSchema");
         public static string SqlScriptFolderPath => Configuration["SqlScriptFolderPath"];
         public static string ErpPhysicalPath => Configuration["ErpPhysicalPath"];
+        /// <summary>The language names are shown in: the CurrentLanguage setting, Arabic by default.</summary>
+        public static Languages CurrentLanguage => Enum.TryParse(Configuration["CurrentLanguage"], out Languages language) ? language : Languages.Arabic;
     }
 }

@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.TrackId);
 
             builder.ToTable("WF_Track", "dbo");
+
+            builder.HasMany(e => e.WfTrackDetails).WithOne().HasForeignKey(e => e.TrackId);
         }
     }
 }

@@ -5,5 +5,6 @@ namespace DAL.Workflow.Entities
         public string DepartmentCode { get; set; }
         public string Name { get; set; }
         public string ArabicName { get; set; }
+        public int? ManagerCode { get; set; }
     }
 }

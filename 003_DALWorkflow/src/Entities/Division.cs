@@ -3,5 +3,6 @@ namespace DAL.Workflow.Entities
     public class Division
     {
         public string DivisionCode { get; set; }
+        public int? ManagerCode { get; set; }
     }
 }

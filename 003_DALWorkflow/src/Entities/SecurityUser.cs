@@ -7,5 +7,8 @@ namespace DAL.Workflow.Entities
         public Employee EmployeeCodeNavigation { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public byte Active { get; set; }
+        public string Email { get; set; }
+        public string Mobile { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace DAL.Workflow.Entities
         public int MasterRequestCode { get; set; }
         public int? CancelRequestNumber { get; set; }
         public int RequestTypeCode { get; set; }
-        public int EmployeeCode { get; set; }
+        public int? EmployeeCode { get; set; }
         public DateTime RequestDate { get; set; }
         public DateTime CreationDate { get; set; }
         public int CreatedBy { get; set; }
@@ -23,5 +23,7 @@ namespace DAL.Workflow.Entities
         public MaintenancesRequest MaintenancesRequestNavigations { get; set; }
         public MedicalInquiryRequest MedicalInquiryRequest { get; set; }
         public ICollection<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; }
+        public int? TrackCode { get; set; }
+        public int? ModifiedBy { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DAL.Workflow.Entities
 {
     public class WfTrack
@@ -5,5 +7,7 @@ namespace DAL.Workflow.Entities
         public int TrackId { get; set; }
         public bool IsOrdered { get; set; }
         public bool AutoApproveSigSequence { get; set; }
+        public bool IgnoreDuplicateUser { get; set; }
+        public ICollection<WfTrackDetail> WfTrackDetails { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.General;
 using System.Linq;
 
 namespace DAL.Workflow.IRepositories
@@ -7,5 +8,7 @@ namespace DAL.Workflow.IRepositories
     {
         IQueryable<Position> GetAllPositionsAsQueryable();
         IQueryable<Department> GetAllDepartmentsAsQueryable();
+        Section GetSectionByCode(string sectionCode);
+        UserType GetUserType(int userTypeId);
     }
 }

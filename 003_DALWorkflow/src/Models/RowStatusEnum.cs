@@ -5,6 +5,8 @@ namespace DAL.Workflow.Models
     /// </summary>
     public enum RowStatusEnum
     {
+        // Chosen here (the code gives only Deleted): must match the production row status codes.
+        Active = 1,
         Deleted = 2
     }
 }

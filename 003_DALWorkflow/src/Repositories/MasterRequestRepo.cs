@@ -1,5 +1,6 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods;
 using Microsoft.EntityFrameworkCore;
@@ -13,7 +14,7 @@ namespace DAL.Workflow.Repositories
     /// The base of the repositories whose requests are master requests with one detail row each: it
     /// lists and reads the master requests, and the derived repositories add their detail.
     /// </summary>
-    public class MasterRequestRepo
+    public class MasterRequestRepo : IMasterRequestRepo
     {
         protected WorkflowContext _context;
 
@@ -29,7 +30,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public IQueryable<WfMasterRequest> GetAll(RequestSearchModel search, Expression<Func<WfMasterRequest, bool>> predicate = null)
         {
-            var secUserEmployees = _context.SecurityUserEmployees.AsNoTracking().Where(p => p.SecurityUserCode == search.SrchUserId).Select(p => p.EmployeeCode);
+            var secUserEmployees = _context.SecurityUserEmployees.AsNoTracking().Where(p => p.SecurityUserCode == search.SrchUserId).Select(p => (int?)p.EmployeeCode);
 
             var requests = _context.WfMasterRequests
                 .WhereIf(search.SrchRequestType.HasValue, p => p.RequestTypeCode == search.SrchRequestType)
@@ -71,6 +72,23 @@ namespace DAL.Workflow.Repositories
         public void Remove(WfMasterRequest entity)
         {
             _context.WfMasterRequests.Remove(entity);
+        }
+
+        /// <summary>
+        /// Stages the request's built signatures in place of those it has stored; Commit saves them.
+        /// </summary>
+        public void SaveRequestSignatures(WfMasterRequest entity)
+        {
+            if (entity.MasterRequestCode != 0)
+            {
+                var stored = _context.WfMasterRequestsSignatures.Where(p => p.MasterRequestCode == entity.MasterRequestCode).ToList();
+                _context.WfMasterRequestsSignatures.RemoveRange(stored.Where(p => !entity.WfMasterRequestsSignatures.Contains(p)));
+            }
+            foreach (var signature in entity.WfMasterRequestsSignatures)
+            {
+                if (_context.Entry(signature).State == EntityState.Detached)
+                    _context.WfMasterRequestsSignatures.Add(signature);
+            }
         }
     }
 }

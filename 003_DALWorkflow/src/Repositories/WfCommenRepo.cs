@@ -1,5 +1,6 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories;
 using System.Linq;
 
@@ -25,6 +26,16 @@ namespace DAL.Workflow.Repositories
         public IQueryable<Department> GetAllDepartmentsAsQueryable()
         {
             return _context.Departments;
+        }
+
+        public Section GetSectionByCode(string sectionCode)
+        {
+            return _context.Sections.FirstOrDefault(p => p.SectionCode == sectionCode);
+        }
+
+        public UserType GetUserType(int userTypeId)
+        {
+            return _context.UserTypes.FirstOrDefault(p => p.UserTypeId == userTypeId);
         }
     }
 }

@@ -6,5 +6,8 @@ namespace Models.Workflow.Resource
     public static class ValidationMessageRes
     {
         public static string MsgRequestNotExist => "The requested record does not exist.";
+        public static string MsgEmployeeInTrackNotFound => "No employee was found for the track step {0}.";
+        public static string MsgUserNotActive => "The user {0} of the track step {1} is not active.";
+        public static string MsgUserDelegatorNotActive => "The delegate {0} of the track step {1} is not active.";
     }
 }

@@ -7,5 +7,7 @@ namespace DAL.Workflow.Entities.General
     public class UserType
     {
         public int UserTypeId { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

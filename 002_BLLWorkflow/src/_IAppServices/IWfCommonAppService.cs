@@ -1,0 +1,7 @@
+namespace BLL.Workflow._IAppServices
+{
+    public interface IWfCommonAppService
+    {
+        double GetCurrenciesRate(byte currencyCode);
+    }
+}

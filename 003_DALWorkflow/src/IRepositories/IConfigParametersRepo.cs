@@ -1,0 +1,7 @@
+namespace DAL.Workflow.IRepositories
+{
+    public interface IConfigParametersRepo
+    {
+        object GetConfigParameterValueByKey(string key);
+    }
+}

@@ -1,0 +1,10 @@
+using DAL.Workflow.Entities;
+
+namespace DAL.Workflow.IRepositories
+{
+    public interface ISecurityUserRepo
+    {
+        SecurityUser GetById(int id);
+        SecurityUser GetByEmployeeCode(int employeeCode);
+    }
+}

@@ -1,0 +1,11 @@
+namespace DAL.Workflow
+{
+    /// <summary>
+    /// The languages the program shows names in.
+    /// </summary>
+    public enum Languages
+    {
+        Arabic = 1,
+        English = 2
+    }
+}
