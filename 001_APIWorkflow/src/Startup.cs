@@ -1,6 +1,8 @@
 using API.Workflow.Filters;
+using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices.AttendanceRequests;
+using BLL.Workflow.AppServices;
 using BLL.Workflow.AppServices.Academic;
 using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.Mapping;
@@ -60,6 +62,8 @@ namespace API.Workflow
             services.AddScoped<ILoanTypeRepo, LoanTypeRepo>();
             services.AddScoped<IMaintenanceTypeRepo, MaintenanceTypeRepo>();
             services.AddScoped<IOverTimeTypeRepo, OverTimeTypeRepo>();
+            services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
+            services.AddScoped<IWfCommonAppService, WfCommonAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -3,6 +3,7 @@ using DAL.Workflow.IRepositories.Academic;
 using DAL.Workflow.IRepositories.AttendanceRrequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
+using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
@@ -45,5 +46,12 @@ namespace DAL.Workflow
         ICasualRequestRepo CasualRequestRepo { get; }
         IPenaltyRequestRepo PenaltyRequestRepo { get; }
         IChangeDayOffRequestRepo ChangeDayOffRequestRepo { get; }
+        IConfigParametersRepo ConfigParametersRepo { get; }
+        ISecurityUserRepo SecurityUserRepo { get; }
+        ITrackRepo TrackRepo { get; }
+        IEmployeeRepo EmployeeRepo { get; }
+        IEmployeeDelegationRepo EmployeeDelegationRepo { get; }
+        IMasterRequestRepo MasterRequestRepo { get; }
+        ICurrenciesRateRepo CurrenciesRateRepo { get; }
     }
 }

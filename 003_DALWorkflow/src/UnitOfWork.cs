@@ -13,6 +13,8 @@ using DAL.Workflow.Repositories.RecruitRequests;
 using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
 using DAL.Workflow.Repositories.BasicData;
+using DAL.Workflow.IRepositories.FinancialRequests;
+using DAL.Workflow.Repositories.FinancialRequests;
 
 namespace DAL.Workflow
 {
@@ -49,6 +51,13 @@ namespace DAL.Workflow
         private ILoanTypeRepo _loanTypeRepo;
         private IMaintenanceTypeRepo _maintenanceTypeRepo;
         private IOverTimeTypeRepo _overTimeTypeRepo;
+        private IConfigParametersRepo _configParametersRepo;
+        private ISecurityUserRepo _securityUserRepo;
+        private ITrackRepo _trackRepo;
+        private IEmployeeRepo _employeeRepo;
+        private IEmployeeDelegationRepo _employeeDelegationRepo;
+        private IMasterRequestRepo _masterRequestRepo;
+        private ICurrenciesRateRepo _currenciesRateRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -91,5 +100,12 @@ namespace DAL.Workflow
         public IPositionTasksRepo PositionTasksRepo => _positionTasksRepo ??= new PositionTasksRepo(_context);
         public IWfCommenRepo WfCommenRepo => _wfCommenRepo ??= new WfCommenRepo(_context);
         public ISyncWithPayRollRepo SyncWithPayRollRepo => _syncWithPayRollRepo ??= new SyncWithPayRollRepo(_context);
+        public IConfigParametersRepo ConfigParametersRepo => _configParametersRepo ??= new ConfigParametersRepo(_context);
+        public ISecurityUserRepo SecurityUserRepo => _securityUserRepo ??= new SecurityUserRepo(_context);
+        public ITrackRepo TrackRepo => _trackRepo ??= new TrackRepo(_context);
+        public IEmployeeRepo EmployeeRepo => _employeeRepo ??= new EmployeeRepo(_context);
+        public IEmployeeDelegationRepo EmployeeDelegationRepo => _employeeDelegationRepo ??= new EmployeeDelegationRepo(_context);
+        public IMasterRequestRepo MasterRequestRepo => _masterRequestRepo ??= new MasterRequestRepo(_context);
+        public ICurrenciesRateRepo CurrenciesRateRepo => _currenciesRateRepo ??= new CurrenciesRateRepo(_context);
     }
 }
