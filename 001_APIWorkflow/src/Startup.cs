@@ -1,8 +1,10 @@
 using API.Workflow.Filters;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices.AttendanceRequests;
+using BLL.Workflow._IAppServices.BasicData;
 using BLL.Workflow.AppServices.Academic;
 using BLL.Workflow.AppServices.AttendanceRequests;
+using BLL.Workflow.AppServices.BasicData;
 using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
@@ -60,6 +62,10 @@ namespace API.Workflow
             services.AddScoped<ILoanTypeRepo, LoanTypeRepo>();
             services.AddScoped<IMaintenanceTypeRepo, MaintenanceTypeRepo>();
             services.AddScoped<IOverTimeTypeRepo, OverTimeTypeRepo>();
+            services.AddScoped<ITypeResidencyFeeAppService, TypeResidencyFeeAppService>();
+            services.AddScoped<IVacationTypeAppService, VacationTypeAppService>();
+            services.AddScoped<ITypeResidencyFeeRepo, TypeResidencyFeeRepo>();
+            services.AddScoped<IVacationTypeRepo, VacationTypeRepo>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

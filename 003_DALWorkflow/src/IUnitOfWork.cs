@@ -45,5 +45,8 @@ namespace DAL.Workflow
         ICasualRequestRepo CasualRequestRepo { get; }
         IPenaltyRequestRepo PenaltyRequestRepo { get; }
         IChangeDayOffRequestRepo ChangeDayOffRequestRepo { get; }
+        ITypeResidencyFeeRepo TypeResidencyFeeRepo { get; }
+        IVacationTypeRepo VacationTypeRepo { get; }
+        LogData LogData { get; set; }
     }
 }

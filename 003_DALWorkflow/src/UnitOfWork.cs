@@ -49,6 +49,8 @@ namespace DAL.Workflow
         private ILoanTypeRepo _loanTypeRepo;
         private IMaintenanceTypeRepo _maintenanceTypeRepo;
         private IOverTimeTypeRepo _overTimeTypeRepo;
+        private ITypeResidencyFeeRepo _typeResidencyFeeRepo;
+        private IVacationTypeRepo _vacationTypeRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -91,5 +93,9 @@ namespace DAL.Workflow
         public IPositionTasksRepo PositionTasksRepo => _positionTasksRepo ??= new PositionTasksRepo(_context);
         public IWfCommenRepo WfCommenRepo => _wfCommenRepo ??= new WfCommenRepo(_context);
         public ISyncWithPayRollRepo SyncWithPayRollRepo => _syncWithPayRollRepo ??= new SyncWithPayRollRepo(_context);
+        public ITypeResidencyFeeRepo TypeResidencyFeeRepo => _typeResidencyFeeRepo ??= new TypeResidencyFeeRepo(_context);
+        public IVacationTypeRepo VacationTypeRepo => _vacationTypeRepo ??= new VacationTypeRepo(_context);
+        /// <summary>Who acts, handed over by the app service before it commits.</summary>
+        public LogData LogData { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Configuration;
 using System;
+using System.Globalization;
 
 namespace DAL.Workflow.ApplicationContext
 {
@@ -22,5 +23,7 @@ namespace DAL.Workflow.ApplicationContext
         public static bool CreateDatabaseSchema => Configuration.GetValue<bool>("CreateDatabaseSchema");
         public static string SqlScriptFolderPath => Configuration["SqlScriptFolderPath"];
         public static string ErpPhysicalPath => Configuration["ErpPhysicalPath"];
+        /// <summary>Arabic when the current UI culture is Arabic, else English.</summary>
+        public static Languages CurrentLanguage => CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ar" ? Languages.Arabic : Languages.English;
     }
 }
