@@ -66,6 +66,7 @@ namespace API.Workflow
             services.AddScoped<IVacationTypeAppService, VacationTypeAppService>();
             services.AddScoped<ITypeResidencyFeeRepo, TypeResidencyFeeRepo>();
             services.AddScoped<IVacationTypeRepo, VacationTypeRepo>();
+            services.AddScoped<IWfEmployeeTrackRepo, WfEmployeeTrackRepo>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -48,5 +48,6 @@ namespace DAL.Workflow
         ITypeResidencyFeeRepo TypeResidencyFeeRepo { get; }
         IVacationTypeRepo VacationTypeRepo { get; }
         LogData LogData { get; set; }
+        IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
     }
 }

@@ -51,6 +51,7 @@ namespace DAL.Workflow
         private IOverTimeTypeRepo _overTimeTypeRepo;
         private ITypeResidencyFeeRepo _typeResidencyFeeRepo;
         private IVacationTypeRepo _vacationTypeRepo;
+        private IWfEmployeeTrackRepo _wfEmployeeTrackRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -97,5 +98,6 @@ namespace DAL.Workflow
         public IVacationTypeRepo VacationTypeRepo => _vacationTypeRepo ??= new VacationTypeRepo(_context);
         /// <summary>Who acts, handed over by the app service before it commits.</summary>
         public LogData LogData { get; set; }
+        public IWfEmployeeTrackRepo WfEmployeeTrackRepo => _wfEmployeeTrackRepo ??= new WfEmployeeTrackRepo(_context);
     }
 }

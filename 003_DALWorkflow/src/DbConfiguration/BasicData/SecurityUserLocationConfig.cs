@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
@@ -11,6 +12,8 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.SecurityUserLocationCode);
 
             builder.ToTable("SecurityUserLocations", "dbo");
+
+            builder.HasOne(e => e.SecurityUserCodeNavigation).WithMany().HasForeignKey(e => e.SecurityUserCode);
         }
     }
 }

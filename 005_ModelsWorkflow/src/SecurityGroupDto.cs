@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// A security group of users.
+    /// </summary>
+    public class SecurityGroupDto
+    {
+    }
+}
