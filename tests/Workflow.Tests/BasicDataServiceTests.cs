@@ -1,5 +1,7 @@
 using BLL.Workflow._IAppServices.BasicData;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Microsoft.Extensions.DependencyInjection;
 using Models.Workflow.BasicData.Dto;
@@ -11,7 +13,10 @@ using Xunit;
 
 namespace Workflow.Tests
 {
-    /// <summary>The basic-data app services (residency fee types, vacation types), from the program's DI container.</summary>
+    /// <summary>
+    /// The basic-data app services (residency fee types, vacation types), from the program's DI container,
+    /// and the user-track reads that UserRequestTrackAppService rests on, through IUnitOfWork.
+    /// </summary>
     public class BasicDataServiceTests : IClassFixture<WorkflowFactory>
     {
         private readonly WorkflowFactory _factory;
@@ -116,6 +121,34 @@ namespace Workflow.Tests
             Assert.Equal(onlySingle, ours(service.GetVacationTypeNotClosedDisplayinMovements()));
             var names = service.GetAllVacationTypesName().Select(v => v.VacationCode).ToList();
             Assert.True(names.IndexOf(multi.VacationCode) < names.IndexOf(single.VacationCode));
+        }
+
+        [Fact]
+        public void UserTracksAreReadAndAUserHasOneStoreTrack()
+        {
+            var uow = Get<IUnitOfWork>();
+            var user = new SecurityUser { Name = "Store keeper", Arabic_Name = "أمين المخزن" };
+            var context = Get<WorkflowContext>();
+            context.SecurityUsers.Add(user);
+            context.SaveChanges();
+            context.SecurityUserLocations.Add(new SecurityUserLocation { SecurityUserCode = user.SecurityUserCode, LocationCode = 3 });
+            context.SaveChanges();
+            Assert.True(uow.WfEmployeeTrackRepo.UserNotHaveStoreTrack(null, user.SecurityUserCode));
+            var store = new WfEmployeeTrack { UserId = user.SecurityUserCode, RequestTypeId = 28, TrackId = 5 };
+            uow.WfEmployeeTrackRepo.Add(store);
+            uow.WfEmployeeTrackRepo.Add(new WfEmployeeTrack { UserId = user.SecurityUserCode, RequestTypeId = 11, TrackId = 6 });
+            uow.WfEmployeeTrackRepo.Add(new WfEmployeeTrack { RequestTypeId = 28, TrackId = 7 });
+            uow.Commit();
+
+            // A second store track for the user is refused (UserHaveStoreRequestTrack); editing the one they have is not.
+            Assert.False(Get<IUnitOfWork>().WfEmployeeTrackRepo.UserNotHaveStoreTrack(null, user.SecurityUserCode));
+            Assert.True(Get<IUnitOfWork>().WfEmployeeTrackRepo.UserNotHaveStoreTrack(store.EmployeeTrackId, user.SecurityUserCode));
+            // Users' tracks only (rows with a user), of one user when asked.
+            Assert.Equal(new int?[] { 5, 6 }, Get<IUnitOfWork>().WfEmployeeTrackRepo.GetAllUserTrack(user.SecurityUserCode).Select(t => t.TrackId));
+            Assert.DoesNotContain(Get<IUnitOfWork>().WfEmployeeTrackRepo.GetAllUserTrack(null), t => t.UserId == null);
+            // The user at a location comes with their names; elsewhere there is none (MsgTrackLocationUserNotExist).
+            Assert.Equal("Store keeper", Get<IUnitOfWork>().WfEmployeeTrackRepo.GetUserByLocationCode(user.SecurityUserCode, 3).SecurityUserCodeNavigation.Name);
+            Assert.Null(Get<IUnitOfWork>().WfEmployeeTrackRepo.GetUserByLocationCode(user.SecurityUserCode, 4));
         }
     }
 }
