@@ -5,6 +5,5 @@ namespace BLL.Workflow.Sams.Integration.Component.DTOs.Courses { }
 namespace BLL.Workflow.Files.Utilities { }
 namespace BLL.Workflow.Reports { }
 namespace DAL.Workflow.Entities.Reports.InLine { }
-namespace Models.Workflow.CustomModels { }
 namespace Models.Workflow.Reports.EmployeeTraining { }
 namespace EPPlus { }

@@ -53,5 +53,9 @@ namespace DAL.Workflow
         IEmployeeDelegationRepo EmployeeDelegationRepo { get; }
         IMasterRequestRepo MasterRequestRepo { get; }
         ICurrenciesRateRepo CurrenciesRateRepo { get; }
+        ITypeResidencyFeeRepo TypeResidencyFeeRepo { get; }
+        IVacationTypeRepo VacationTypeRepo { get; }
+        LogData LogData { get; set; }
+        IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
     }
 }

@@ -58,6 +58,9 @@ namespace DAL.Workflow
         private IEmployeeDelegationRepo _employeeDelegationRepo;
         private IMasterRequestRepo _masterRequestRepo;
         private ICurrenciesRateRepo _currenciesRateRepo;
+        private ITypeResidencyFeeRepo _typeResidencyFeeRepo;
+        private IVacationTypeRepo _vacationTypeRepo;
+        private IWfEmployeeTrackRepo _wfEmployeeTrackRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -107,5 +110,10 @@ namespace DAL.Workflow
         public IEmployeeDelegationRepo EmployeeDelegationRepo => _employeeDelegationRepo ??= new EmployeeDelegationRepo(_context);
         public IMasterRequestRepo MasterRequestRepo => _masterRequestRepo ??= new MasterRequestRepo(_context);
         public ICurrenciesRateRepo CurrenciesRateRepo => _currenciesRateRepo ??= new CurrenciesRateRepo(_context);
+        public ITypeResidencyFeeRepo TypeResidencyFeeRepo => _typeResidencyFeeRepo ??= new TypeResidencyFeeRepo(_context);
+        public IVacationTypeRepo VacationTypeRepo => _vacationTypeRepo ??= new VacationTypeRepo(_context);
+        /// <summary>Who acts, handed over by the app service before it commits.</summary>
+        public LogData LogData { get; set; }
+        public IWfEmployeeTrackRepo WfEmployeeTrackRepo => _wfEmployeeTrackRepo ??= new WfEmployeeTrackRepo(_context);
     }
 }

@@ -27,7 +27,7 @@ using Newtonsoft;
 using Newtonsoft.Json;
 using static DALTATO.Utilities.Services.Federxpress;
 using System.Net.Http.Headers;
-using static BLL.Workflow.Models.CustomModels.aramexModels;
+using static Models.Workflow.CustomModels.aramexModels;
 using Microsoft.AspNetCore.Http;
 using Dapper;
 using System.Data;

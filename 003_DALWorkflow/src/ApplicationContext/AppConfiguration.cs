@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Configuration;
 using System;
+using System.Globalization;
 
 namespace DAL.Workflow.ApplicationContext
 {
