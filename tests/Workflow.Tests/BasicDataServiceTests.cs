@@ -117,7 +117,8 @@ namespace Workflow.Tests
             // Any plan flag, even false, keeps only the types inside the vacation plan.
             Assert.Equal(both, ours(service.GetVacationTypesAttendance()));
             Assert.Equal(onlySingle, ours(service.GetVacationTypesAttendance(false)));
-            Assert.Equal("SK _ Sick", service.GetVacationTypesAttendance(true).Single(v => v.VacationCode == single.VacationCode).Abbreviation);
+            // CurrentLanguage is Arabic by default.
+            Assert.Equal("SK _ مرضية", service.GetVacationTypesAttendance(true).Single(v => v.VacationCode == single.VacationCode).Abbreviation);
             Assert.Equal(onlySingle, ours(service.GetVacationTypeNotClosedDisplayinMovements()));
             var names = service.GetAllVacationTypesName().Select(v => v.VacationCode).ToList();
             Assert.True(names.IndexOf(multi.VacationCode) < names.IndexOf(single.VacationCode));
