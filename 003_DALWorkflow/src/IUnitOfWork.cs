@@ -1,3 +1,5 @@
+using Logging;
+using System.Collections.Generic;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
 using DAL.Workflow.IRepositories.AttendanceRrequests;
@@ -57,5 +59,7 @@ namespace DAL.Workflow
         IVacationTypeRepo VacationTypeRepo { get; }
         LogData LogData { get; set; }
         IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
+        IOverTimeRequestRepo OverTimeRequestRepo { get; }
+        void LogSaveChangesData(List<AuditDataModel> data);
     }
 }

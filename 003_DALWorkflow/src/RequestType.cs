@@ -1,3 +1,4 @@
+using DAL.Workflow.Models;
 namespace DAL.Workflow
 {
     /// <summary>
@@ -11,6 +12,7 @@ namespace DAL.Workflow
         ChangeEmployeeData = 107,
         RenewEmployeeContract = 108,
         Rehire = 110,
-        HealthCertificateRenew = 121
+        HealthCertificateRenew = 121,
+        OverTimeRequest = RequestTypeEnum.OverTimeRequest
     }
 }

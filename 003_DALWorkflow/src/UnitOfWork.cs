@@ -1,3 +1,5 @@
+using Logging;
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.IRepositories.Academic;
@@ -115,5 +117,18 @@ namespace DAL.Workflow
         /// <summary>Who acts, handed over by the app service before it commits.</summary>
         public LogData LogData { get; set; }
         public IWfEmployeeTrackRepo WfEmployeeTrackRepo => _wfEmployeeTrackRepo ??= new WfEmployeeTrackRepo(_context);
+        private IOverTimeRequestRepo _overTimeRequestRepo;
+        public IOverTimeRequestRepo OverTimeRequestRepo => _overTimeRequestRepo ??= new OverTimeRequestRepo(_context);
+
+        /// <summary>
+        /// Hands the audit entries of a save to the audit log when auditing is on for who acts.
+        /// </summary>
+        public void LogSaveChangesData(List<AuditDataModel> data)
+        {
+            if (LogData == null || !LogData.IsAuditingDataEnabled || data == null)
+                return;
+            foreach (var entry in data)
+                System.Diagnostics.Trace.WriteLine($"{entry.ActionDate:s} {entry.ActionBy} {entry.Action} {entry.TableName} {entry.KeyValue}", "Audit");
+        }
     }
 }

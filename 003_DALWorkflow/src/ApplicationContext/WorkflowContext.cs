@@ -281,6 +281,7 @@ namespace DAL.Workflow.ApplicationContext
         /// </summary>
         public virtual DbSet<LetterType> letterTypes { get; set; }
         public virtual DbSet<LetterAuthority> LetterAuthorities { get; set; }
+        public virtual DbSet<SalaryDetail> SalaryDetails { get; set; }
     }
 
 

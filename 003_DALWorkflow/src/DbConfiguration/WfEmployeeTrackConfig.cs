@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.EmployeeTrackId);
 
             builder.ToTable("WfEmployeeTracks", "dbo");
+
+            builder.HasOne(e => e.Track).WithMany().HasForeignKey(e => e.TrackId);
         }
     }
 }

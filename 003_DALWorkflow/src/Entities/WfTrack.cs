@@ -9,5 +9,8 @@ namespace DAL.Workflow.Entities
         public bool AutoApproveSigSequence { get; set; }
         public bool IgnoreDuplicateUser { get; set; }
         public ICollection<WfTrackDetail> WfTrackDetails { get; set; }
+        public string TrackName { get; set; }
+        public string TrackNameEn { get; set; }
+        public bool IsOverloadBudget { get; set; }
     }
 }

@@ -1,8 +1,15 @@
+using System.Collections.Generic;
+using DAL.Workflow.Models;
 namespace DAL.Workflow.IRepositories
 {
     public interface IEmployeeRepo
     {
         int GetEmployeeType(int employeeCode, int userTypeId, int userId, string hirarchyCode = "", string otherSectionCode = "");
         int GetEmployeeTypeAcadmicSection(int employeeCode, int userTypeId, int userId, int assignmentCode);
+        EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId = 0);
+        List<SalaryItemModel> GetEmployeeSalaryDetails(int employeeCode, Languages language);
+        string GetEmployeeSectionCode(int employeeCode);
+        string GetEmployeeCostCenter(int employeeCode);
+        double? GetEmployeeBasicSalary(int employeeCode);
     }
 }

@@ -1,3 +1,4 @@
+using DAL.Workflow.Models;
 using DAL.Workflow.Entities;
 
 namespace DAL.Workflow.IRepositories
@@ -6,5 +7,7 @@ namespace DAL.Workflow.IRepositories
     {
         SecurityUser GetById(int id);
         SecurityUser GetByEmployeeCode(int employeeCode);
+        int? GetEmployeeCodeByUserId(int userId);
+        EmployeeInfo GetEmployeeByUserCode(int userCode);
     }
 }

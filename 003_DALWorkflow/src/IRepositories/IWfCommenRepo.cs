@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using DAL.Workflow.Models;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.General;
 using System.Linq;
@@ -10,5 +13,12 @@ namespace DAL.Workflow.IRepositories
         IQueryable<Department> GetAllDepartmentsAsQueryable();
         Section GetSectionByCode(string sectionCode);
         UserType GetUserType(int userTypeId);
+        WfRequestStatus GetRequestStatusById(byte requestStatusCode);
+        bool CheckEmployeeFullOptionByUserCode(int userCode, int employeeCode);
+        WfRequestType GetRequestType(int requestTypeId);
+        bool CheckEmployeePrivilageRequest(int userCode, List<int> employeeCodes, string countryCode, int action = 0);
+        int GetClosingYear();
+        int GetClosingMonth(int closingYear);
+        Lookup GetCostCenterById(string costCenterCode);
     }
 }

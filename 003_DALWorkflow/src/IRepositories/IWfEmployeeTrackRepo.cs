@@ -10,5 +10,9 @@ namespace DAL.Workflow.IRepositories
         List<WfEmployeeTrack> GetAllUserTrack(int? userId);
         bool UserNotHaveStoreTrack(int? employeeTrackId, int userId);
         SecurityUserLocation GetUserByLocationCode(int userId, byte locationCode);
+        WfTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId);
+        WfTrack GetEmployeeTrackOrByLevel(int employeeCode, int requestTypeId);
+        WfEmployeeTrack GetEmployeeTrack(int employeeCode, int requestTypeId, bool withTrack);
+        List<WfEmployeeTrack> GetEmployeeTrackOverLoadBudget(int employeeCode, int requestTypeId);
     }
 }

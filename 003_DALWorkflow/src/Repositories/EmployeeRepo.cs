@@ -1,3 +1,5 @@
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
@@ -60,6 +62,75 @@ namespace DAL.Workflow.Repositories
         {
             var sectionCode = _context.AssignmentRequests.Where(p => p.MasterRequestCode == assignmentCode).Select(p => p.SectionCode).FirstOrDefault();
             return GetEmployeeType(employeeCode, userTypeId, userId, string.Empty, sectionCode);
+        }
+
+        /// <summary>
+        /// The employee with the names of their section, department and position in the given
+        /// language (Name) and in both, and their user; null for an unknown employee. The branch
+        /// is the current one whatever branchId says: one database holds one branch.
+        /// </summary>
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId = 0)
+        {
+            return (from e in _context.Employees.AsNoTracking()
+                    where e.EmployeeCode == employeeCode
+                    let section = _context.Sections.FirstOrDefault(s => s.SectionCode == e.SectionCode)
+                    let department = _context.Departments.FirstOrDefault(d => d.DepartmentCode == e.DepartmentCode)
+                    let position = _context.Positions.FirstOrDefault(p => p.PositionCode == e.PositionCode)
+                    let user = _context.SecurityUsers.FirstOrDefault(u => u.EmployeeCode == e.EmployeeCode)
+                    select new EmployeeInfo
+                    {
+                        EmployeeCode = e.EmployeeCode,
+                        UserId = user == null ? 0 : user.SecurityUserCode,
+                        Active = user == null ? (byte)0 : user.Active,
+                        EMail = user.Email,
+                        Mobile = user.Mobile,
+                        Name = language == Languages.Arabic ? e.ArabicName : e.Name,
+                        English_Name = e.Name,
+                        Arabic_Name = e.ArabicName,
+                        SectionCode = e.SectionCode,
+                        SectionName = section.Name,
+                        SectionNameAr = section.ArabicName,
+                        DepartmentName = department.Name,
+                        DepartmentNameAr = department.ArabicName,
+                        PositionName = position.Name,
+                        PositionNameAr = position.ArabicName
+                    }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The employee's salary bands (Salary_Details) with the band names of table Basis.
+        /// </summary>
+        public List<SalaryItemModel> GetEmployeeSalaryDetails(int employeeCode, Languages language)
+        {
+            return _context.SalaryDetails.AsNoTracking()
+                .Where(p => p.EmployeeCode == employeeCode)
+                .OrderBy(p => p.BandCode)
+                .Select(p => new SalaryItemModel
+                {
+                    BandCode = p.BandCode,
+                    BandName = language == Languages.Arabic ? p.BandCodeNavigation.Arabic_Name : p.BandCodeNavigation.Name,
+                    ItemValue = p.Amount,
+                    Amount = p.Amount
+                }).ToList();
+        }
+
+        public string GetEmployeeSectionCode(int employeeCode)
+        {
+            return _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.SectionCode).FirstOrDefault();
+        }
+
+        public string GetEmployeeCostCenter(int employeeCode)
+        {
+            return _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenterCode).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The amount of the basic band (1) when that band counts in the total; null without one.
+        /// </summary>
+        public double? GetEmployeeBasicSalary(int employeeCode)
+        {
+            return _context.SalaryDetails.Where(p => p.EmployeeCode == employeeCode && p.BandCode == (int)BasisEnum.Basic && !p.BandCodeNavigation.OutofTotal)
+                                         .Select(p => p.Amount).FirstOrDefault();
         }
     }
 }

@@ -1,3 +1,4 @@
+using DAL.Workflow.Models;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
@@ -26,6 +27,30 @@ namespace DAL.Workflow.Repositories
         public SecurityUser GetByEmployeeCode(int employeeCode)
         {
             return _context.SecurityUsers.FirstOrDefault(p => p.EmployeeCode == employeeCode);
+        }
+
+        public int? GetEmployeeCodeByUserId(int userId)
+        {
+            return _context.SecurityUsers.Where(p => p.SecurityUserCode == userId).Select(p => p.EmployeeCode).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The user with the employee it is linked to (EmployeeCode 0 without one); null for an unknown user.
+        /// </summary>
+        public EmployeeInfo GetEmployeeByUserCode(int userCode)
+        {
+            return _context.SecurityUsers.AsNoTracking().Where(p => p.SecurityUserCode == userCode)
+                .Select(p => new EmployeeInfo
+                {
+                    UserId = p.SecurityUserCode,
+                    EmployeeCode = p.EmployeeCode ?? 0,
+                    Active = p.Active,
+                    Name = p.Name,
+                    English_Name = p.EmployeeCodeNavigation != null ? p.EmployeeCodeNavigation.Name : p.Name,
+                    Arabic_Name = p.EmployeeCodeNavigation != null ? p.EmployeeCodeNavigation.ArabicName : p.Arabic_Name,
+                    EMail = p.Email,
+                    Mobile = p.Mobile
+                }).FirstOrDefault();
         }
     }
 }

@@ -80,5 +80,54 @@ namespace DAL.Workflow.Repositories
             return _context.SecurityUserLocations.AsNoTracking().Include(p => p.SecurityUserCodeNavigation)
                 .FirstOrDefault(p => p.SecurityUserCode == userId && p.LocationCode == locationCode);
         }
+
+        /// <summary>
+        /// The track of the request type set for the employee's user; null when none is set.
+        /// </summary>
+        public WfTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId)
+        {
+            return EmployeeTracks(employeeCode, requestTypeId).Select(p => p.Track).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The employee's own track of the request type, else the request type's general track
+        /// (set for no user).
+        /// </summary>
+        public WfTrack GetEmployeeTrackOrByLevel(int employeeCode, int requestTypeId)
+        {
+            return GetEmployeeTrackReturnTrack(employeeCode, requestTypeId)
+                ?? _context.WfEmployeeTracks.AsNoTracking().Where(p => p.UserId == null && p.RequestTypeId == requestTypeId && p.TrackId != null)
+                                            .Select(p => p.Track).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The employee's own track row of the request type; an empty row (no TrackId) when none is set.
+        /// </summary>
+        public WfEmployeeTrack GetEmployeeTrack(int employeeCode, int requestTypeId, bool withTrack)
+        {
+            var query = EmployeeTracks(employeeCode, requestTypeId);
+            if (withTrack)
+                query = query.Include(p => p.Track);
+            return query.FirstOrDefault() ?? new WfEmployeeTrack();
+        }
+
+        /// <summary>
+        /// The overload-budget tracks of the request type open to the employee: the employee's
+        /// own, or the general ones (set for no user).
+        /// </summary>
+        public List<WfEmployeeTrack> GetEmployeeTrackOverLoadBudget(int employeeCode, int requestTypeId)
+        {
+            var userIds = _context.SecurityUsers.Where(u => u.EmployeeCode == employeeCode).Select(u => (int?)u.SecurityUserCode);
+            return _context.WfEmployeeTracks.AsNoTracking().Include(p => p.Track)
+                .Where(p => p.RequestTypeId == requestTypeId && p.Track.IsOverloadBudget && (p.UserId == null || userIds.Contains(p.UserId)))
+                .ToList();
+        }
+
+        private IQueryable<WfEmployeeTrack> EmployeeTracks(int employeeCode, int requestTypeId)
+        {
+            var userIds = _context.SecurityUsers.Where(u => u.EmployeeCode == employeeCode).Select(u => (int?)u.SecurityUserCode);
+            return _context.WfEmployeeTracks.AsNoTracking()
+                .Where(p => p.RequestTypeId == requestTypeId && p.TrackId != null && userIds.Contains(p.UserId));
+        }
     }
 }

@@ -24,8 +24,6 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 {
     public partial class OverTimeRequestAppService : WFCommonRequestFunctions, IOverTimeRequestAppService, ILogData, ISendMailData
     {
-        private readonly IMapper _mapper;
-        private readonly IUnitOfWork _unitOfWork;
         #region Get
         public async Task<OverTimeRequestDto> GetDetails(long id, int actionBy)
         {

@@ -34,8 +34,6 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 {
     public partial class OverTimeRequestAppService : WFCommonRequestFunctions, IOverTimeRequestAppService, ILogData, ISendMailData
     {
-        private readonly IMapper _mapper;
-        private readonly IUnitOfWork _unitOfWork;
 
         private static OverTimeRequestFields GetTemplateFields(string signatureLink, OverTimeRequestDto overTimeRequest,
             List<EmployeeDto> lstMailAddresses, EmployeeInfo employee, SecurityUser securityUser,

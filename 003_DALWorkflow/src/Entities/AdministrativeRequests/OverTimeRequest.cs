@@ -10,7 +10,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public Employee EmployeeCodeNavigation { get; set; }
         public byte DepartmentApproval { get; set; }
         public WfRequestStatus WfRequestStatus { get; set; }
-        public int CreatedBy { get; set; }
+        public int RecordAddBy { get; set; }
         public SecurityUser CreatedByNavigation { get; set; }
         public int? ModifiedBy { get; set; }
         public SecurityUser ModifiedByNavigation { get; set; }
@@ -40,5 +40,20 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public int? FinalApprovalTrackCode { get; set; }
         public string RequestReason { get; set; }
         public ICollection<OverTimeRequestFinalSignature> WfOverTimeRequestFinalSignatures { get; set; }
+        public string RequestDateHijri { get; set; }
+        public DateTime? RequestDateTo { get; set; }
+        public string RequestDateToHijri { get; set; }
+        public string AddDateHijri { get; set; }
+        public byte HRApproval { get; set; }
+        public string HRApprovalComment { get; set; }
+        public string FileName { get; set; }
+        public int DependOn { get; set; }
+        public long? PermissionRequestId { get; set; }
+        public bool IsNextDay { get; set; }
+        public long? TimeCheckInPureDataId { get; set; }
+        public long? TimeCheckOutPureDataId { get; set; }
+        public bool? Closed { get; set; }
+        public ICollection<OverTimeRequestSignature> WfOverTimeRequestSignatures { get; set; }
+        public ICollection<OverTimeRequestDetails> WfOverTimeRequestDetails { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace DAL.Workflow.Entities.BasicData
     public class WfRequestType
     {
         public int RequestTypeId { get; set; }
+        public string RequestTypeName { get; set; }
+        public string RequestTypeNameEn { get; set; }
     }
 }

@@ -1,0 +1,14 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+
+namespace DAL.Workflow.IRepositories.AdministrativeRequests
+{
+    public interface IOverTimeRequestRepo
+    {
+        OverTimeRequest GetDetails(long id);
+        OverTimeRequest GetById(long id);
+        OverTimeRequest GetWithOutSigById(long id);
+        void Add(OverTimeRequest entity);
+        void Edit(OverTimeRequest entity);
+        void Remove(OverTimeRequest entity);
+    }
+}
