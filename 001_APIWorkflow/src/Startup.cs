@@ -23,6 +23,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using SST.Integration;
 using System;
+using BLL.Workflow._IAppServices.AdministrativeRequests;
+using BLL.Workflow.AppServices.AdministrativeRequests;
 
 namespace API.Workflow
 {
@@ -71,6 +73,7 @@ namespace API.Workflow
             services.AddScoped<ITypeResidencyFeeRepo, TypeResidencyFeeRepo>();
             services.AddScoped<IVacationTypeRepo, VacationTypeRepo>();
             services.AddScoped<IWfEmployeeTrackRepo, WfEmployeeTrackRepo>();
+            services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

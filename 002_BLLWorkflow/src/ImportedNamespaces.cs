@@ -7,3 +7,4 @@ namespace BLL.Workflow.Reports { }
 namespace DAL.Workflow.Entities.Reports.InLine { }
 namespace Models.Workflow.Reports.EmployeeTraining { }
 namespace EPPlus { }
+namespace BLL.Workflow.Helper.ORU { }

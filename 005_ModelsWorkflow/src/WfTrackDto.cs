@@ -8,5 +8,6 @@ namespace Models.Workflow
         public int TrackId { get; set; }
         public string TrackName { get; set; }
         public string TrackNameEn { get; set; }
+        public bool IsOrdered { get; set; }
     }
 }

@@ -5,6 +5,11 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using System.Linq;
+using BLL.Workflow.Helper;
+using Models.Workflow.BasicData.Dto;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Mail;
 
 namespace BLL.Workflow.AppServices
 {
@@ -94,6 +99,56 @@ namespace BLL.Workflow.AppServices
         {
             var user = _unitOfWork.SecurityUserRepo.GetById(userId);
             return AppConfiguration.CurrentLanguage == Languages.English ? user?.Name : user?.Arabic_Name;
+        }
+
+        public SendMailData SendMailData { get; set; } = new SendMailData();
+
+        /// <summary>
+        /// Saves a request's attachments: each named file of the user's temporary folder
+        /// (TempArchiveFolder/user code as 0000000) is copied into the request's folder. The
+        /// temporary files are removed only when deleteOldFolderAfterSave is set, so that one upload
+        /// can be saved with several requests, the last one removing it.
+        /// </summary>
+        protected void SaveAttachmentListFiles(List<RequestsFileDto> files, long requestId, int requestType, bool deleteOldFolderAfterSave)
+        {
+            string userFolder = Path.Combine(AppConfiguration.TempArchiveFolder ?? string.Empty, ConnectionManager.ActionBy.ToString("0000000"));
+            string destinationPath = new LocalStorageManagement().GetWorkFlowPathAttachment(requestId, (RequestType)requestType);
+            foreach (var file in files.Where(p => !string.IsNullOrEmpty(p.FileName) && Path.GetFileName(p.FileName) == p.FileName))
+            {
+                string sourceFile = Path.Combine(userFolder, file.FileName);
+                if (!File.Exists(sourceFile))
+                    continue;
+                Directory.CreateDirectory(destinationPath);
+                File.Copy(sourceFile, Path.Combine(destinationPath, file.FileName), true);
+                if (deleteOldFolderAfterSave)
+                    File.Delete(sourceFile);
+            }
+        }
+
+        /// <summary>
+        /// Tells the receivers that a request was deleted, when mail is on (SendMailData): one mail
+        /// over SMTP (settings SmtpHost, SmtpPort, MailFrom) naming the request type, its date and
+        /// the employee, in the current language.
+        /// </summary>
+        protected void DeletedRequestSendMail(DataToSendToForDeletedRequest data, int actionBy, List<EmployeeDto> receivers, EmailTemplateCodes templateCode)
+        {
+            if (!SendMailData.IsSendMail)
+                return;
+            bool arabic = AppConfiguration.CurrentLanguage == Languages.Arabic;
+            string subject = (arabic ? data.RequestTypeName : data.RequestTypeNameEn) + (arabic ? " - طلب محذوف" : " - request deleted");
+            string body = $"{(arabic ? data.EmployeeNameAr : data.EmployeeName)} ({data.EmployeeCode}), {(arabic ? data.DepartmentNameAr : data.DepartmentName)}, {data.RequestDate:yyyy-MM-dd}";
+            SendMailToReceivers(receivers, subject, body);
+        }
+
+        protected void SendMailToReceivers(List<EmployeeDto> receivers, string subject, string body)
+        {
+            var addresses = receivers.Where(p => p != null && !string.IsNullOrEmpty(p.EMail)).Select(p => p.EMail).ToList();
+            if (!addresses.Any())
+                return;
+            using var message = new MailMessage { From = new MailAddress(AppConfiguration.Configuration["MailFrom"]), Subject = subject, Body = body, IsBodyHtml = true };
+            addresses.ForEach(message.To.Add);
+            using var client = new SmtpClient(AppConfiguration.Configuration["SmtpHost"], int.TryParse(AppConfiguration.Configuration["SmtpPort"], out int port) ? port : 25);
+            client.Send(message);
         }
     }
 }

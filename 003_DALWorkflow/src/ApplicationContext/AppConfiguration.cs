@@ -25,5 +25,9 @@ namespace DAL.Workflow.ApplicationContext
         public static string ErpPhysicalPath => Configuration["ErpPhysicalPath"];
         /// <summary>The language names are shown in: the CurrentLanguage setting, Arabic by default.</summary>
         public static Languages CurrentLanguage => Enum.TryParse(Configuration["CurrentLanguage"], out Languages language) ? language : Languages.Arabic;
+        /// <summary>The folder of uploaded files before they are saved with a request, one sub-folder per user.</summary>
+        public static string TempArchiveFolder => Configuration["TempArchiveFolder"];
+        /// <summary>The folder of the requests' saved attachments.</summary>
+        public static string WorkFlowFolder => Configuration["WorkFlowFolder"];
     }
 }

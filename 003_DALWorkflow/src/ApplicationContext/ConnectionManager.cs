@@ -17,6 +17,17 @@ namespace DAL.Workflow.ApplicationContext
             BranchLst.FirstOrDefault()?.BranchConnectionString ?? new AppConfiguration().sqlConnectionString;
 
         public static string PayrollConnectionString => BranchLst.FirstOrDefault()?.PayrollConnectionString;
+
+        public static string CountryCode => BranchLst.FirstOrDefault()?.CountryCode;
+
+        private static readonly System.Threading.AsyncLocal<int> _actionBy = new System.Threading.AsyncLocal<int>();
+
+        /// <summary>Who acts in the current call (the user code), set by the caller.</summary>
+        public static int ActionBy
+        {
+            get => _actionBy.Value;
+            set => _actionBy.Value = value;
+        }
     }
 
     public class BranchConnection
@@ -24,5 +35,6 @@ namespace DAL.Workflow.ApplicationContext
         public string DCenterFolderName { get; set; }
         public string BranchConnectionString { get; set; }
         public string PayrollConnectionString { get; set; }
+        public string CountryCode { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace Models.Workflow.Resource
         public static string MsgEmployeeInTrackNotFound => "No employee was found for the track step {0}.";
         public static string MsgUserNotActive => "The user {0} of the track step {1} is not active.";
         public static string MsgUserDelegatorNotActive => "The delegate {0} of the track step {1} is not active.";
+        public static string CommentRequired => "The comment is required.";
     }
 }

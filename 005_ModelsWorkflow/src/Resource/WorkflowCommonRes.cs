@@ -9,5 +9,8 @@ namespace Models.Workflow.Resource
         public static string MsgDepartmentNotValid => "The department is not valid.";
         public static string MsgPositionNotValid => "The position is not valid.";
         public static string TaskCodeRequired => "The task code is required.";
+        public static string MsgCantDeleteRequestHaveAction => "The request cannot be deleted: it has been acted on, or you did not add it.";
+        public static string MsgCantEditRequestHaveAction => "The request cannot be edited: it has been acted on, or you did not add it.";
+        public static string MsgCantAddRequestForThisEmployee => "You cannot add a request for this employee.";
     }
 }

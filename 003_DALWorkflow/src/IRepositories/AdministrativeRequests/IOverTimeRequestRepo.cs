@@ -1,3 +1,4 @@
+using System;
 using DAL.Workflow.Entities.AdministrativeRequests;
 
 namespace DAL.Workflow.IRepositories.AdministrativeRequests
@@ -10,5 +11,6 @@ namespace DAL.Workflow.IRepositories.AdministrativeRequests
         void Add(OverTimeRequest entity);
         void Edit(OverTimeRequest entity);
         void Remove(OverTimeRequest entity);
+        bool CheckHaveRequestInDate(int employeeId, DateTime requestDate, long? exceptRequestId);
     }
 }

@@ -2,6 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using Microsoft.EntityFrameworkCore;
+using System;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories.AdministrativeRequests
@@ -76,6 +77,16 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         public void Remove(OverTimeRequest entity)
         {
             _context.OverTimeRequests.Remove(entity);
+        }
+
+        /// <summary>
+        /// Whether the employee has another overtime request (not the given one) that is not
+        /// rejected, on the given day.
+        /// </summary>
+        public bool CheckHaveRequestInDate(int employeeId, DateTime requestDate, long? exceptRequestId)
+        {
+            return _context.OverTimeRequests.Any(p => p.EmployeeId == employeeId && p.RequestDate.Date == requestDate.Date &&
+                                                      p.DepartmentApproval != 2 && p.OverTimeRequestId != (exceptRequestId ?? 0));
         }
     }
 }
