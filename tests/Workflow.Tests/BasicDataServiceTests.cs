@@ -133,6 +133,8 @@ namespace Workflow.Tests
             context.SecurityUsers.Add(user);
             context.SaveChanges();
             context.SecurityUserLocations.Add(new SecurityUserLocation { SecurityUserCode = user.SecurityUserCode, LocationCode = 3 });
+            foreach (int track in new[] { 5, 6, 7 }.Where(t => context.WfTracks.Find(t) == null))
+                context.WfTracks.Add(new WfTrack { TrackId = track });
             context.SaveChanges();
             Assert.True(uow.WfEmployeeTrackRepo.UserNotHaveStoreTrack(null, user.SecurityUserCode));
             var store = new WfEmployeeTrack { UserId = user.SecurityUserCode, RequestTypeId = 28, TrackId = 5 };

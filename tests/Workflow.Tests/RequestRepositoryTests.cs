@@ -238,7 +238,7 @@ namespace Workflow.Tests
         {
             var request = new OverTimeRequest
             {
-                EmployeeId = OtherUser, CreatedBy = OtherUser, TrackCode = Track, RequestDate = DateTime.Today.AddDays(-1), RecordAddDate = DateTime.Now,
+                EmployeeId = OtherUser, RecordAddBy = OtherUser, TrackCode = Track, RequestDate = DateTime.Today.AddDays(-1), RecordAddDate = DateTime.Now,
                 MinutesCount = 60, MinutesCountAfterFactor = 90, HoursCountAfterFactor = 1.5, Cost = 300,
                 WfOverTimeRequestFinalSignatures = signers.Select((user, i) => new OverTimeRequestFinalSignature { UserId = user, StepNumber = i + 1, Turn = (byte)(i == 0 ? 0 : 2) }).ToList()
             };
