@@ -107,7 +107,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 entity.OvertimeTypeCode = overTimeType.OvertimeTypeCode;
                 entity.MinutesCountAfterFactor = entity.MinutesCount * overTimeType.Factor;
                 entity.HoursCountAfterFactor = entity.HoursCount * overTimeType.Factor;
-                var salaryForHour = GetEmployeeTrackOverTimeHoursCount(employeeCode).SalaryForHour;
+                // The hour's price is the basic salary over the month's working days and the day's hours.
+                var salaryForHour = _unitOfWork.EmployeeRepo.GetEmployeeBasicSalary(employeeCode)
+                                    / Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFMonthelyWorkingDays"))
+                                    / Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFDailyWorkingHours"));
                 entity.Cost = Math.Round(entity.HoursCountAfterFactor.GetValueOrDefault() * salaryForHour.GetValueOrDefault(), 2);
                 entity.CostCenter ??= _unitOfWork.EmployeeRepo.GetEmployeeCostCenter(employeeCode);
                 entity.WfOverTimeRequestSignatures = BuildSignatures(entity, employeeReceivers);

@@ -1,0 +1,171 @@
+using BLL.Workflow._IAppServices.AdministrativeRequests;
+using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.BasicData;
+using DAL.Workflow.Models;
+using Microsoft.Extensions.DependencyInjection;
+using Models.Workflow.AdministrativeRequests.Dto;
+using OfficeOpenXml;
+using SST.Exceptions;
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Workflow.Tests
+{
+    /// <summary>Administrative requests (overtime), resolved from the program's container.</summary>
+    public class AdministrativeRequestTests : IClassFixture<WorkflowFactory>
+    {
+        // Employee/user 2001 files overtime; 2002 manages their section and signs; 2003 is another section's employee.
+        private const int Requester = 2001, Manager = 2002, Stranger = 2003, Track = 2001, OverTimeType = 2001;
+        private readonly WorkflowFactory _factory;
+
+        public AdministrativeRequestTests(WorkflowFactory factory)
+        {
+            _factory = factory;
+            _factory.CreateClient();
+            var context = Get<WorkflowContext>();
+            if (context.WfTracks.Find(Track) != null)
+                return;
+            foreach (int code in new[] { Requester, Manager, Stranger })
+            {
+                context.Employees.Add(new Employee { EmployeeCode = code, Name = "Employee " + code, ArabicName = "موظف " + code, SectionCode = code == Stranger ? "S2002" : "S2001", CostCenterCode = "C1" });
+                context.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, EmployeeCode = code, Name = "User " + code, Arabic_Name = "مستخدم " + code, Active = 1 });
+            }
+            context.Sections.Add(new Section { SectionCode = "S2001", Name = "Overtime section", ArabicName = "قسم", ManagerCode = Manager });
+            context.Sections.Add(new Section { SectionCode = "S2002", Name = "Other section", ManagerCode = Stranger });
+            context.WfTracks.Add(new WfTrack { TrackId = Track, TrackName = "مسار", WfTrackDetails = new System.Collections.Generic.List<WfTrackDetail> { new WfTrackDetail { StepNumber = 1, UserTypeId = (int)UserTypeEnum.SectionManager } } });
+            context.WfEmployeeTracks.Add(new WfEmployeeTrack { UserId = Requester, RequestTypeId = (int)RequestTypeEnum.OverTimeRequest, TrackId = Track });
+            context.OvertimeTypes.Add(new OvertimeType { OvertimeTypeCode = OverTimeType, Factor = 1.5, Name = "Normal", Arabic_Name = "عادي" });
+            if (context.WfRequestStatus.Find((byte)0) == null)
+                context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = 0, RequestStatusName = "معلق", RequestStatusNameEn = "Pending" });
+            context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 3, RequestTypeName = "عمل إضافي", RequestTypeNameEn = "Overtime" });
+            context.Basis.Add(new Basis { BandCode = 1, Name = "Basic", Arabic_Name = "أساسي" });
+            context.SalaryDetails.Add(new SalaryDetail { EmployeeCode = Requester, BandCode = 1, Amount = 4800 });
+            foreach (var (key, value) in new[] { ("WFMonthelyWorkingDays", "30"), ("WFDailyWorkingHours", "8"), ("WFCanShowCost", "true") })
+                context.ConfigParameters.Add(new ConfigParameter { ConfigKey = key, ConfigValue = value });
+            context.SaveChanges();
+        }
+
+        private T Get<T>() => _factory.Services.CreateScope().ServiceProvider.GetRequiredService<T>();
+
+        private static void Config(string key, string value)
+        {
+            WorkflowFactory.Scalar($"DELETE FROM dbo.configparameter WHERE configkey = '{key}'");
+            if (value != null)
+                WorkflowFactory.Scalar($"INSERT INTO dbo.configparameter (configkey, configvalue) VALUES ('{key}', '{value}')");
+        }
+
+        private static OverTimeRequestDto Request(DateTime day, int from = 16, int to = 18, int employee = Requester, int by = Requester) => new OverTimeRequestDto
+        {
+            EmployeeId = employee, RecordAddBy = by, RecordAddDate = DateTime.Now, RequestDate = day, OvertimeTypeCode = OverTimeType, TimeFrom = new TimeSpan(from, 0, 0), TimeTo = new TimeSpan(to, 0, 0), RequestReason = "Closing"
+        };
+
+        [Fact]
+        public async Task OverTimeRequestIsAddedEditedAndRead()
+        {
+            var service = Get<IOverTimeRequestAppService>();
+            var request = Request(new DateTime(2031, 1, 5));
+            await service.SaveOverTimeRequest(request);
+
+            // Two hours at factor 1.5 of 4800 / 30 days / 8 hours = 60; the section manager signs.
+            var stored = Get<IUnitOfWork>().OverTimeRequestRepo.GetById(request.OverTimeRequestId.Value);
+            Assert.Equal((120.0, OverTimeType, 60.0, "C1"), (stored.MinutesCount, stored.OvertimeTypeCode.Value, stored.Cost.Value, stored.CostCenter));
+            var signature = Assert.Single(stored.WfOverTimeRequestSignatures);
+            Assert.Equal((Manager, 0), (signature.UserId, (int)signature.Turn));
+
+            request.TimeTo = new TimeSpan(19, 0, 0);
+            request.MinutesCount = 0;
+            request.ModifiedBy = Requester;
+            await service.SaveOverTimeRequest(request);
+            Assert.Equal(180, Get<IUnitOfWork>().OverTimeRequestRepo.GetById(request.OverTimeRequestId.Value).MinutesCount);
+
+            // The cost shows only to a user with full options over the employee (their manager).
+            var details = await service.GetDetails(request.OverTimeRequestId.Value, Requester);
+            Assert.Equal(("موظف 2001", "Overtime section", "عادي", 3.0, 0.0), (details.EmployeeName, details.SectionName, details.OverTimeTypeName, details.HoursCount, details.Cost));
+            Assert.Equal(90.0, (await service.GetDetails(request.OverTimeRequestId.Value, Manager)).Cost);
+
+            // With the to-date shown and a final approval required, each day of a range is its own request.
+            Config(ConfigParametersKeys.WFDisplayOverTimeRequestToDate, "true");
+            Config(ConfigParametersKeys.WFOverTimeFinalRequired, "true");
+            try
+            {
+                var range = Request(new DateTime(2031, 2, 1));
+                range.RequestDateTo = new DateTime(2031, 2, 3);
+                await service.SaveOverTimeRequest(range);
+                Assert.Equal(3, Get<WorkflowContext>().OverTimeRequests.Count(p => p.EmployeeId == Requester && p.RequestDate >= new DateTime(2031, 2, 1) && p.RequestDate <= new DateTime(2031, 2, 3)));
+            }
+            finally
+            {
+                Config(ConfigParametersKeys.WFDisplayOverTimeRequestToDate, null);
+                Config(ConfigParametersKeys.WFOverTimeFinalRequired, null);
+            }
+        }
+
+        [Fact]
+        public async Task OverTimeRequestRulesStopTheSave()
+        {
+            var service = Get<IOverTimeRequestAppService>();
+            async Task<string> Refused(OverTimeRequestDto dto) => (await Assert.ThrowsAsync<CustomException>(() => service.SaveOverTimeRequest(dto))).Message;
+
+            Assert.Equal("You cannot add a request for this employee.", await Refused(Request(new DateTime(2031, 3, 1), employee: Stranger)));
+            Assert.Equal("The overtime must end after it starts.", await Refused(Request(new DateTime(2031, 3, 1), from: 18, to: 16)));
+            Config("WfOverTimeRequestCommentMandatory", "true");
+            Config(ConfigParametersKeys.WFMaxOverTimeHoursCount, "3");
+            try
+            {
+                var noComment = Request(new DateTime(2031, 3, 1));
+                noComment.RequestReason = null;
+                Assert.Equal("The comment is required.", await Refused(noComment));
+                Assert.Equal("The overtime must not exceed 3 hours.", await Refused(Request(new DateTime(2031, 3, 1), from: 12, to: 18)));
+            }
+            finally
+            {
+                Config("WfOverTimeRequestCommentMandatory", null);
+                Config(ConfigParametersKeys.WFMaxOverTimeHoursCount, null);
+            }
+
+            var first = Request(new DateTime(2031, 3, 2));
+            await service.SaveOverTimeRequest(first);
+            Assert.Equal("The employee already has an overtime request on 2031-03-02.", await Refused(Request(new DateTime(2031, 3, 2), from: 20, to: 21)));
+
+            // Only who added it edits or deletes it, and only while nobody has acted on it.
+            first.ModifiedBy = Manager;
+            Assert.Equal("The request cannot be edited: it has been acted on, or you did not add it.", await Refused(first));
+            var conflict = Assert.Throws<ConflictException>(() => service.Remove(first.OverTimeRequestId.Value, Manager));
+            Assert.Equal("The request cannot be deleted: it has been acted on, or you did not add it.", conflict.Message);
+            Assert.Equal(1, service.Remove(first.OverTimeRequestId.Value, Requester) > 0 ? 1 : 0);
+            Assert.Throws<NotExistException>(() => service.GetWithOutSigById(first.OverTimeRequestId.Value));
+        }
+
+        [Fact]
+        public async Task OverTimeUploadReadsTheUsersSheet()
+        {
+            var service = Get<IOverTimeRequestAppService>();
+            string temp = Path.Combine(Path.GetTempPath(), "wf-upload-" + Guid.NewGuid().ToString("N"));
+            AppConfiguration.Configuration["TempArchiveFolder"] = temp + Path.DirectorySeparatorChar;
+            ConnectionManager.ActionBy = Requester;
+            string folder = Path.Combine(temp, Requester.ToString("0000000"));
+            Directory.CreateDirectory(folder);
+            using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "overtime.xlsx"))))
+            {
+                var sheet = package.Workbook.Worksheets.Add("Overtime");
+                sheet.Cells[1, 1].Value = "Employee";
+                sheet.Cells[2, 1].Value = Requester;
+                sheet.Cells[2, 2].Value = new DateTime(2031, 4, 1);
+                sheet.Cells[2, 3].Value = "16:00";
+                sheet.Cells[2, 4].Value = "18:00";
+                package.Save();
+            }
+
+            // A name outside the user's folder, or not a workbook, imports nothing.
+            Assert.Empty(await service.UploadFile("../overtime.xlsx", Requester));
+            Assert.Empty(await service.UploadFile("overtime.csv", Requester));
+            // The basic salaries come from a T-SQL query ([dbo].[Salary_Details]) that only SQL Server runs.
+            await Assert.ThrowsAsync<Npgsql.PostgresException>(() => service.UploadFile("overtime.xlsx", Requester));
+        }
+    }
+}
