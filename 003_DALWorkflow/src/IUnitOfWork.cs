@@ -7,6 +7,8 @@ using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
+using DAL.Workflow.IRepositories.TrainingCoursesRequests;
+using DAL.Workflow.IRepositories.Helpdesk;
 
 namespace DAL.Workflow
 {
@@ -57,5 +59,21 @@ namespace DAL.Workflow
         IVacationTypeRepo VacationTypeRepo { get; }
         LogData LogData { get; set; }
         IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
+        IHelpdeskRequestRepo HelpdeskRequestRepo { get; }
+        ITrainingCourseRequestRepo TrainingCourseRequestRepo { get; }
+        IHealthCertificateRequestRepo HealthCertificateRequestRepo { get; }
+        IFinancialPaymentRequestRepo FinancialPaymentRequestRepo { get; }
+        IFinancialPaymentHrRequestRepo FinancialPaymentHrRequestRepo { get; }
+        IBackToWorkRequestRepo BackToWorkRequestRepo { get; }
+        INewJobRequestRepo NewJobRequestRepo { get; }
+        IBonusesRequestRepo BonusesRequestRepo { get; }
+        IPrintBusinessCardRequestRepo PrintBusinessCardRequestRepo { get; }
+        IGeneralRequestRepo GeneralRequestRepo { get; }
+        IIntroductionletterRequestRepo IntroductionletterRequestRepo { get; }
+        IChangeEmployeeDataRequestRepo ChangeEmployeeDataRequestRepo { get; }
+        ISalaryAdvanceRequestRepo SalaryAdvanceRequestRepo { get; }
+        IFollowRequestRepo FollowRequestRepo { get; }
+        ITransferRequestFromDepartmentRepo TransferRequestFromDepartmentRepo { get; }
+        IBranchMasterRequestRepo BranchMasterRequestRepo { get; }
     }
 }

@@ -11,6 +11,25 @@ namespace DAL.Workflow
         ChangeEmployeeData = 107,
         RenewEmployeeContract = 108,
         Rehire = 110,
-        HealthCertificateRenew = 121
+        HealthCertificateRenew = 121,
+        LeaveRequest = 11,
+        MaintenanceRequest = 21,
+        VehicleRequest = 22,
+        GeneralRequest = 24,
+        PrintBusinessCardRequest = 25,
+        IntroductionletterRequest = 26,
+        MedicalInquiry = 29,
+        FinancialPaymentRequest = 30,
+        FinancialPaymentHrRequest = 31,
+        EqamaRequest = 32,
+        MedicalInsuranceRegisteration = 33,
+        MedicalInsuranceCancellation = 34,
+        TargetRequest = 35,
+        CustomDecisionRequest = 36,
+        BackToWorkRequest = 49,
+        TransferRequest = 103,
+        BonusRequest = 106,
+        ChangeEmployeeDataRequest = 107,
+        NewJobRequest = 109
     }
 }

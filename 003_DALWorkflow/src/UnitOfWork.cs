@@ -15,6 +15,10 @@ using DAL.Workflow.IRepositories.General;
 using DAL.Workflow.Repositories.BasicData;
 using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.Repositories.FinancialRequests;
+using DAL.Workflow.IRepositories.TrainingCoursesRequests;
+using DAL.Workflow.Repositories.TrainingCoursesRequests;
+using DAL.Workflow.IRepositories.Helpdesk;
+using DAL.Workflow.Repositories.Helpdesk;
 
 namespace DAL.Workflow
 {
@@ -61,6 +65,22 @@ namespace DAL.Workflow
         private ITypeResidencyFeeRepo _typeResidencyFeeRepo;
         private IVacationTypeRepo _vacationTypeRepo;
         private IWfEmployeeTrackRepo _wfEmployeeTrackRepo;
+        private IHelpdeskRequestRepo _helpdeskRequestRepo;
+        private ITrainingCourseRequestRepo _trainingCourseRequestRepo;
+        private IHealthCertificateRequestRepo _healthCertificateRequestRepo;
+        private IFinancialPaymentRequestRepo _financialPaymentRequestRepo;
+        private IFinancialPaymentHrRequestRepo _financialPaymentHrRequestRepo;
+        private IBackToWorkRequestRepo _backToWorkRequestRepo;
+        private INewJobRequestRepo _newJobRequestRepo;
+        private IBonusesRequestRepo _bonusesRequestRepo;
+        private IPrintBusinessCardRequestRepo _printBusinessCardRequestRepo;
+        private IGeneralRequestRepo _generalRequestRepo;
+        private IIntroductionletterRequestRepo _introductionletterRequestRepo;
+        private IChangeEmployeeDataRequestRepo _changeEmployeeDataRequestRepo;
+        private ISalaryAdvanceRequestRepo _salaryAdvanceRequestRepo;
+        private IFollowRequestRepo _followRequestRepo;
+        private ITransferRequestFromDepartmentRepo _transferRequestFromDepartmentRepo;
+        private IBranchMasterRequestRepo _branchMasterRequestRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -115,5 +135,21 @@ namespace DAL.Workflow
         /// <summary>Who acts, handed over by the app service before it commits.</summary>
         public LogData LogData { get; set; }
         public IWfEmployeeTrackRepo WfEmployeeTrackRepo => _wfEmployeeTrackRepo ??= new WfEmployeeTrackRepo(_context);
+        public IHelpdeskRequestRepo HelpdeskRequestRepo => _helpdeskRequestRepo ??= new HelpdeskRequestRepo(_context);
+        public ITrainingCourseRequestRepo TrainingCourseRequestRepo => _trainingCourseRequestRepo ??= new TrainingCourseRequestRepo(_context);
+        public IHealthCertificateRequestRepo HealthCertificateRequestRepo => _healthCertificateRequestRepo ??= new HealthCertificateRequestRepo(_context);
+        public IFinancialPaymentRequestRepo FinancialPaymentRequestRepo => _financialPaymentRequestRepo ??= new FinancialPaymentRequestRepo(_context);
+        public IFinancialPaymentHrRequestRepo FinancialPaymentHrRequestRepo => _financialPaymentHrRequestRepo ??= new FinancialPaymentHrRequestRepo(_context);
+        public IBackToWorkRequestRepo BackToWorkRequestRepo => _backToWorkRequestRepo ??= new BackToWorkRequestRepo(_context);
+        public INewJobRequestRepo NewJobRequestRepo => _newJobRequestRepo ??= new NewJobRequestRepo(_context);
+        public IBonusesRequestRepo BonusesRequestRepo => _bonusesRequestRepo ??= new BonusesRequestRepo(_context);
+        public IPrintBusinessCardRequestRepo PrintBusinessCardRequestRepo => _printBusinessCardRequestRepo ??= new PrintBusinessCardRequestRepo(_context);
+        public IGeneralRequestRepo GeneralRequestRepo => _generalRequestRepo ??= new GeneralRequestRepo(_context);
+        public IIntroductionletterRequestRepo IntroductionletterRequestRepo => _introductionletterRequestRepo ??= new IntroductionletterRequestRepo(_context);
+        public IChangeEmployeeDataRequestRepo ChangeEmployeeDataRequestRepo => _changeEmployeeDataRequestRepo ??= new ChangeEmployeeDataRequestRepo(_context);
+        public ISalaryAdvanceRequestRepo SalaryAdvanceRequestRepo => _salaryAdvanceRequestRepo ??= new SalaryAdvanceRequestRepo(_context);
+        public IFollowRequestRepo FollowRequestRepo => _followRequestRepo ??= new FollowRequestRepo(_context);
+        public ITransferRequestFromDepartmentRepo TransferRequestFromDepartmentRepo => _transferRequestFromDepartmentRepo ??= new TransferRequestFromDepartmentRepo(_context);
+        public IBranchMasterRequestRepo BranchMasterRequestRepo => _branchMasterRequestRepo ??= new BranchMasterRequestRepo(_context);
     }
 }

@@ -5,5 +5,7 @@ namespace Models.Workflow
     /// </summary>
     public class HealthCertificateTypeDto
     {
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

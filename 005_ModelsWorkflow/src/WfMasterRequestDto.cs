@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.Helpdesk;
+using Models.Workflow.RecruitRequests.Dto;
 
 namespace Models.Workflow
 {
@@ -30,5 +34,21 @@ namespace Models.Workflow
         public int CreatedBy { get; set; }
         public string CreatedByUser { get; set; }
         public string FileName { get; set; }
+        public WfMasterRequestDto ParentRequestNavigation { get; set; }
+        public WfRequestTypeDto RequestTypeCodeNavigation { get; set; }
+        public List<WfMasterRequestsFileDto> WfMasterRequestsFiles { get; set; }
+        public HelpdeskRequestDto HelpdeskRequestNavigation { get; set; }
+        public List<TrainingCourseRequestDto> TrainingCourseRequestNavigation { get; set; }
+        public HealthCertificateRequestDto HealthCertificateRequestNavigations { get; set; }
+        public FinancialPaymentHrRequestOutPutDto FinancialPaymentHrRequestNavigations { get; set; }
+        public FinancialPaymentRequestDto FinancialPaymentRequestNavigations { get; set; }
+        public PrintBusinessCardRequestDto PrintBusinessCardRequest { get; set; }
+        public GeneralsRequestDto GeneralsRequestNavigations { get; set; }
+        public IntroductionletterRequestDto IntroductionletterRequest { get; set; }
+        public ChangeEmployeeDataRequestDto ChangeEmployeeDataRequest { get; set; }
+        public BonusesRequestDto BonusesRequestNavigations { get; set; }
+        public TransferRequestDto TransferRequestNavigations { get; set; }
+        public BackToWorkRequestDto BackToWorkRequest { get; set; }
+        public NewJobRequestDto NewJobRequestNavigations { get; set; }
     }
 }

@@ -417,7 +417,7 @@ namespace BLL.Workflow.AppServices
         }
 
 
-        public EmailTemplateDto GetEmailTemplate(WfMasterRequestDto masterRequest, byte templateStatus, EmployeeDto signatoryEmployee, List<EmployeeDto> lstMailAddresses, int branchId, int? afterTrackEmailTemplateCode = null)
+        public EmailTemplateDto GetEmailTemplate(WfMasterRequestDto masterRequest, byte templateStatus, EmployeeDto signatoryEmployee, List<EmployeeDto> lstMailAddresses, int branchId = 0, int? afterTrackEmailTemplateCode = null)
         {
             // Only HR_Transfer requests have a template here, and templateStatus is passed through
             // as the transfer method's second argument. Every other request type gets an empty

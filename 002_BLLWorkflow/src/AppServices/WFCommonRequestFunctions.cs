@@ -3,7 +3,10 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Models;
+using DALTATO.Firebase.FCM;
 using Models.Workflow;
+using SST.Dapper;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL.Workflow.AppServices
@@ -94,6 +97,93 @@ namespace BLL.Workflow.AppServices
         {
             var user = _unitOfWork.SecurityUserRepo.GetById(userId);
             return AppConfiguration.CurrentLanguage == Languages.English ? user?.Name : user?.Arabic_Name;
+        }
+
+        public SendMailData SendMailData { get; set; } = new SendMailData();
+
+        /// <summary>
+        /// As GetEmployeeByUserType, on a client branch's database (the connection string).
+        /// </summary>
+        protected EmployeeDto GetEmployeeByUserType(int? employeeCode, int userTypeId, int userId, string connectionString)
+        {
+            var sql = "select SecurityUserCode as UserId, coalesce(EmployeeCode, 0) as EmployeeCode, Active, Name as English_Name, Arabic_Name, Email as EMail, Mobile from dbo.SecurityUser where "
+                + (employeeCode.GetValueOrDefault() == 0 ? "SecurityUserCode = @Code" : "EmployeeCode = @Code");
+            var parameters = new Dictionary<string, object> { { "Code", employeeCode.GetValueOrDefault() == 0 ? userId : employeeCode.Value } };
+            var user = DapperDataLayer.Query<EmployeeDto>(connectionString, sql, parameters).FirstOrDefault();
+            if (user == null && employeeCode.GetValueOrDefault() != 0)
+                return new EmployeeDto { EmployeeCode = employeeCode.Value };
+            return user;
+        }
+
+        /// <summary>
+        /// The user who acts, as an addressee or signatory; null when there is no such user.
+        /// </summary>
+        protected EmployeeDto GetEmployeeNameByUserId(int userId)
+        {
+            var user = _unitOfWork.SecurityUserRepo.GetById(userId);
+            if (user == null)
+                return null;
+            return new EmployeeDto
+            {
+                UserId = user.SecurityUserCode,
+                EmployeeCode = user.EmployeeCode.GetValueOrDefault(),
+                Active = user.Active,
+                English_Name = user.Name,
+                Arabic_Name = user.Arabic_Name,
+                EMail = user.Email,
+                Mobile = user.Mobile
+            };
+        }
+
+        /// <summary>
+        /// The names a message greets its receivers by: the one receiver's names, "All" (جميعاً)
+        /// for several, empty for none.
+        /// </summary>
+        protected void GetReceiverUser(List<EmployeeDto> lstMailAddresses, out string receiverUserNameAr, out string receiverUserNameEn)
+        {
+            if (lstMailAddresses != null && lstMailAddresses.Count > 1)
+            {
+                receiverUserNameAr = "جميعاً";
+                receiverUserNameEn = "All";
+            }
+            else if (lstMailAddresses != null && lstMailAddresses.Count == 1)
+            {
+                receiverUserNameAr = lstMailAddresses[0].Arabic_Name;
+                receiverUserNameEn = lstMailAddresses[0].English_Name;
+            }
+            else
+            {
+                receiverUserNameAr = string.Empty;
+                receiverUserNameEn = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// The link to a request's signature page: the site (WorkflowSiteUrl), the request type's
+        /// signature page and the request code, and the user who is to sign when one is given.
+        /// </summary>
+        protected string GetSignatureLink(WfRequestTypeDto requestType, int masterRequestCode, int userId = 0)
+        {
+            var link = (AppConfiguration.WorkflowSiteUrl ?? string.Empty).TrimEnd('/') + "/" + (requestType?.SignatureUrl ?? string.Empty).Trim('/') + "/" + masterRequestCode;
+            return userId > 0 ? link + "?userId=" + userId : link;
+        }
+
+        /// <summary>
+        /// Sends the push notification to the devices of its users, in the current language.
+        /// </summary>
+        protected int SendFirebaseNotification(FirebaseNotificationCommenDto firebaseNotification)
+        {
+            var template = firebaseNotification.MobileNotificationTemplate ?? new MobileNotificationTemplateDto();
+            var english = AppConfiguration.CurrentLanguage == Languages.English;
+            var request = firebaseNotification.FirebaseRequestDataDto;
+            var data = new Dictionary<string, string>
+            {
+                { "RequestId", request?.RequestId.ToString() },
+                { "SignatureId", request?.SignatureId.ToString() },
+                { "RequestType", request?.RequestType.ToString() },
+                { "RequestStatus", request?.RequestStatus.ToString() }
+            };
+            return FcmSender.Send(_unitOfWork.SecurityUserRepo.GetMobileTokens(firebaseNotification.UserIdz), english ? template.Title : template.Arabic_Title, english ? template.Body : template.Arabic_Body, data);
         }
     }
 }

@@ -25,5 +25,15 @@ namespace DAL.Workflow.ApplicationContext
         public static string ErpPhysicalPath => Configuration["ErpPhysicalPath"];
         /// <summary>The language names are shown in: the CurrentLanguage setting, Arabic by default.</summary>
         public static Languages CurrentLanguage => Enum.TryParse(Configuration["CurrentLanguage"], out Languages language) ? language : Languages.Arabic;
+        /// <summary>Where uploaded files wait before a request takes them; ends in a separator.</summary>
+        public static string TempArchiveFolder => Configuration["TempArchiveFolder"];
+        /// <summary>The folder under TempArchiveFolder that the acting user's uploads wait in.</summary>
+        public static string CurrentUserFolderName => Configuration["CurrentUserFolderName"] ?? string.Empty;
+        /// <summary>The Azure file share of the requests' attachments (WFWorkedAzure).</summary>
+        public static string WorkFlowFolder => Configuration["WorkFlowFolder"];
+        /// <summary>The local folder of the branch's request attachments.</summary>
+        public static string BranchWorkFlowFolder => Configuration["BranchWorkFlowFolder"];
+        /// <summary>The address of the workflow site that signature links lead to.</summary>
+        public static string WorkflowSiteUrl => Configuration["WorkflowSiteUrl"];
     }
 }

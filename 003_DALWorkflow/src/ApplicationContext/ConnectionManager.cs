@@ -17,6 +17,21 @@ namespace DAL.Workflow.ApplicationContext
             BranchLst.FirstOrDefault()?.BranchConnectionString ?? new AppConfiguration().sqlConnectionString;
 
         public static string PayrollConnectionString => BranchLst.FirstOrDefault()?.PayrollConnectionString;
+
+        public static ClientInfo Client => AppConfiguration.Configuration.GetSection("Client").Get<ClientInfo>() ?? new ClientInfo();
+
+        public static string CountryCode => AppConfiguration.Configuration["CountryCode"];
+
+        /// <summary>Whether messages also go out on WhatsApp (the HasWhatsAppService setting).</summary>
+        public static bool HasWhatsAppService => AppConfiguration.Configuration.GetValue<bool>("HasWhatsAppService");
+
+        /// <summary>
+        /// The database of a branch: the branch at that position of Branches (0 is the current one).
+        /// </summary>
+        public static string GetConnectionStringByBranch(int branchId)
+        {
+            return BranchLst.ElementAtOrDefault(branchId)?.BranchConnectionString ?? BranchConnectionString;
+        }
     }
 
     public class BranchConnection

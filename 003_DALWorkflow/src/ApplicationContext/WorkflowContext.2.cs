@@ -291,6 +291,9 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<OverTimeSymphonyRequestSignature> OverTimeSymphonyRequestSignatures { get; set; }
         public virtual DbSet<WF_CasualRequestSignature> CasualRequestSignatures { get; set; }
         public virtual DbSet<HelpdeskRequest> HelpdeskRequests { get; set; }
+        public virtual DbSet<EmailTemplate> EmailTemplates { get; set; }
+        public virtual DbSet<NotificationTemplate> NotificationTemplates { get; set; }
+        public virtual DbSet<AppModule> AppModules { get; set; }
         /// <summary>
         /// EF Core calls this once for each context instance, before its first query or save. There
         /// is no IsConfigured check, so the branch connection (SQL Server, or the PostgreSQL stand-in

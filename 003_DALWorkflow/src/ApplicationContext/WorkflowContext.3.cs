@@ -595,6 +595,9 @@ namespace DAL.Workflow.ApplicationContext
 
             modelBuilder.ApplyConfiguration(new DbConfiguration.General.MobileThemeConfig());
             modelBuilder.ApplyConfiguration(new HelpdeskRequestConfig());
+            modelBuilder.ApplyConfiguration(new EmailTemplateConfig());
+            modelBuilder.ApplyConfiguration(new NotificationTemplateConfig());
+            modelBuilder.ApplyConfiguration(new AppModuleConfig());
 
             #region Query Filters
             // Every LINQ query on CircularsDecision skips rows whose IsDeleted is true. This

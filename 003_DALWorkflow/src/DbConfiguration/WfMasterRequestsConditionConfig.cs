@@ -11,6 +11,7 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.MasterRequestConditionCode);
 
             builder.ToTable("WfMasterRequestsConditions", "dbo");
+            builder.HasOne(e => e.PositionConditionCodeNavigaton).WithMany().HasForeignKey(e => e.PositionConditionCode);
         }
     }
 }

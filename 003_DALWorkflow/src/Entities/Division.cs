@@ -4,5 +4,7 @@ namespace DAL.Workflow.Entities
     {
         public string DivisionCode { get; set; }
         public int? ManagerCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
     }
 }

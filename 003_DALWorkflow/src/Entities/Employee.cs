@@ -10,5 +10,7 @@ namespace DAL.Workflow.Entities
         public string DepartmentCode { get; set; }
         public byte? GeneralTypeCode { get; set; }
         public Section SectionCodeNavigation { get; set; }
+        public string PositionCode { get; set; }
+        public int? LevelCode { get; set; }
     }
 }

@@ -1,3 +1,7 @@
+using DAL.Workflow.Entities.TrainingCoursesRequests;
+using DAL.Workflow.Entities.RecruitRequests;
+using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.BasicData;
 using System;
 using System.Collections.Generic;
 using DAL.Workflow.Entities.Academic;
@@ -25,5 +29,23 @@ namespace DAL.Workflow.Entities
         public ICollection<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; }
         public int? TrackCode { get; set; }
         public int? ModifiedBy { get; set; }
+        public string Notes { get; set; }
+        public string FileName { get; set; }
+        public WfRequestType RequestTypeCodeNavigation { get; set; }
+        public ICollection<WfMasterRequestsFile> WfMasterRequestsFiles { get; set; }
+        public HelpdeskRequest HelpdeskRequestNavigation { get; set; }
+        public ICollection<TrainingCourseRequest> TrainingCourseRequestNavigation { get; set; }
+        public HealthCertificateRequest HealthCertificateRequestNavigations { get; set; }
+        public FinancialPaymentHrRequest FinancialPaymentHrRequestNavigations { get; set; }
+        public FinancialPaymentRequest FinancialPaymentRequestNavigations { get; set; }
+        public PrintBusinessCardRequest PrintBusinessCardRequest { get; set; }
+        public GeneralsRequest GeneralsRequestNavigations { get; set; }
+        public IntroductionletterRequest IntroductionletterRequest { get; set; }
+        public ChangeEmployeeDataRequest ChangeEmployeeDataRequest { get; set; }
+        public BonusesRequest BonusesRequestNavigations { get; set; }
+        public TransferRequest TransferRequestNavigations { get; set; }
+        public BackToWorkRequest BackToWorkRequest { get; set; }
+        public WF_NewJobRequest NewJobRequestNavigations { get; set; }
+        public SalaryAdvanceRequest SalaryAdvanceRequestNavigations { get; set; }
     }
 }

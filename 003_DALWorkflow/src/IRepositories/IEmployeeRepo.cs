@@ -1,8 +1,12 @@
+using DAL.Workflow.Models;
+
 namespace DAL.Workflow.IRepositories
 {
     public interface IEmployeeRepo
     {
         int GetEmployeeType(int employeeCode, int userTypeId, int userId, string hirarchyCode = "", string otherSectionCode = "");
         int GetEmployeeTypeAcadmicSection(int employeeCode, int userTypeId, int userId, int assignmentCode);
+        EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId = 0);
+        int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString);
     }
 }

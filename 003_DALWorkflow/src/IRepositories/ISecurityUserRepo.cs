@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using System.Collections.Generic;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -6,5 +7,7 @@ namespace DAL.Workflow.IRepositories
     {
         SecurityUser GetById(int id);
         SecurityUser GetByEmployeeCode(int employeeCode);
+        List<int> GetUsersFromMobileToken(List<int> userIds);
+        List<string> GetMobileTokens(List<int> userIds);
     }
 }

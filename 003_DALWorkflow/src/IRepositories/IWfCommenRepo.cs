@@ -1,6 +1,7 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.General;
 using System.Linq;
+using DAL.Workflow.Entities.BasicData;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -10,5 +11,12 @@ namespace DAL.Workflow.IRepositories
         IQueryable<Department> GetAllDepartmentsAsQueryable();
         Section GetSectionByCode(string sectionCode);
         UserType GetUserType(int userTypeId);
+        AppModule GetAppModuleById(int? appModuleCode);
+        WfRequestType GetRequestType(int requestTypeCode);
+        NotificationTemplate GetTemplateByNotificationTypeForRequest(int notificationTypeCode, int requestTypeCode, int branchId = 0);
+        Division GetDivision(string divisionCode);
+        Department GetDepartmentByCode(string departmentCode);
+        EmailTemplate GetEmailTemplateByCode(int emailTemplateCode, int branchId = 0);
+        EmailTemplate GetEmailTemplate(int templateTypeCode, int levelCode, int? requestTypeCode = null, int branchId = 0, int languageId = 0);
     }
 }

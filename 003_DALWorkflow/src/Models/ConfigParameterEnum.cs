@@ -7,6 +7,10 @@ namespace DAL.Workflow.Models
     public enum ConfigParameterEnum
     {
         AddOrganizationStructureFrom = 1,
-        OrganizationStructureForColleges = 68
+        OrganizationStructureForColleges = 68,
+        AlternateReceiveEmail,
+        WhatsAppAlternateMobileNumber,
+        SendWhatsAppMessageSetting,
+        WFHirarchyTypeRealated
     }
 }

@@ -2,6 +2,8 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using System.Linq;
+using System.Collections.Generic;
+using SST.Dapper;
 
 namespace DAL.Workflow.Repositories
 {
@@ -60,6 +62,47 @@ namespace DAL.Workflow.Repositories
         {
             var sectionCode = _context.AssignmentRequests.Where(p => p.MasterRequestCode == assignmentCode).Select(p => p.SectionCode).FirstOrDefault();
             return GetEmployeeType(employeeCode, userTypeId, userId, string.Empty, sectionCode);
+        }
+
+        /// <summary>
+        /// The employee with the names of their department, section and position, in both
+        /// languages (a template picks the one it shows, so the language does not narrow them);
+        /// null when there is no such employee. The branch is the current one, whose database the
+        /// context opens.
+        /// </summary>
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId = 0)
+        {
+            return (from employee in _context.Employees
+                    where employee.EmployeeCode == employeeCode
+                    from department in _context.Departments.Where(p => p.DepartmentCode == employee.DepartmentCode).DefaultIfEmpty()
+                    from section in _context.Sections.Where(p => p.SectionCode == employee.SectionCode).DefaultIfEmpty()
+                    from position in _context.Positions.Where(p => p.PositionCode == employee.PositionCode).DefaultIfEmpty()
+                    select new EmployeeInfo
+                    {
+                        EmployeeCode = employee.EmployeeCode,
+                        English_Name = employee.Name,
+                        Arabic_Name = employee.ArabicName,
+                        DepartmentName = department.Name,
+                        DepartmentNameAr = department.ArabicName,
+                        SectionName = section.Name,
+                        SectionNameAr = section.ArabicName,
+                        PositionName = position.Name,
+                        PositionNameAr = position.ArabicName,
+                        LevelCode = employee.LevelCode
+                    }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// GetEmployeeType on a client branch's database (the connection string): the given
+        /// employee, or with none the employee of the given user; 0 when there is none. The
+        /// issuer types that callers pass name the requester, not a manager.
+        /// </summary>
+        public int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString)
+        {
+            if (employeeCode != 0)
+                return employeeCode;
+            var parameters = new Dictionary<string, object> { { "UserId", userId } };
+            return DapperDataLayer.Query<int?>(connectionString, "select EmployeeCode from dbo.SecurityUser where SecurityUserCode = @UserId", parameters).FirstOrDefault() ?? 0;
         }
     }
 }

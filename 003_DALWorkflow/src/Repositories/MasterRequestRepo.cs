@@ -7,6 +7,7 @@ using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Collections.Generic;
 
 namespace DAL.Workflow.Repositories
 {
@@ -89,6 +90,56 @@ namespace DAL.Workflow.Repositories
                 if (_context.Entry(signature).State == EntityState.Detached)
                     _context.WfMasterRequestsSignatures.Add(signature);
             }
+        }
+
+        /// <summary>
+        /// The conditions a request meets, each with its position condition and the condition's
+        /// names and category.
+        /// </summary>
+        public IEnumerable<WfMasterRequestsCondition> GetMasterRequestsCondition(int masterRequestCode)
+        {
+            return _context.WfMasterRequestsConditions.AsNoTracking()
+                .Include(p => p.PositionConditionCodeNavigaton)
+                .ThenInclude(p => p.ConditionCodeNavgation)
+                .Where(p => p.MasterRequestCode == masterRequestCode)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The files that the signers of a request attached, each with its signature (for the step).
+        /// </summary>
+        public IEnumerable<MasterRequestsSignatureFile> GetMasterRequestsSignatureFiles(int masterRequestCode)
+        {
+            return _context.MasterRequestsSignatureFiles.AsNoTracking()
+                .Include(p => p.MasterRequestsSignature)
+                .Where(p => p.MasterRequestsSignature.MasterRequestCode == masterRequestCode)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The step of a signature; 0 when there is no such signature.
+        /// </summary>
+        public int GetSignatureStepNumber(int masterRequestSignatureCode)
+        {
+            return _context.WfMasterRequestsSignatures.Where(p => p.MasterRequestSignatureCode == masterRequestSignatureCode).Select(p => p.StepNumber).FirstOrDefault();
+        }
+
+        public IEnumerable<WfMasterRequestsSignature> GetMasterRequestsSignatures(int masterRequestCode)
+        {
+            return _context.WfMasterRequestsSignatures.AsNoTracking().Where(p => p.MasterRequestCode == masterRequestCode).ToList();
+        }
+
+        /// <summary>
+        /// The signature that a new request's notification asks for: the first unsigned one, by
+        /// step; 0 when every signature is done.
+        /// </summary>
+        public int GetSignatureIdForNotificationFirstSign(int masterRequestCode)
+        {
+            return _context.WfMasterRequestsSignatures
+                .Where(p => p.MasterRequestCode == masterRequestCode && p.Approved == 0)
+                .OrderBy(p => p.StepNumber).ThenBy(p => p.MasterRequestSignatureCode)
+                .Select(p => p.MasterRequestSignatureCode)
+                .FirstOrDefault();
         }
     }
 }

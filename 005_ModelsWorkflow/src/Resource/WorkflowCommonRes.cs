@@ -9,5 +9,12 @@ namespace Models.Workflow.Resource
         public static string MsgDepartmentNotValid => "The department is not valid.";
         public static string MsgPositionNotValid => "The position is not valid.";
         public static string TaskCodeRequired => "The task code is required.";
+        public static string HelpdeskTypeBugLabel => "Bug";
+        public static string HelpdeskTypeTaskLabel => "Task";
+        public static string HelpdeskStatusOpenLabel => "Open";
+        public static string HelpdeskStatusInProgressLabel => "In progress";
+        public static string HelpdeskStatusWaitingPublishLabel => "Waiting to be published";
+        public static string HelpdeskStatusClosedLabel => "Closed";
+        public static string HelpdeskStatusRejectedLabel => "Rejected";
     }
 }

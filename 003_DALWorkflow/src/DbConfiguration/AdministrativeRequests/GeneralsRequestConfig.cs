@@ -13,6 +13,7 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
 
             builder.ToTable("GeneralsRequests", "dbo");
+            builder.HasOne(e => e.GeneralRequestTypeCodeNavigation).WithMany().HasForeignKey(e => e.GeneralRequestTypeCode);
         }
     }
 }

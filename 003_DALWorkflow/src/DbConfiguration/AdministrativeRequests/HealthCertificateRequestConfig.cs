@@ -13,6 +13,7 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
 
             builder.ToTable("WF_HealthCertificateRequests", "dbo");
+            builder.HasOne(e => e.HealthCertificateTypeCodeNavigation).WithMany().HasForeignKey(e => e.HealthCertificateTypeCode);
         }
     }
 }

@@ -13,6 +13,8 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
 
             builder.ToTable("IntroductionletterRequests", "dbo");
+            builder.HasOne(e => e.letterTypeCodeNavigation).WithMany().HasForeignKey(e => e.letterTypeCode);
+            builder.HasOne(e => e.AuthorityCodeNavigation).WithMany().HasForeignKey(e => e.AuthorityCode);
         }
     }
 }

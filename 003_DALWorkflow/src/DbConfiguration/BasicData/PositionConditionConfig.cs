@@ -11,6 +11,7 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.PositionConditionCode);
 
             builder.ToTable("PositionConditions", "dbo");
+            builder.HasOne(e => e.ConditionCodeNavgation).WithMany().HasForeignKey(e => e.ConditionCode);
         }
     }
 }

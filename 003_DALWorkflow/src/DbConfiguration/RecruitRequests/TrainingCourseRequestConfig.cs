@@ -11,6 +11,7 @@ namespace DAL.Workflow.DbConfiguration.RecruitRequests
             builder.HasKey(e => e.TrainingCourseRequestCode);
 
             builder.ToTable("TrainingCourseRequests", "dbo");
+            builder.HasOne(e => e.CourseNavigation).WithMany().HasForeignKey(e => e.CourseCode);
         }
     }
 }

@@ -4,5 +4,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
     {
         public int GeneralRequestTypeCode { get; set; }
         public bool HaveDifferentTrack { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

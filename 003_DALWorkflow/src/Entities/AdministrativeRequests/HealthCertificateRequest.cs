@@ -1,7 +1,20 @@
+using System;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     public class HealthCertificateRequest
     {
         public int MasterRequestCode { get; set; }
+        public int? HealthCertificateTypeCode { get; set; }
+        public HealthCertificateType HealthCertificateTypeCodeNavigation { get; set; }
+        public string CardNumber { get; set; }
+        public DateTime? IssueDate { get; set; }
+        public DateTime? ExpireDate { get; set; }
+        public string IssuePlace { get; set; }
+        public DateTime? EndTrainingDate { get; set; }
+        public string OldCardNumber { get; set; }
+        public DateTime? OldIssueDate { get; set; }
+        public DateTime? OldExpireDate { get; set; }
+        public string OldIssuePlace { get; set; }
+        public DateTime? OldEndTrainingDate { get; set; }
     }
 }

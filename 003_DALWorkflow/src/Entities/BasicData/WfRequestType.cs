@@ -7,5 +7,9 @@ namespace DAL.Workflow.Entities.BasicData
     public class WfRequestType
     {
         public int RequestTypeId { get; set; }
+        public bool IsMobile { get; set; }
+        public bool SendEmailNotification { get; set; }
+        public bool AsyncWhatsAppMessage { get; set; }
+        public string SignatureUrl { get; set; }
     }
 }

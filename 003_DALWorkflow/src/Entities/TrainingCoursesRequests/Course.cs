@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities.TrainingCoursesRequests
     public class Course
     {
         public int CourseCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

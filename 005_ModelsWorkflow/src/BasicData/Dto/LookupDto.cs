@@ -8,5 +8,6 @@ namespace Models.Workflow.BasicData.Dto
         public int LookupCode { get; set; }
         public long LookupLongCode { get; set; }
         public string LookupName { get; set; }
+        public string LookupNameAr { get; set; }
     }
 }

@@ -1,7 +1,7 @@
-// Stands in for the namespace DALTATO.Firebase.FCM, which the request services import but take nothing from: a
+// Stands in for the namespace SST.ResourcesManager, which the request services import but take nothing from: a
 // namespace reaches another assembly only through a type, so it holds an empty internal one, that
 // the import resolves.
-namespace DALTATO.Firebase.FCM
+namespace SST.ResourcesManager
 {
     internal static class ImportedNamespace
     {

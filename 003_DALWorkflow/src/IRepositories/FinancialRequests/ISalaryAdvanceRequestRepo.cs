@@ -1,0 +1,9 @@
+using DAL.Workflow.Entities;
+
+namespace DAL.Workflow.IRepositories.FinancialRequests
+{
+    public interface ISalaryAdvanceRequestRepo
+    {
+        WfMasterRequest GetById(int id);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// The template values (RequestFields) of a back-to-work request.
+    /// </summary>
+    public class BackToWorkRequestFields : RequestFields
+    {
+    }
+}

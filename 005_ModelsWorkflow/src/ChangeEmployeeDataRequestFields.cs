@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// The template values (RequestFields) of an employee data change request.
+    /// </summary>
+    public class ChangeEmployeeDataRequestFields : RequestFields
+    {
+    }
+}

@@ -1,0 +1,41 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// Codes of the e-mail templates (EmailTemplate rows, one per employee level).
+    /// </summary>
+    public enum EmailTemplateCodes
+    {
+        TransferMasterPending = 1,
+        TransferSeniorPending,
+        TransferRequestedPending,
+        TransferSignatoryPending,
+        FinancialPaymentMasterPending,
+        FinancialPaymentSeniorPending,
+        FinancialPaymentRequestedPending,
+        FinancialPaymentSignatoryPending,
+        FinancialPaymentHrMasterPending,
+        FinancialPaymentHrSeniorPending,
+        FinancialPaymentHrRequestedPending,
+        FinancialPaymentHrSignatoryPending,
+        BackToWorkMasterPending,
+        BackToWorkSeniorPending,
+        BackToWorkRequestedPending,
+        NewJobMasterPending,
+        NewJobSeniorPending,
+        NewJobRequestedPending,
+        NewJobSignatoryPending,
+        SubmittingNewRequestToManager,
+        SubmittingNewRequestToGovernmentSupport,
+        SubmittingNewRequestToProjectSupport,
+        SubmittingNewRequestToManager_HelpdeskRequest,
+        SubmittingNewRequestToGovernmentSupport_HelpdeskRequest,
+        SubmittingNewRequestToProjectSupport_HelpdeskRequest,
+        SubmittingNewRequestToManager_HealthCertificateRequest,
+        SubmittingNewRequestToGovernmentSupport_HealthCertificateRequest,
+        SubmittingNewRequestToProjectSupport_HealthCertificateRequest,
+        TransferRequestAppliedByCitizenToCitizen,
+        TransferRequestAppliedByCitizenToEmployee,
+        TransferRequestAppliedByCitizenToFamilyMember,
+        TransferRequestAppliedByCitizenToFamilyMemberAccepted,
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace Models.Workflow
+{
+    /// <summary>
+    /// A push notification about a request: the users it goes to, the request and state it tells of, who acted, and its template.
+    /// </summary>
+    public class FirebaseNotificationCommenDto
+    {
+        public List<int> UserIdz { get; set; }
+        public int RequestType { get; set; }
+        public List<EmployeeDto> MailingList { get; set; }
+        public byte TemplateStatus { get; set; }
+        public EmployeeDto CurrentEmployeeDto { get; set; }
+        public int CurrentUserCode { get; set; }
+        public FirebaseRequestDataDto FirebaseRequestDataDto { get; set; }
+        public MobileNotificationTemplateDto MobileNotificationTemplate { get; set; }
+    }
+}

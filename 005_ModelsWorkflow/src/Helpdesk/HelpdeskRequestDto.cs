@@ -1,0 +1,16 @@
+namespace Models.Workflow.Helpdesk
+{
+    /// <summary>
+    /// The help-desk detail of a request: its kind (HelpdeskType), module and title, and the work item it became.
+    /// </summary>
+    public class HelpdeskRequestDto
+    {
+        public int MasterRequestCode { get; set; }
+        public int HelpdeskTypeCode { get; set; }
+        public int? AppModuleCode { get; set; }
+        public string Title { get; set; }
+        public int? WorkItemId { get; set; }
+        public int? HelpdeskStatusCode { get; set; }
+        public string WorkItemUrl { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// The template values (RequestFields) of a help-desk request.
+    /// </summary>
+    public class HelpdeskRequestFields : RequestFields
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// The hierarchy (config value WFHirarchyTypeRealated) that a payment request's HirarchyCode names.
+    /// </summary>
+    public enum PaymentWorkFlowHirarchyType
+    {
+        Division = 1,
+        Section = 2,
+        Department = 3,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// A file that a signer attached to a request, with the step of the signature.
+    /// </summary>
+    public class WfMasterRequestsSignatureFilesDto
+    {
+        public int MasterRequestSignatureFileCode { get; set; }
+        public int MasterRequestSignatureCode { get; set; }
+        public string FileName { get; set; }
+        public string FileType { get; set; }
+        public int StepNumber { get; set; }
+    }
+}
