@@ -53,6 +53,8 @@ namespace Workflow.Tests
 
         private static WfMasterRequest Master(WorkflowContext context, int requestType, int employee, DateTime date, byte approval = 0)
         {
+            if (context.WfRequestTypes.Find(requestType) == null)
+                context.WfRequestTypes.Add(new DAL.Workflow.Entities.BasicData.WfRequestType { RequestTypeId = requestType });
             var master = new WfMasterRequest { RequestTypeCode = requestType, EmployeeCode = employee, RequestDate = date, CreationDate = DateTime.Now, CreatedBy = employee, DepartmentApproval = approval };
             context.WfMasterRequests.Add(master);
             context.SaveChanges();

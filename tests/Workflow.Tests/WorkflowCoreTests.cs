@@ -2,6 +2,8 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.Entities.RecruitRequests;
@@ -11,7 +13,9 @@ using Microsoft.Extensions.DependencyInjection;
 using Models.Workflow;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace Workflow.Tests
@@ -61,6 +65,8 @@ namespace Workflow.Tests
             });
             context.WfTracks.Add(new WfTrack { TrackId = ManagersTrack, IgnoreDuplicateUser = true, WfTrackDetails = new List<WfTrackDetail> { Step(1, UserTypeEnum.DepartmentManager), Step(2, UserTypeEnum.SectionManager), Step(3, UserTypeEnum.DivisionManager) } });
             context.WfTracks.Add(new WfTrack { TrackId = EmptyTrack });
+            foreach (int type in new[] { RequestTypeCode, (int)RequestType.BonusRequest, (int)AdministrativeRequestTypes.HR_Transfer })
+                context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = type, SignatureUrl = "sign" });
             context.SaveChanges();
         }
 
@@ -73,9 +79,9 @@ namespace Workflow.Tests
             return (services.GetRequiredService<T>(), services.GetRequiredService<WorkflowContext>());
         }
 
-        private static WfMasterRequest NewRequest(WorkflowContext context, int track, int employee = Requester)
+        private static WfMasterRequest NewRequest(WorkflowContext context, int track, int employee = Requester, int requestType = RequestTypeCode)
         {
-            var request = new WfMasterRequest { RequestTypeCode = RequestTypeCode, EmployeeCode = employee, TrackCode = track, RequestDate = DateTime.Today, CreationDate = DateTime.Today, CreatedBy = employee };
+            var request = new WfMasterRequest { RequestTypeCode = requestType, EmployeeCode = employee, TrackCode = track, RequestDate = DateTime.Today, CreationDate = DateTime.Today, CreatedBy = employee };
             context.WfMasterRequests.Add(request);
             context.SaveChanges();
             return request;
@@ -197,6 +203,160 @@ namespace Workflow.Tests
             Assert.Equal(3.75, service.GetCurrenciesRate(101));
             Assert.Equal(0, service.GetCurrenciesRate(102));
             Assert.Equal(1, service.GetCurrenciesRate(103));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task AttachmentsMoveFromTheUploadFolderIntoTheRequestFolder()
+        {
+            var (service, context) = Resolve<IMasterRequestsAppService>();
+            var root = Directory.CreateTempSubdirectory().FullName;
+            AppConfiguration.Configuration["TempArchiveFolder"] = root + "/upload/";
+            AppConfiguration.Configuration["BranchWorkFlowFolder"] = root + "/requests";
+            Directory.CreateDirectory(root + "/upload");
+            var request = NewRequest(context, Track);
+            var folder = Path.Combine(root, "requests", RequestTypeCode.ToString("000"), request.MasterRequestCode.ToString("0000000"));
+            string[] Files() => Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(p => p).ToArray();
+
+            // One attachment: the upload moves in and every other file of the folder goes.
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "old.txt"), "old");
+            File.WriteAllText(root + "/upload/a.txt", "A");
+            await service.SaveAttachment(new WfMasterRequestDto { MasterRequestCode = request.MasterRequestCode, RequestTypeCode = RequestTypeCode, FileName = "a.txt" });
+            Assert.Equal(new[] { "a.txt" }, Files());
+
+            // A list: the folder mirrors the named files, empty names leave the list, contents read back.
+            File.WriteAllText(root + "/upload/b.txt", "B");
+            File.WriteAllText(root + "/upload/c.txt", "C");
+            var files = new WfMasterRequestDto { MasterRequestCode = request.MasterRequestCode, RequestTypeCode = RequestTypeCode, WfMasterRequestsFiles = new List<WfMasterRequestsFileDto> { new WfMasterRequestsFileDto { FileName = "b.txt" }, new WfMasterRequestsFileDto { FileName = "c.txt" }, new WfMasterRequestsFileDto { FileName = "" } } };
+            await service.SaveAttachmentListFiles(files);
+            Assert.Equal(new[] { "b.txt", "c.txt" }, Files());
+            Assert.Equal(2, files.WfMasterRequestsFiles.Count);
+            service.GetAttachmentListFiles(files);
+            Assert.Equal("B", Encoding.UTF8.GetString(Convert.FromBase64String(files.WfMasterRequestsFiles[0].Filebase64)));
+
+            // Removing: the request's one file, then (with file rows) the whole folder.
+            request.FileName = "b.txt";
+            await service.RemoveAttachment(request);
+            Assert.Equal(new[] { "c.txt" }, Files());
+            request.WfMasterRequestsFiles = new List<WfMasterRequestsFile> { new WfMasterRequestsFile { FileName = "c.txt" } };
+            await service.RemoveAttachmentListFiles(request);
+            Assert.False(Directory.Exists(folder));
+        }
+
+        [Fact]
+        public void RequestConditionsAndSignatureFilesAreRead()
+        {
+            var (service, context) = Resolve<IMasterRequestsAppService>();
+            var request = NewRequest(context, Track);
+            context.Conditions.Add(new Condition { ConditionCode = 1001, Name = "Degree", Arabic_Name = "شهادة", ConditioncategoryCode = 2 });
+            context.PositionConditions.Add(new PositionCondition { PositionConditionCode = 1001, ConditionCode = 1001, IsMandatory = true });
+            context.WfMasterRequestsConditions.Add(new WfMasterRequestsCondition { MasterRequestCode = request.MasterRequestCode, PositionConditionCode = 1001 });
+            var signature = new WfMasterRequestsSignature { MasterRequestCode = request.MasterRequestCode, UserCode = SectionManager, StepNumber = 2 };
+            context.WfMasterRequestsSignatures.Add(signature);
+            context.SaveChanges();
+            context.MasterRequestsSignatureFiles.Add(new MasterRequestsSignatureFile { MasterRequestSignatureCode = signature.MasterRequestSignatureCode, FileName = "s.pdf", FileType = "pdf" });
+            context.SaveChanges();
+
+            // The condition's name is in the current language (Arabic by default).
+            var condition = Assert.Single(service.GetMasterRequestsCondition(request.MasterRequestCode));
+            Assert.Equal(("شهادة", true, 2, true), (condition.ConditionName, condition.IsMandatory, condition.ConditionCategoryCode, condition.IsSelected));
+            Assert.Empty(service.GetMasterRequestsCondition(null));
+
+            var file = Assert.Single(service.GetMasterRequestsSignatureFiles(request.MasterRequestCode));
+            Assert.Equal(("s.pdf", 2, signature.MasterRequestSignatureCode), (file.FileName, file.StepNumber, file.MasterRequestSignatureCode));
+            Assert.Equal(2, Assert.Single(service.GetMasterRequestsSignatureFilesOutPut(request.MasterRequestCode)).StepNumber);
+            Assert.Equal("pdf", Assert.Single(service.GetOutPutMasterRequestsSignatureFiles(request.MasterRequestCode)).FileType);
+        }
+
+        [Fact]
+        public void NotificationTemplatesRenderTheRequestsValues()
+        {
+            var (service, context) = Resolve<IMasterRequestsAppService>();
+            var receiver = new List<EmployeeDto> { new EmployeeDto { English_Name = "User 1002", Arabic_Name = "مستخدم 1002" } };
+            var signer = new EmployeeDto { English_Name = "User 1003" };
+
+            // A bonus request: its own builder reloads the request with its bonus detail.
+            var bonus = NewRequest(context, Track, requestType: (int)RequestType.BonusRequest);
+            context.BonusesRequests.Add(new BonusesRequest { MasterRequestCode = bonus.MasterRequestCode, BonusAmount = 250, BonusYear = 2024, BonusMonth = 5 });
+            Template(context, NotificationTemplateCodes.MobileNotificationForBonusRequestNew, RequestType.BonusRequest, "@Model.EmployeeName: @Model.BonusAmount for @Model.BonusMonth/@Model.BonusYear, signed by @Model.SignatoryName");
+            var bonusNotice = service.GetNotificationTemplate(new WfMasterRequestDto { MasterRequestCode = bonus.MasterRequestCode, RequestTypeCode = bonus.RequestTypeCode }, new FirebaseNotificationCommenDto { MailingList = receiver, CurrentEmployeeDto = signer });
+            Assert.Equal("Employee 1001: 250 for 5/2024, signed by User 1003", bonusNotice.Body);
+            Assert.Equal("مستخدم 1002", bonusNotice.Arabic_Body);
+
+            // A maintenance request that moved on a step gets its type's Accept template, with the link to sign.
+            var maintenance = new WfMasterRequestDto { MasterRequestCode = bonus.MasterRequestCode, RequestTypeCode = (int)RequestType.MaintenanceRequest, EmployeeCode = Requester };
+            var maintenanceType = context.WfRequestTypes.Find((int)RequestType.MaintenanceRequest) ?? context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = (int)RequestType.MaintenanceRequest }).Entity;
+            maintenanceType.SignatureUrl = "maintenance/sign";
+            Template(context, NotificationTemplateCodes.MobileNotificationForMaintenanceRequestAccept, RequestType.MaintenanceRequest, "@Model.SignatoryName accepted @Model.EmployeeName's request: @Model.SignatureLink");
+            var accepted = service.GetNotificationTemplate(maintenance, new FirebaseNotificationCommenDto { MailingList = receiver, CurrentEmployeeDto = signer, TemplateStatus = RequestStates.Transferred });
+            Assert.Equal("User 1003 accepted Employee 1001's request: /maintenance/sign/" + bonus.MasterRequestCode, accepted.Body);
+
+            // A type without a builder gets an empty template.
+            Assert.Null(service.GetNotificationTemplate(new WfMasterRequestDto { RequestTypeCode = (int)RequestType.HealthCertificateRenew }, new FirebaseNotificationCommenDto()).Body);
+        }
+
+        [Fact]
+        public void EmailTemplatesRenderTheRequestsValues()
+        {
+            var (service, context) = Resolve<IMasterRequestsAppService>();
+            var receiver = new List<EmployeeDto> { new EmployeeDto { UserId = SectionManager, English_Name = "User 1002", Arabic_Name = "مستخدم 1002" } };
+
+            // A help-desk request: body and message rendered, the message stripped to text, the name appended to the subject.
+            var helpdesk = NewRequest(context, Track);
+            context.HelpdeskRequests.Add(new HelpdeskRequest { MasterRequestCode = helpdesk.MasterRequestCode, HelpdeskTypeCode = (int)HelpdeskType.Bug, Title = "Printer" });
+            context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = 1001, TemplateTypeCode = (int)EmailTemplateCodes.SubmittingNewRequestToManager_HelpdeskRequest, Subject = "New request", Body = "<p>@Model.ReceiverUserNameEn: @Model.EmployeeName of @Model.DepartmentName</p>", MessageTemplate = "<b>@Model.EmployeeName</b> asks", SubjectAppendCode = (byte)SubjectAppendItems.AppendEmployeeEnglishName });
+            context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = 1002, TemplateTypeCode = 0, Subject = "After the track", Body = "Done: @Model.SignatoryName" });
+            context.SaveChanges();
+            var mail = service.GetEmailTemplateForHelpdeskRequest(new WfMasterRequestDto { MasterRequestCode = helpdesk.MasterRequestCode }, 0, null, receiver);
+            Assert.Equal(("New request Employee 1001", "<p>User 1002: Employee 1001 of Department</p>", "Employee 1001 asks"), (mail.Subject, mail.Body, mail.MessageTemplate));
+            // A template code from the track replaces the one the role picks.
+            Assert.Equal("Done: User 1001", service.GetEmailTemplateForHelpdeskRequest(new WfMasterRequestDto { MasterRequestCode = helpdesk.MasterRequestCode }, 0, null, receiver, 1002).Body);
+
+            // A transfer request (read with the branch's connection): the creator signs, the link names the receiver.
+            var transfer = NewRequest(context, Track, requestType: (int)AdministrativeRequestTypes.HR_Transfer);
+            context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = 1003, TemplateTypeCode = (int)EmailTemplateCodes.TransferRequestAppliedByCitizenToCitizen, Subject = "Transfer", Body = "@Model.TransferDate @Model.SignatoryName @Model.SignatureLink" });
+            context.SaveChanges();
+            var transferMail = service.GetEmailTemplate(new WfMasterRequestDto { MasterRequestCode = transfer.MasterRequestCode, RequestTypeCode = transfer.RequestTypeCode }, 0, null, receiver);
+            Assert.Equal($"{DateTime.Today:yyyy-MM-dd} User 1001 /sign/{transfer.MasterRequestCode}?userId={SectionManager}", transferMail.Body);
+            // Any other request type has no template here.
+            Assert.Null(service.GetEmailTemplate(new WfMasterRequestDto { RequestTypeCode = RequestTypeCode }, 0, null, receiver).Body);
+        }
+
+        [Fact]
+        public void MailGoesToTheAlternateAddressInGeneralPasswordMode()
+        {
+            var (service, context) = Resolve<IMasterRequestsAppService>();
+            Assert.True(service.CheckToSendEmail((int)RequestType.BonusRequest));
+            Assert.True(service.CheckToSendEmail(23));
+            Assert.False(service.CheckToSendEmail((int)RequestType.HealthCertificateRenew));
+
+            Config(context, nameof(ConfigParameterEnum.AlternateReceiveEmail), "all@example.com");
+            var request = NewRequest(context, Track);
+            var addresses = new List<EmployeeDto> { new EmployeeDto { UserId = SectionManager, EMail = "1002@example.com" } };
+            service.SendMailData = new SendMailData { IsSendMail = true, IsGeneralPassword = true };
+            service.CheckAndSendEmail(new WfMasterRequestDto { MasterRequestCode = request.MasterRequestCode, RequestTypeCode = RequestTypeCode, TrackCode = Track }, addresses, Requester);
+            Assert.Equal("all@example.com", addresses.Single().EMail);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task HelpdeskLookupsAndWorkItemStatesMap()
+        {
+            var (service, _) = Resolve<IMasterRequestsAppService>();
+            Assert.Equal(new[] { (int)HelpdeskType.Bug, (int)HelpdeskType.Task }, service.GetHelpdeskTypeList().Select(p => p.LookupCode));
+            Assert.Equal(6, service.GetHelpdeskStatusList().Count);
+            Assert.Equal("Bug", service.GetHelpdeskTypeName((int)HelpdeskType.Bug));
+            Assert.Equal("Closed", service.GetHelpdeskStatusName((int)HelpdeskStatus.Closed));
+            Assert.Equal((int)HelpdeskStatus.InProgress, service.HelpdeskRequestMapWorkItemStatusToHelpdeskStatusEnum("Active"));
+            Assert.Equal((int)HelpdeskStatus.WaitingPublish, service.HelpdeskRequestMapWorkItemStatusToHelpdeskStatusEnum("resolved"));
+            Assert.Equal((int)HelpdeskStatus.none, service.HelpdeskRequestMapWorkItemStatusToHelpdeskStatusEnum("Removed"));
+            // A request that is not there fails before any call goes out.
+            await Assert.ThrowsAsync<CustomException>(() => service.CreateWorkItemAsync(-1));
+        }
+
+        private static void Template(WorkflowContext context, NotificationTemplateCodes code, RequestType requestType, string body)
+        {
+            context.NotificationTemplates.Add(new NotificationTemplate { NotificationTypeCode = (int)code, RequestTypeCode = (int)requestType, Body = body, Arabic_Body = "@Model.ReceiverUserNameAr" });
+            context.SaveChanges();
         }
 
         private static void Config(WorkflowContext context, string key, string value)

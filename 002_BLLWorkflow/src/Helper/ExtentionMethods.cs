@@ -12,7 +12,9 @@ using System.Net.Mail;
 using System.Net.Mime;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.RegularExpressions;
+using System.Text.Unicode;
 using System.Threading.Tasks;
 
 namespace BLL.Workflow.Helper
@@ -25,13 +27,14 @@ namespace BLL.Workflow.Helper
     {
         private static readonly RazorLightEngine RazorEngine = new RazorLightEngineBuilder()
             .UseEmbeddedResourcesProject(typeof(ExtentionMethods))
-            .SetOperatingAssembly(typeof(ExtentionMethods).Assembly)
             .UseMemoryCachingProvider()
+            .AddPrerenderCallbacks(page => ((TemplatePageBase)page).HtmlEncoder = HtmlEncoder.Create(UnicodeRanges.All))
             .Build();
 
         /// <summary>
-        /// Renders a Razor template (@Model.X names the model's properties) with the model. A
-        /// template is compiled once and kept, by its text.
+        /// Renders a Razor template (@Model.X names the model's properties) with the model. Values
+        /// are HTML-encoded, letters of every script kept as they are. A template is compiled once
+        /// and kept, by its text.
         /// </summary>
         public static string RazorParse(this string template, object model)
         {
