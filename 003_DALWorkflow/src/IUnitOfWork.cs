@@ -9,6 +9,8 @@ using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
+using DAL.Workflow.IRepositories.TrainingCoursesRequests;
+using DAL.Workflow.IRepositories.Helpdesk;
 
 namespace DAL.Workflow
 {
@@ -61,5 +63,21 @@ namespace DAL.Workflow
         IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
         IOverTimeRequestRepo OverTimeRequestRepo { get; }
         void LogSaveChangesData(List<AuditDataModel> data);
+        IHelpdeskRequestRepo HelpdeskRequestRepo { get; }
+        ITrainingCourseRequestRepo TrainingCourseRequestRepo { get; }
+        IHealthCertificateRequestRepo HealthCertificateRequestRepo { get; }
+        IFinancialPaymentRequestRepo FinancialPaymentRequestRepo { get; }
+        IFinancialPaymentHrRequestRepo FinancialPaymentHrRequestRepo { get; }
+        IBackToWorkRequestRepo BackToWorkRequestRepo { get; }
+        INewJobRequestRepo NewJobRequestRepo { get; }
+        IBonusesRequestRepo BonusesRequestRepo { get; }
+        IPrintBusinessCardRequestRepo PrintBusinessCardRequestRepo { get; }
+        IGeneralRequestRepo GeneralRequestRepo { get; }
+        IIntroductionletterRequestRepo IntroductionletterRequestRepo { get; }
+        IChangeEmployeeDataRequestRepo ChangeEmployeeDataRequestRepo { get; }
+        ISalaryAdvanceRequestRepo SalaryAdvanceRequestRepo { get; }
+        IFollowRequestRepo FollowRequestRepo { get; }
+        ITransferRequestFromDepartmentRepo TransferRequestFromDepartmentRepo { get; }
+        IBranchMasterRequestRepo BranchMasterRequestRepo { get; }
     }
 }

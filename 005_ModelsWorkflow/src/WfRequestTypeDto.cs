@@ -1,12 +1,13 @@
 namespace Models.Workflow
 {
     /// <summary>
-    /// A request type with its names.
+    /// A request type with its names, and the page its signatures are made on.
     /// </summary>
     public class WfRequestTypeDto
     {
         public int RequestTypeId { get; set; }
         public string RequestTypeName { get; set; }
         public string RequestTypeNameEn { get; set; }
+        public string SignatureUrl { get; set; }
     }
 }

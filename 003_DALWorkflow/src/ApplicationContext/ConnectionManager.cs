@@ -28,6 +28,20 @@ namespace DAL.Workflow.ApplicationContext
             get => _actionBy.Value;
             set => _actionBy.Value = value;
         }
+
+        public static ClientInfo Client => AppConfiguration.Configuration.GetSection("Client").Get<ClientInfo>() ?? new ClientInfo();
+
+
+        /// <summary>Whether messages also go out on WhatsApp (the HasWhatsAppService setting).</summary>
+        public static bool HasWhatsAppService => AppConfiguration.Configuration.GetValue<bool>("HasWhatsAppService");
+
+        /// <summary>
+        /// The database of a branch: the branch at that position of Branches (0 is the current one).
+        /// </summary>
+        public static string GetConnectionStringByBranch(int branchId)
+        {
+            return BranchLst.ElementAtOrDefault(branchId)?.BranchConnectionString ?? BranchConnectionString;
+        }
     }
 
     public class BranchConnection

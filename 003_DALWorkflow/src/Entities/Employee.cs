@@ -12,5 +12,6 @@ namespace DAL.Workflow.Entities
         public Section SectionCodeNavigation { get; set; }
         public string CostCenterCode { get; set; }
         public string PositionCode { get; set; }
+        public int? LevelCode { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DAL.Workflow.Models;
+
 namespace DAL.Workflow.IRepositories
 {
     public interface IEmployeeRepo
@@ -11,5 +12,6 @@ namespace DAL.Workflow.IRepositories
         string GetEmployeeSectionCode(int employeeCode);
         string GetEmployeeCostCenter(int employeeCode);
         double? GetEmployeeBasicSalary(int employeeCode);
+        int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString);
     }
 }

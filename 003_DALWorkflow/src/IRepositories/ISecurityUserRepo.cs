@@ -1,5 +1,6 @@
 using DAL.Workflow.Models;
 using DAL.Workflow.Entities;
+using System.Collections.Generic;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -9,5 +10,7 @@ namespace DAL.Workflow.IRepositories
         SecurityUser GetByEmployeeCode(int employeeCode);
         int? GetEmployeeCodeByUserId(int userId);
         EmployeeInfo GetEmployeeByUserCode(int userCode);
+        List<int> GetUsersFromMobileToken(List<int> userIds);
+        List<string> GetMobileTokens(List<int> userIds);
     }
 }

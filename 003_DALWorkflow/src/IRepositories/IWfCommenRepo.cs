@@ -4,6 +4,7 @@ using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.General;
 using System.Linq;
+using DAL.Workflow.Entities.BasicData;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -20,5 +21,11 @@ namespace DAL.Workflow.IRepositories
         int GetClosingYear();
         int GetClosingMonth(int closingYear);
         Lookup GetCostCenterById(string costCenterCode);
+        AppModule GetAppModuleById(int? appModuleCode);
+        NotificationTemplate GetTemplateByNotificationTypeForRequest(int notificationTypeCode, int requestTypeCode, int branchId = 0);
+        Division GetDivision(string divisionCode);
+        Department GetDepartmentByCode(string departmentCode);
+        EmailTemplate GetEmailTemplateByCode(int emailTemplateCode, int branchId = 0);
+        EmailTemplate GetEmailTemplate(int templateTypeCode, int levelCode, int? requestTypeCode = null, int branchId = 0, int languageId = 0);
     }
 }

@@ -4,6 +4,8 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using System.Linq;
+using System.Collections.Generic;
+using SST.Dapper;
 
 namespace DAL.Workflow.Repositories
 {
@@ -93,7 +95,8 @@ namespace DAL.Workflow.Repositories
                         DepartmentName = department.Name,
                         DepartmentNameAr = department.ArabicName,
                         PositionName = position.Name,
-                        PositionNameAr = position.ArabicName
+                        PositionNameAr = position.ArabicName,
+                        LevelCode = e.LevelCode
                     }).FirstOrDefault();
         }
 
@@ -131,6 +134,19 @@ namespace DAL.Workflow.Repositories
         {
             return _context.SalaryDetails.Where(p => p.EmployeeCode == employeeCode && p.BandCode == (int)BasisEnum.Basic && !p.BandCodeNavigation.OutofTotal)
                                          .Select(p => p.Amount).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// GetEmployeeType on a client branch's database (the connection string): the given
+        /// employee, or with none the employee of the given user; 0 when there is none. The
+        /// issuer types that callers pass name the requester, not a manager.
+        /// </summary>
+        public int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString)
+        {
+            if (employeeCode != 0)
+                return employeeCode;
+            var parameters = new Dictionary<string, object> { { "UserId", userId } };
+            return DapperDataLayer.Query<int?>(connectionString, "select EmployeeCode from dbo.SecurityUser where SecurityUserCode = @UserId", parameters).FirstOrDefault() ?? 0;
         }
     }
 }

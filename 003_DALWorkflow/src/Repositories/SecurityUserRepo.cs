@@ -4,6 +4,7 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
+using System.Collections.Generic;
 
 namespace DAL.Workflow.Repositories
 {
@@ -51,6 +52,23 @@ namespace DAL.Workflow.Repositories
                     EMail = p.Email,
                     Mobile = p.Mobile
                 }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Those of the users who have registered a mobile token, so that a push notification can
+        /// reach them.
+        /// </summary>
+        public List<int> GetUsersFromMobileToken(List<int> userIds)
+        {
+            return _context.Set<MobileToken>().Where(p => userIds.Contains(p.UserId) && p.Token != null).Select(p => p.UserId).ToList();
+        }
+
+        /// <summary>
+        /// The mobile device tokens that the users registered.
+        /// </summary>
+        public List<string> GetMobileTokens(List<int> userIds)
+        {
+            return _context.Set<MobileToken>().Where(p => userIds.Contains(p.UserId) && p.Token != null).Select(p => p.Token).ToList();
         }
     }
 }

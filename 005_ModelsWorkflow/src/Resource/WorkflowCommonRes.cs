@@ -12,5 +12,12 @@ namespace Models.Workflow.Resource
         public static string MsgCantDeleteRequestHaveAction => "The request cannot be deleted: it has been acted on, or you did not add it.";
         public static string MsgCantEditRequestHaveAction => "The request cannot be edited: it has been acted on, or you did not add it.";
         public static string MsgCantAddRequestForThisEmployee => "You cannot add a request for this employee.";
+        public static string HelpdeskTypeBugLabel => "Bug";
+        public static string HelpdeskTypeTaskLabel => "Task";
+        public static string HelpdeskStatusOpenLabel => "Open";
+        public static string HelpdeskStatusInProgressLabel => "In progress";
+        public static string HelpdeskStatusWaitingPublishLabel => "Waiting to be published";
+        public static string HelpdeskStatusClosedLabel => "Closed";
+        public static string HelpdeskStatusRejectedLabel => "Rejected";
     }
 }

@@ -9,5 +9,9 @@ namespace DAL.Workflow.Entities.BasicData
         public int RequestTypeId { get; set; }
         public string RequestTypeName { get; set; }
         public string RequestTypeNameEn { get; set; }
+        public bool IsMobile { get; set; }
+        public bool SendEmailNotification { get; set; }
+        public bool AsyncWhatsAppMessage { get; set; }
+        public string SignatureUrl { get; set; }
     }
 }
