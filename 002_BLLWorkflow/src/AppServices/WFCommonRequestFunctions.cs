@@ -2,6 +2,7 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
 using DAL.Workflow.Models;
 using DALTATO.Firebase.FCM;
 using Models.Workflow;
@@ -129,31 +130,25 @@ namespace BLL.Workflow.AppServices
         }
 
         /// <summary>
-        /// Tells the receivers that a request was deleted, when mail is on (SendMailData): one mail
-        /// over SMTP (settings SmtpHost, SmtpPort, MailFrom) naming the request type, its date and
-        /// the employee, in the current language.
+        /// Tells the receivers that a request was deleted, when mail is on (SendMailData): the e-mail
+        /// template of the code (the one for every level), rendered with the request's data.
         /// </summary>
         protected void DeletedRequestSendMail(DataToSendToForDeletedRequest data, int actionBy, List<EmployeeDto> receivers, EmailTemplateCodes templateCode)
         {
             if (!SendMailData.IsSendMail)
                 return;
-            bool arabic = AppConfiguration.CurrentLanguage == Languages.Arabic;
-            string subject = (arabic ? data.RequestTypeName : data.RequestTypeNameEn) + (arabic ? " - طلب محذوف" : " - request deleted");
-            string body = $"{(arabic ? data.EmployeeNameAr : data.EmployeeName)} ({data.EmployeeCode}), {(arabic ? data.DepartmentNameAr : data.DepartmentName)}, {data.RequestDate:yyyy-MM-dd}";
-            SendMailToReceivers(receivers, subject, body);
+            var template = _unitOfWork.WfCommenRepo.GetEmailTemplate((int)templateCode, 0, data.RequestTypeId);
+            SendMailToReceivers(receivers, template, data, (RequestType)data.RequestTypeId, data.trackCode, 0, actionBy);
         }
 
-        protected void SendMailToReceivers(List<EmployeeDto> receivers, string subject, string body)
+        /// <summary>
+        /// Mails a template, rendered with the model, to the receivers over SMTP.
+        /// </summary>
+        protected void SendMailToReceivers(List<EmployeeDto> receivers, EmailTemplate template, object model, RequestType requestType, int? trackCode, int requestCode, int actionBy)
         {
-            var addresses = receivers.Where(p => p != null && !string.IsNullOrEmpty(p.EMail)).Select(p => p.EMail).ToList();
-            if (!addresses.Any())
-                return;
-            using var message = new MailMessage { From = new MailAddress(AppConfiguration.Configuration["MailFrom"]), Subject = subject, Body = body, IsBodyHtml = true };
-            addresses.ForEach(message.To.Add);
-            using var client = new SmtpClient(AppConfiguration.Configuration["SmtpHost"], int.TryParse(AppConfiguration.Configuration["SmtpPort"], out int port) ? port : 25);
-            client.Send(message);
+            ExtentionMethods.SendMailWithEmbeddedImagesAsync(requestType, trackCode, receivers, null, null, template.Subject, template.Body.RazorParse(model),
+                requestCode, actionBy, SendMailData.IsSendMail, true).GetAwaiter().GetResult();
         }
-
 
         /// <summary>
         /// As GetEmployeeByUserType, on a client branch's database (the connection string).

@@ -176,7 +176,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         }
 
         /// <summary>
-        /// Mails the first approvers about a new or changed request, when mail is on.
+        /// Mails the first approvers about a new or changed request, when mail is on: the template
+        /// of the code for the employee's level, rendered with the request's fields.
         /// </summary>
         private void SendMail(OverTimeRequestDto overTimeRequest, int actionBy, List<EmployeeDto> employeeReceivers, EmailTemplateCodes emailTemplateCode)
         {
@@ -184,9 +185,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 return;
             var employee = _unitOfWork.EmployeeRepo.GetEmployeeInfo(overTimeRequest.EmployeeId, AppConfiguration.CurrentLanguage);
             var fields = GetTemplateFields(string.Empty, overTimeRequest, employeeReceivers, employee, _unitOfWork.SecurityUserRepo.GetById(actionBy), null);
-            var requestType = _unitOfWork.WfCommenRepo.GetRequestType((int)RequestTypeEnum.OverTimeRequest);
-            SendMailToReceivers(employeeReceivers, AppConfiguration.CurrentLanguage == Languages.Arabic ? requestType?.RequestTypeName : requestType?.RequestTypeNameEn,
-                $"{fields.EmployeeName} ({fields.DepartmentName}): {fields.RequestDate}, {fields.TotalHours} h, {fields.SignatoryName}");
+            var template = _unitOfWork.WfCommenRepo.GetEmailTemplate((int)emailTemplateCode, employee?.LevelCode ?? 0, (int)RequestTypeEnum.OverTimeRequest);
+            SendMailToReceivers(employeeReceivers, template, fields, RequestType.OverTimeRequest, overTimeRequest.TrackCode, (int)overTimeRequest.OverTimeRequestId.GetValueOrDefault(), actionBy);
         }
 
         /// <summary>
