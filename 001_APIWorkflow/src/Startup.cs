@@ -74,6 +74,7 @@ namespace API.Workflow
             services.AddScoped<IVacationTypeRepo, VacationTypeRepo>();
             services.AddScoped<IWfEmployeeTrackRepo, WfEmployeeTrackRepo>();
             services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
+            services.AddScoped<IUserRequestTrackAppService, UserRequestTrackAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -61,5 +61,7 @@ namespace DAL.Workflow
         IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
         IOverTimeRequestRepo OverTimeRequestRepo { get; }
         void LogSaveChangesData(List<AuditDataModel> data);
+        IRequestTypeRepo RequestTypeRepo { get; }
+        ISecurityGroupRepo SecurityGroupRepo { get; }
     }
 }

@@ -130,5 +130,9 @@ namespace DAL.Workflow
             foreach (var entry in data)
                 System.Diagnostics.Trace.WriteLine($"{entry.ActionDate:s} {entry.ActionBy} {entry.Action} {entry.TableName} {entry.KeyValue}", "Audit");
         }
+        private IRequestTypeRepo _requestTypeRepo;
+        public IRequestTypeRepo RequestTypeRepo => _requestTypeRepo ??= new RequestTypeRepo(_context);
+        private ISecurityGroupRepo _securityGroupRepo;
+        public ISecurityGroupRepo SecurityGroupRepo => _securityGroupRepo ??= new SecurityGroupRepo(_context);
     }
 }

@@ -5,5 +5,8 @@ namespace Models.Workflow
     /// </summary>
     public class SecurityGroupDto
     {
+        public int SecurityGroupCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

@@ -4,7 +4,10 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Microsoft.Extensions.DependencyInjection;
+using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
+using Models.Workflow.BasicData.Resource;
+using SST.Exceptions;
 using SharedKernel.Global.Dto;
 using System;
 using System.Collections.Generic;
@@ -15,7 +18,7 @@ namespace Workflow.Tests
 {
     /// <summary>
     /// The basic-data app services (residency fee types, vacation types), from the program's DI container,
-    /// and the user-track reads that UserRequestTrackAppService rests on, through IUnitOfWork.
+    /// and the users' request tracks.
     /// </summary>
     public class BasicDataServiceTests : IClassFixture<WorkflowFactory>
     {
@@ -124,34 +127,76 @@ namespace Workflow.Tests
             Assert.True(names.IndexOf(multi.VacationCode) < names.IndexOf(single.VacationCode));
         }
 
-        [Fact]
-        public void UserTracksAreReadAndAUserHasOneStoreTrack()
-        {
-            var uow = Get<IUnitOfWork>();
-            var user = new SecurityUser { Name = "Store keeper", Arabic_Name = "أمين المخزن" };
-            var context = Get<WorkflowContext>();
-            context.SecurityUsers.Add(user);
-            context.SaveChanges();
-            context.SecurityUserLocations.Add(new SecurityUserLocation { SecurityUserCode = user.SecurityUserCode, LocationCode = 3 });
-            foreach (int track in new[] { 5, 6, 7 }.Where(t => context.WfTracks.Find(t) == null))
-                context.WfTracks.Add(new WfTrack { TrackId = track });
-            context.SaveChanges();
-            Assert.True(uow.WfEmployeeTrackRepo.UserNotHaveStoreTrack(null, user.SecurityUserCode));
-            var store = new WfEmployeeTrack { UserId = user.SecurityUserCode, RequestTypeId = 28, TrackId = 5 };
-            uow.WfEmployeeTrackRepo.Add(store);
-            uow.WfEmployeeTrackRepo.Add(new WfEmployeeTrack { UserId = user.SecurityUserCode, RequestTypeId = 11, TrackId = 6 });
-            uow.WfEmployeeTrackRepo.Add(new WfEmployeeTrack { RequestTypeId = 28, TrackId = 7 });
-            uow.Commit();
+        private const int Keeper = 1301, Clerk = 1302, Outsider = 1303, LocalStoreTrack = 1301, StoreTrack = 1302, OtherTrack = 1303, OtherType = 1311;
 
-            // A second store track for the user is refused (UserHaveStoreRequestTrack); editing the one they have is not.
-            Assert.False(Get<IUnitOfWork>().WfEmployeeTrackRepo.UserNotHaveStoreTrack(null, user.SecurityUserCode));
-            Assert.True(Get<IUnitOfWork>().WfEmployeeTrackRepo.UserNotHaveStoreTrack(store.EmployeeTrackId, user.SecurityUserCode));
-            // Users' tracks only (rows with a user), of one user when asked.
-            Assert.Equal(new int?[] { 5, 6 }, Get<IUnitOfWork>().WfEmployeeTrackRepo.GetAllUserTrack(user.SecurityUserCode).Select(t => t.TrackId));
-            Assert.DoesNotContain(Get<IUnitOfWork>().WfEmployeeTrackRepo.GetAllUserTrack(null), t => t.UserId == null);
-            // The user at a location comes with their names; elsewhere there is none (MsgTrackLocationUserNotExist).
-            Assert.Equal("Store keeper", Get<IUnitOfWork>().WfEmployeeTrackRepo.GetUserByLocationCode(user.SecurityUserCode, 3).SecurityUserCodeNavigation.Name);
-            Assert.Null(Get<IUnitOfWork>().WfEmployeeTrackRepo.GetUserByLocationCode(user.SecurityUserCode, 4));
+        /// <summary>Keeper and Clerk share location 13, Outsider is at 14; each user has a group of the same code.</summary>
+        private void AddUsersAndTracks()
+        {
+            var context = Get<WorkflowContext>();
+            if (context.SecurityUsers.Find(Keeper) != null)
+                return;
+            foreach (var (code, name, location) in new[] { (Keeper, "Keeper", (byte)13), (Clerk, "Clerk", (byte)13), (Outsider, "Outsider", (byte)14) })
+            {
+                context.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, Name = name, Arabic_Name = name + " ع", SecurityGroupCode = code });
+                context.Set<SecurityGroup>().Add(new SecurityGroup { SecurityGroupCode = code, Name = name + "s", Arabic_Name = name + "s ع" });
+                context.SecurityUserLocations.Add(new SecurityUserLocation { SecurityUserCode = code, LocationCode = location });
+            }
+            context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 28, RequestTypeName = "طلب مخزن", RequestTypeNameEn = "Store" });
+            context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = OtherType, RequestTypeName = "طلب آخر", RequestTypeNameEn = "Other" });
+            context.WfTracks.Add(new WfTrack { TrackId = LocalStoreTrack, TrackName = "مسار الموقع", TrackNameEn = "Location store", RequestTypeId = 28, LocationCode = 13 });
+            context.WfTracks.Add(new WfTrack { TrackId = StoreTrack, TrackName = "مسار المخزن", TrackNameEn = "Store", RequestTypeId = 28 });
+            context.WfTracks.Add(new WfTrack { TrackId = OtherTrack, TrackName = "مسار آخر", TrackNameEn = "Other", RequestTypeId = OtherType });
+            context.SaveChanges();
+        }
+
+        [Fact]
+        public void UserTracksAreSavedReadAndOfferedForEditing()
+        {
+            AddUsersAndTracks();
+            Assert.True(Get<IUserRequestTrackAppService>().Save(new WfEmployeeTrackDto { UserId = Clerk, RequestTypeId = OtherType, TrackId = OtherTrack }));
+            Assert.True(Get<IUserRequestTrackAppService>().Save(new WfEmployeeTrackDto { UserId = Clerk, RequestTypeId = 28, TrackId = LocalStoreTrack }));
+            var service = Get<IUserRequestTrackAppService>();
+            var store = service.GetAllUserTrack(Clerk).Last();
+            // Editing the user's store track is not a second one.
+            store.TrackId = StoreTrack;
+            Assert.True(Get<IUserRequestTrackAppService>().Save(store));
+
+            // The user's tracks, named in the default language, Arabic.
+            var tracks = Get<IUserRequestTrackAppService>().GetAllUserTrack(Clerk);
+            Assert.Equal(new[] { ("Clerk ع", "طلب آخر", OtherTrack, "مسار آخر"), ("Clerk ع", "طلب مخزن", StoreTrack, "مسار المخزن") },
+                tracks.Select(t => (t.UserName, t.RequestTypeName, t.TrackId ?? 0, t.TrackName)));
+
+            // The form: the groups of the users at Keeper's locations, the store tracks, the track with its user's group.
+            var form = service.GetForSave(store.EmployeeTrackId, Keeper);
+            Assert.Equal(new[] { Keeper, Clerk }, form.Groups.Select(g => g.SecurityGroupCode));
+            Assert.Equal(new[] { "Keepers", "Clerks" }, service.GetAllSecGroup(Keeper).Select(g => g.Name));
+            Assert.Equal(new[] { LocalStoreTrack, StoreTrack }, form.StoreTrackRequest.Select(t => t.TrackId));
+            Assert.Equal((StoreTrack, Clerk), (form.UserTrack.TrackId ?? 0, form.UserTrack.GroupId ?? 0));
+            Assert.Equal(28, service.GetForSave(null, Keeper).UserTrack.RequestTypeId);
+
+            // The store track of a user's location.
+            var local = service.GetUserRequestTrackByLocationCode(Keeper, 13, 28);
+            Assert.Equal(("Keeper ع", LocalStoreTrack, "مسار الموقع", "طلب مخزن"), (local.UserName, local.TrackId ?? 0, local.TrackName, local.RequestTypeName));
+
+            Assert.Equal(1, Get<IUserRequestTrackAppService>().Remove(store.EmployeeTrackId ?? 0));
+            Assert.Equal(new int?[] { OtherTrack }, Get<IUserRequestTrackAppService>().GetAllUserTrack(Clerk).Select(t => t.TrackId));
+        }
+
+        [Fact]
+        public void UserTrackRulesGiveTheirMessages()
+        {
+            AddUsersAndTracks();
+            var service = Get<IUserRequestTrackAppService>();
+            service.Save(new WfEmployeeTrackDto { UserId = Outsider, RequestTypeId = 28, TrackId = StoreTrack });
+            string Refused(Action call) => Assert.Throws<CustomException>(call).Message;
+
+            // A user with a store track gets no further track here, of any request type.
+            Assert.Equal(TrackRes.UserHaveStoreRequestTrack, Refused(() => Get<IUserRequestTrackAppService>().Save(new WfEmployeeTrackDto { UserId = Outsider, RequestTypeId = 28, TrackId = LocalStoreTrack })));
+            Assert.Equal(TrackRes.UserHaveStoreRequestTrack, Refused(() => Get<IUserRequestTrackAppService>().Save(new WfEmployeeTrackDto { UserId = Outsider, RequestTypeId = OtherType, TrackId = OtherTrack })));
+            // A location the user is not at, and a request type with no track at the location.
+            Assert.Equal(TrackRes.MsgTrackLocationUserNotExist, Refused(() => service.GetUserRequestTrackByLocationCode(Outsider, 13, 28)));
+            Assert.Equal(TrackRes.MsgTrackLocationUserNotExist, Refused(() => service.GetUserRequestTrackByLocationCode(Keeper, 13, OtherType)));
+            Assert.Equal(BasicDataRes.NotExistdata, Refused(() => service.Remove(-1)));
         }
     }
 }

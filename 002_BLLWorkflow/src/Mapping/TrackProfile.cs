@@ -9,6 +9,7 @@ namespace BLL.Workflow.Mapping
         public TrackProfile()
         {
             CreateMap<WfEmployeeTrack, WfEmployeeTrackDto>().ReverseMap();
+            CreateMap<SecurityGroup, SecurityGroupDto>();
         }
     }
 }

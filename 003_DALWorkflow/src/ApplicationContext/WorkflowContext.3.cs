@@ -596,6 +596,7 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.ApplyConfiguration(new DbConfiguration.General.MobileThemeConfig());
             modelBuilder.ApplyConfiguration(new HelpdeskRequestConfig());
             modelBuilder.ApplyConfiguration(new SalaryDetailConfig());
+            modelBuilder.ApplyConfiguration(new SecurityGroupConfig());
 
             #region Query Filters
             // Every LINQ query on CircularsDecision skips rows whose IsDeleted is true. This

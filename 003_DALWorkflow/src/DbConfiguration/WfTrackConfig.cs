@@ -13,6 +13,8 @@ namespace DAL.Workflow.DbConfiguration
             builder.ToTable("WF_Track", "dbo");
 
             builder.HasMany(e => e.WfTrackDetails).WithOne().HasForeignKey(e => e.TrackId);
+
+            builder.HasOne(e => e.RequestType).WithMany().HasForeignKey(e => e.RequestTypeId);
         }
     }
 }

@@ -10,5 +10,6 @@ namespace DAL.Workflow.Entities
         public byte Active { get; set; }
         public string Email { get; set; }
         public string Mobile { get; set; }
+        public int? SecurityGroupCode { get; set; }
     }
 }

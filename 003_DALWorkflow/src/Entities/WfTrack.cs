@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities.BasicData;
 using System.Collections.Generic;
 
 namespace DAL.Workflow.Entities
@@ -12,5 +13,8 @@ namespace DAL.Workflow.Entities
         public string TrackName { get; set; }
         public string TrackNameEn { get; set; }
         public bool IsOverloadBudget { get; set; }
+        public int? RequestTypeId { get; set; }
+        public WfRequestType RequestType { get; set; }
+        public byte? LocationCode { get; set; }
     }
 }
