@@ -79,5 +79,7 @@ namespace DAL.Workflow
         IFollowRequestRepo FollowRequestRepo { get; }
         ITransferRequestFromDepartmentRepo TransferRequestFromDepartmentRepo { get; }
         IBranchMasterRequestRepo BranchMasterRequestRepo { get; }
+        IRequestTypeRepo RequestTypeRepo { get; }
+        ISecurityGroupRepo SecurityGroupRepo { get; }
     }
 }

@@ -166,5 +166,9 @@ namespace DAL.Workflow
         public IFollowRequestRepo FollowRequestRepo => _followRequestRepo ??= new FollowRequestRepo(_context);
         public ITransferRequestFromDepartmentRepo TransferRequestFromDepartmentRepo => _transferRequestFromDepartmentRepo ??= new TransferRequestFromDepartmentRepo(_context);
         public IBranchMasterRequestRepo BranchMasterRequestRepo => _branchMasterRequestRepo ??= new BranchMasterRequestRepo(_context);
+        private IRequestTypeRepo _requestTypeRepo;
+        public IRequestTypeRepo RequestTypeRepo => _requestTypeRepo ??= new RequestTypeRepo(_context);
+        private ISecurityGroupRepo _securityGroupRepo;
+        public ISecurityGroupRepo SecurityGroupRepo => _securityGroupRepo ??= new SecurityGroupRepo(_context);
     }
 }

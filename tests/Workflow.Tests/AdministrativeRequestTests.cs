@@ -42,7 +42,8 @@ namespace Workflow.Tests
             context.OvertimeTypes.Add(new OvertimeType { OvertimeTypeCode = OverTimeType, Factor = 1.5, Name = "Normal", Arabic_Name = "عادي" });
             if (context.WfRequestStatus.Find((byte)0) == null)
                 context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = 0, RequestStatusName = "معلق", RequestStatusNameEn = "Pending" });
-            context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 3, RequestTypeName = "عمل إضافي", RequestTypeNameEn = "Overtime" });
+            var overtime = context.WfRequestTypes.Find(3) ?? context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 3 }).Entity;
+            (overtime.RequestTypeName, overtime.RequestTypeNameEn) = ("عمل إضافي", "Overtime");
             context.Basis.Add(new Basis { BandCode = 1, Name = "Basic", Arabic_Name = "أساسي" });
             context.SalaryDetails.Add(new SalaryDetail { EmployeeCode = Requester, BandCode = 1, Amount = 4800 });
             foreach (var (key, value) in new[] { ("WFMonthelyWorkingDays", "30"), ("WFDailyWorkingHours", "8"), ("WFCanShowCost", "true") })

@@ -66,7 +66,7 @@ namespace Workflow.Tests
             context.WfTracks.Add(new WfTrack { TrackId = ManagersTrack, IgnoreDuplicateUser = true, WfTrackDetails = new List<WfTrackDetail> { Step(1, UserTypeEnum.DepartmentManager), Step(2, UserTypeEnum.SectionManager), Step(3, UserTypeEnum.DivisionManager) } });
             context.WfTracks.Add(new WfTrack { TrackId = EmptyTrack });
             foreach (int type in new[] { RequestTypeCode, (int)RequestType.BonusRequest, (int)AdministrativeRequestTypes.HR_Transfer })
-                context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = type, SignatureUrl = "sign" });
+                (context.WfRequestTypes.Find(type) ?? context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = type }).Entity).SignatureUrl = "sign";
             context.SaveChanges();
         }
 

@@ -599,6 +599,7 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.ApplyConfiguration(new EmailTemplateConfig());
             modelBuilder.ApplyConfiguration(new NotificationTemplateConfig());
             modelBuilder.ApplyConfiguration(new AppModuleConfig());
+            modelBuilder.ApplyConfiguration(new SecurityGroupConfig());
 
             #region Query Filters
             // Every LINQ query on CircularsDecision skips rows whose IsDeleted is true. This
