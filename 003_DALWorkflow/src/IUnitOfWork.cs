@@ -81,5 +81,11 @@ namespace DAL.Workflow
         IBranchMasterRequestRepo BranchMasterRequestRepo { get; }
         IRequestTypeRepo RequestTypeRepo { get; }
         ISecurityGroupRepo SecurityGroupRepo { get; }
+        IResidenceRequestRepo ResidenceRequestRepo { get; }
+        IResidenceTypeRepo ResidenceTypeRepo { get; }
+        IHealthCardRepo HealthCardRepo { get; }
+        IHealthCertificateTypeRepo HealthCertificateTypeRepo { get; }
+        IEmployeeDelegationRequestRepo EmployeeDelegationRequestRepo { get; }
+        IOtherEmployeeTrackRepo OtherEmployeeTrackRepo { get; }
     }
 }

@@ -170,5 +170,17 @@ namespace DAL.Workflow
         public IRequestTypeRepo RequestTypeRepo => _requestTypeRepo ??= new RequestTypeRepo(_context);
         private ISecurityGroupRepo _securityGroupRepo;
         public ISecurityGroupRepo SecurityGroupRepo => _securityGroupRepo ??= new SecurityGroupRepo(_context);
+        private IResidenceRequestRepo _residenceRequestRepo;
+        public IResidenceRequestRepo ResidenceRequestRepo => _residenceRequestRepo ??= new ResidenceRequestRepo(_context);
+        private IResidenceTypeRepo _residenceTypeRepo;
+        public IResidenceTypeRepo ResidenceTypeRepo => _residenceTypeRepo ??= new ResidenceTypeRepo(_context);
+        private IHealthCardRepo _healthCardRepo;
+        public IHealthCardRepo HealthCardRepo => _healthCardRepo ??= new HealthCardRepo(_context);
+        private IHealthCertificateTypeRepo _healthCertificateTypeRepo;
+        public IHealthCertificateTypeRepo HealthCertificateTypeRepo => _healthCertificateTypeRepo ??= new HealthCertificateTypeRepo(_context);
+        private IEmployeeDelegationRequestRepo _employeeDelegationRequestRepo;
+        public IEmployeeDelegationRequestRepo EmployeeDelegationRequestRepo => _employeeDelegationRequestRepo ??= new EmployeeDelegationRequestRepo(_context);
+        private IOtherEmployeeTrackRepo _otherEmployeeTrackRepo;
+        public IOtherEmployeeTrackRepo OtherEmployeeTrackRepo => _otherEmployeeTrackRepo ??= new OtherEmployeeTrackRepo(_context);
     }
 }

@@ -50,5 +50,14 @@ namespace Models.Workflow
         public TransferRequestDto TransferRequestNavigations { get; set; }
         public BackToWorkRequestDto BackToWorkRequest { get; set; }
         public NewJobRequestDto NewJobRequestNavigations { get; set; }
+        public int? ModifiedBy { get; set; }
+        public bool DisplayFromSig { get; set; }
+        public List<WfMasterRequestsSignatureDto> WfMasterRequestsSignatures { get; set; }
+        public EmployeeDto EmployeeCodeNavigation { get; set; }
+        public SecurityUserDto CreatedByNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public WfTrackDto TrackCodeNavigation { get; set; }
+        public ResidenceRequestDto ResidenceRequestNavigations { get; set; }
+        public EmployeeDelegationRequestDto EmployeeDelegationRequestNavigations { get; set; }
     }
 }

@@ -11,5 +11,9 @@ namespace Models.Workflow
         public int MasterRequestCode { get; set; }
         public int RequestTypeCode { get; set; }
         public List<WfMasterRequestsSignatureFilesDto> MasterRequestsSignatureFiles { get; set; }
+        public int StepNumber { get; set; }
+        public int Turn { get; set; }
+        public int Approved { get; set; }
+        public SecurityUserDto UserCodeNavigation { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace DAL.Workflow.Entities
 {
     public class Employee
@@ -13,5 +15,13 @@ namespace DAL.Workflow.Entities
         public string CostCenterCode { get; set; }
         public string PositionCode { get; set; }
         public int? LevelCode { get; set; }
+        public DateTime? HiringDate { get; set; }
+        public string HiringDateHijri { get; set; }
+        public DateTime? ContractExpireDate { get; set; }
+        public DateTime? ResignationDate { get; set; }
+        public short? NationalityCode { get; set; }
+        public double? TotalSalary { get; set; }
+        public byte? HRStatusCode { get; set; }
+        public byte? LocationCode { get; set; }
     }
 }

@@ -47,5 +47,16 @@ namespace DAL.Workflow.Entities
         public BackToWorkRequest BackToWorkRequest { get; set; }
         public WF_NewJobRequest NewJobRequestNavigations { get; set; }
         public SalaryAdvanceRequest SalaryAdvanceRequestNavigations { get; set; }
+        public Employee EmployeeCodeNavigation { get; set; }
+        public int? UserCode { get; set; }
+        public SecurityUser UserCodeNavigation { get; set; }
+        public SecurityUser CreatedByNavigation { get; set; }
+        public WfRequestStatus WfRequestStatus { get; set; }
+        public WfTrack TrackCodeNavigation { get; set; }
+        public string CreationDateHijri { get; set; }
+        public string RequestDateHijri { get; set; }
+        public DateTime? ModificationDate { get; set; }
+        public ResidenceRequest ResidenceRequestNavigations { get; set; }
+        public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
     }
 }

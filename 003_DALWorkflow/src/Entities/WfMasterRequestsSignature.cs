@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DAL.Workflow.Entities
 {
     public class WfMasterRequestsSignature
@@ -10,5 +12,7 @@ namespace DAL.Workflow.Entities
         public int Approved { get; set; }
         public int UserTypeCode { get; set; }
         public bool IsRecommandOnly { get; set; }
+        public SecurityUser UserCodeNavigation { get; set; }
+        public ICollection<MasterRequestsSignatureFile> MasterRequestsSignatureFiles { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 
@@ -13,5 +14,7 @@ namespace DAL.Workflow.IRepositories
         string GetEmployeeCostCenter(int employeeCode);
         double? GetEmployeeBasicSalary(int employeeCode);
         int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString);
+        Employee GetById(int employeeCode);
+        string GetEmployeeGeneralTypeName(int generalTypeCode, Languages language);
     }
 }

@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -11,5 +12,11 @@ namespace DAL.Workflow.IRepositories
         int GetSignatureStepNumber(int masterRequestSignatureCode);
         IEnumerable<WfMasterRequestsSignature> GetMasterRequestsSignatures(int masterRequestCode);
         int GetSignatureIdForNotificationFirstSign(int masterRequestCode);
+        bool TrackCanceledExist(int masterRequestCode);
+        IQueryable<WfMasterRequest> GetMasterRequestWithOutSigById(int id);
+        bool HavePendingRequest(int employeeCode, int requestTypeCode);
+        void Add(WfMasterRequest entity);
+        void Edit(WfMasterRequest entity);
+        void Remove(WfMasterRequest entity);
     }
 }

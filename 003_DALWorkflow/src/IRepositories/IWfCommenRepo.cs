@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 using DAL.Workflow.Entities.BasicData;
@@ -27,5 +28,21 @@ namespace DAL.Workflow.IRepositories
         Department GetDepartmentByCode(string departmentCode);
         EmailTemplate GetEmailTemplateByCode(int emailTemplateCode, int branchId = 0);
         EmailTemplate GetEmailTemplate(int templateTypeCode, int levelCode, int? requestTypeCode = null, int branchId = 0, int languageId = 0);
+        Position GetPositionByCode(string positionCode);
+        Section GetSection(string sectionCode);
+        bool CheckAuthorization(int userId, int privilegeCode);
+        List<Employee> GetEmployeesFullOptionByUserCode(int userCode);
+        List<Position> GetPositionByCods(List<string> positionCodes);
+        List<Nationality> GetNationality();
+        IQueryable<Division> GetAllDivision();
+        List<EmployeeLaborOffice> GetAllEmployeeLaborOffices();
+        List<Section> GetSectionByCodes(List<string> sectionCodes);
+        List<Department> GetDepartmentByCodes(List<string> departmentCodes);
+        Task<WfRequestType> GetRequestTypeAsync(int requestTypeId);
+        List<Establishment> GetEstablishment();
+        byte? GetLocationCodeByUserCode(int userCode, out int empCode);
+        IQueryable<Employee> GetEmployeesByUserSearchQueryable(EmployeeSearch search, bool locationMandatory, int userCode, byte hrStatusCode);
+        IQueryable<Position> GetPositions();
+        Position GetPosition(string positionCode);
     }
 }

@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
@@ -147,6 +148,20 @@ namespace DAL.Workflow.Repositories
                 return employeeCode;
             var parameters = new Dictionary<string, object> { { "UserId", userId } };
             return DapperDataLayer.Query<int?>(connectionString, "select EmployeeCode from dbo.SecurityUser where SecurityUserCode = @UserId", parameters).FirstOrDefault() ?? 0;
+        }
+
+        public Employee GetById(int employeeCode)
+        {
+            return _context.Employees.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode);
+        }
+
+        /// <summary>
+        /// The name of the general type (GeneralTypes) in the language; null when there is no such type.
+        /// </summary>
+        public string GetEmployeeGeneralTypeName(int generalTypeCode, Languages language)
+        {
+            return _context.GeneralTypes.AsNoTracking().Where(p => p.GeneralTypeCode == generalTypeCode)
+                .Select(p => language == Languages.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault();
         }
     }
 }

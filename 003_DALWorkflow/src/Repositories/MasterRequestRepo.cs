@@ -141,5 +141,47 @@ namespace DAL.Workflow.Repositories
                 .Select(p => p.MasterRequestSignatureCode)
                 .FirstOrDefault();
         }
+
+        /// <summary>
+        /// Whether a request acting on this one (a cancellation, ParentRequest) exists. It reads on
+        /// a connection of its own, so that a list can ask it for each request it is reading.
+        /// </summary>
+        public bool TrackCanceledExist(int masterRequestCode)
+        {
+            return SST.Dapper.DapperDataLayer.Query<int>(ConnectionManager.BranchConnectionString,
+                "SELECT COUNT(1) FROM dbo.WF_MasterRequests WHERE ParentRequest = @Code",
+                new Dictionary<string, object> { { "Code", masterRequestCode } }).FirstOrDefault() > 0;
+        }
+
+        /// <summary>
+        /// Whether the employee has a request of the type still waiting for approval, not cancelled.
+        /// </summary>
+        public bool HavePendingRequest(int employeeCode, int requestTypeCode)
+        {
+            return _context.WfMasterRequests.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeCode == requestTypeCode
+                && p.DepartmentApproval == 0 && p.Canceled != true);
+        }
+
+        public void Add(WfMasterRequest entity)
+        {
+            _context.WfMasterRequests.Add(entity);
+        }
+
+        /// <summary>
+        /// Stages the request's own columns as changed, and its file rows as the request now names
+        /// them: stored files it no longer names go, new names are added.
+        /// </summary>
+        public void Edit(WfMasterRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
+            var files = entity.WfMasterRequestsFiles ?? new List<WfMasterRequestsFile>();
+            var stored = _context.WfMasterRequestsFiles.Where(p => p.MasterRequestCode == entity.MasterRequestCode).ToList();
+            _context.WfMasterRequestsFiles.RemoveRange(stored.Where(p => !files.Any(f => f.FileName == p.FileName)));
+            entity.WfMasterRequestsFiles = stored.Where(p => files.Any(f => f.FileName == p.FileName)).ToList();
+            foreach (var file in files.Where(f => !stored.Any(p => p.FileName == f.FileName)))
+            {
+                entity.WfMasterRequestsFiles.Add(new WfMasterRequestsFile { MasterRequestCode = entity.MasterRequestCode, FileName = file.FileName });
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using System;
 using Microsoft.EntityFrameworkCore;
@@ -145,6 +146,112 @@ namespace DAL.Workflow.Repositories
                 .Where(p => p.TemplateTypeCode == templateTypeCode && (p.LevelCode == levelCode || p.LevelCode == null))
                 .OrderBy(p => p.LevelCode == null)
                 .FirstOrDefault();
+        }
+
+        public Position GetPositionByCode(string positionCode)
+        {
+            return _context.Positions.AsNoTracking().FirstOrDefault(p => p.PositionCode == positionCode);
+        }
+
+        public Section GetSection(string sectionCode)
+        {
+            return _context.Sections.AsNoTracking().FirstOrDefault(p => p.SectionCode == sectionCode);
+        }
+
+        /// <summary>
+        /// Whether the user's security group has the privilege of the screen.
+        /// </summary>
+        public bool CheckAuthorization(int userId, int privilegeCode)
+        {
+            var groupCode = _context.SecurityUsers.Where(p => p.SecurityUserCode == userId).Select(p => p.SecurityGroupCode).FirstOrDefault();
+            return groupCode.HasValue && _context.SecurityPrivilege.Any(p => p.SecurityGroupCode == groupCode && p.ScreenCode == privilegeCode);
+        }
+
+        /// <summary>
+        /// The employees whose section, department or division the user's employee manages (see
+        /// CheckEmployeeFullOptionByUserCode).
+        /// </summary>
+        public List<Employee> GetEmployeesFullOptionByUserCode(int userCode)
+        {
+            int? userEmployee = _context.SecurityUsers.Where(p => p.SecurityUserCode == userCode).Select(p => p.EmployeeCode).FirstOrDefault();
+            if (userEmployee == null)
+                return new List<Employee>();
+            return _context.Employees.AsNoTracking().Where(e =>
+                _context.Sections.Any(s => s.SectionCode == e.SectionCode && s.ManagerCode == userEmployee) ||
+                _context.Departments.Any(d => d.DepartmentCode == e.DepartmentCode && d.ManagerCode == userEmployee) ||
+                _context.Divisions.Any(v => v.DivisionCode == e.DivisionCode && v.ManagerCode == userEmployee)).ToList();
+        }
+
+        public List<Position> GetPositionByCods(List<string> positionCodes)
+        {
+            return _context.Positions.AsNoTracking().Where(p => positionCodes.Contains(p.PositionCode)).ToList();
+        }
+
+        public List<Nationality> GetNationality()
+        {
+            return _context.Nationalities.AsNoTracking().ToList();
+        }
+
+        public IQueryable<Division> GetAllDivision()
+        {
+            return _context.Divisions.AsNoTracking();
+        }
+
+        public List<EmployeeLaborOffice> GetAllEmployeeLaborOffices()
+        {
+            return _context.EmployeeLaborOffices.AsNoTracking().ToList();
+        }
+
+        public List<Section> GetSectionByCodes(List<string> sectionCodes)
+        {
+            return _context.Sections.AsNoTracking().Where(p => sectionCodes.Contains(p.SectionCode)).ToList();
+        }
+
+        public List<Department> GetDepartmentByCodes(List<string> departmentCodes)
+        {
+            return _context.Departments.AsNoTracking().Where(p => departmentCodes.Contains(p.DepartmentCode)).ToList();
+        }
+
+        public Task<WfRequestType> GetRequestTypeAsync(int requestTypeId)
+        {
+            return _context.WfRequestTypes.AsNoTracking().FirstOrDefaultAsync(p => p.RequestTypeId == requestTypeId);
+        }
+
+        public List<Establishment> GetEstablishment()
+        {
+            return _context.Establishments.AsNoTracking().ToList();
+        }
+
+        /// <summary>
+        /// The user's (first) location, null when none is set, and the user's own employee (0 when none).
+        /// </summary>
+        public byte? GetLocationCodeByUserCode(int userCode, out int empCode)
+        {
+            empCode = _context.SecurityUsers.Where(p => p.SecurityUserCode == userCode).Select(p => p.EmployeeCode).FirstOrDefault().GetValueOrDefault();
+            return _context.SecurityUserLocations.Where(p => p.SecurityUserCode == userCode)
+                .OrderBy(p => p.SecurityUserLocationCode).Select(p => (byte?)p.LocationCode).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The employees of the HR state that the user may choose: the user's own and those linked to
+        /// the user; with locationMandatory, only those at the user's location.
+        /// </summary>
+        public IQueryable<Employee> GetEmployeesByUserSearchQueryable(EmployeeSearch search, bool locationMandatory, int userCode, byte hrStatusCode)
+        {
+            var userEmployees = _context.SecurityUserEmployees.Where(p => p.SecurityUserCode == userCode).Select(p => p.EmployeeCode);
+            return _context.Employees.AsNoTracking()
+                .Where(p => (p.EmployeeCode == search.EmpCode || userEmployees.Contains(p.EmployeeCode)) && p.HRStatusCode == hrStatusCode)
+                .Where(p => !locationMandatory || p.LocationCode == search.LocationCode);
+        }
+
+        public IQueryable<Position> GetPositions()
+        {
+            return _context.Positions.AsNoTracking();
+        }
+
+        public Position GetPosition(string positionCode)
+        {
+            return GetPositionByCode(positionCode);
         }
     }
 }

@@ -19,5 +19,7 @@ namespace Models.Workflow.Resource
         public static string HelpdeskStatusWaitingPublishLabel => "Waiting to be published";
         public static string HelpdeskStatusClosedLabel => "Closed";
         public static string HelpdeskStatusRejectedLabel => "Rejected";
+        public static string MsgEmployeeTrackNotExist => "No track is set for the employee.";
+        public static string DayLabel => " days";
     }
 }

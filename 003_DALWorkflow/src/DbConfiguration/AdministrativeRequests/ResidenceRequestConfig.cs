@@ -13,6 +13,7 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
 
             builder.ToTable("ResidenceRequests", "dbo");
+            builder.HasOne(e => e.ResidenceTypeCodeNavigation).WithMany().HasForeignKey(e => e.ResidenceTypeCode);
         }
     }
 }

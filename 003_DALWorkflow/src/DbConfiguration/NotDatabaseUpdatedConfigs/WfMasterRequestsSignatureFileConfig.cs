@@ -11,7 +11,7 @@ namespace DAL.Workflow.DbConfiguration.NotDatabaseUpdatedConfigs
             builder.HasKey(e => e.MasterRequestSignatureFileCode);
 
             builder.ToTable("MasterRequestsSignatureFiles", "dbo");
-            builder.HasOne(e => e.MasterRequestsSignature).WithMany().HasForeignKey(e => e.MasterRequestSignatureCode);
+            builder.HasOne(e => e.MasterRequestsSignature).WithMany(p => p.MasterRequestsSignatureFiles).HasForeignKey(e => e.MasterRequestSignatureCode);
         }
     }
 }

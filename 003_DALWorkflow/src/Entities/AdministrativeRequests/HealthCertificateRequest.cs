@@ -1,4 +1,5 @@
 using System;
+
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     public class HealthCertificateRequest
@@ -16,5 +17,11 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public DateTime? OldExpireDate { get; set; }
         public string OldIssuePlace { get; set; }
         public DateTime? OldEndTrainingDate { get; set; }
+        public string IssueDateHijri { get; set; }
+        public string ExpireDateHijri { get; set; }
+        public string EndTrainingDateHijri { get; set; }
+        public string OldIssueDateHijri { get; set; }
+        public string OldExpireDateHijri { get; set; }
+        public string OldEndTrainingDateHijri { get; set; }
     }
 }

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Models.Workflow.BasicData.Dto;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    /// <summary>
+    /// The lookups of the residence screens: active residency fee types, nationalities, establishments.
+    /// </summary>
+    public class ResidencyFeesNationalitiesEstablishment
+    {
+        public List<TypeResidencyFeesDto> ResidenceTypesNavigation { get; set; }
+        public List<NationalityDto> NationalityNavigation { get; set; }
+        public List<EstablishmentDto> EstablishmentNavigation { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace Models.Workflow
+{
+    /// <summary>
+    /// An employee's health card: number, place, issue, expiry and training end dates.
+    /// </summary>
+    public class HealthCardDto
+    {
+        public int HealthCardCode { get; set; }
+        public int EmployeeCode { get; set; }
+        public string CardNumber { get; set; }
+        public DateTime? IssueDate { get; set; }
+        public DateTime? ExpireDate { get; set; }
+        public string IssuePlace { get; set; }
+        public DateTime? EndTrainingDate { get; set; }
+        public string IssueDateHijri { get; set; }
+        public string ExpireDateHijri { get; set; }
+        public string EndTrainingDateHijri { get; set; }
+    }
+}
