@@ -75,6 +75,9 @@ namespace API.Workflow
             services.AddScoped<IWfEmployeeTrackRepo, WfEmployeeTrackRepo>();
             services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             services.AddScoped<IUserRequestTrackAppService, UserRequestTrackAppService>();
+            services.AddScoped<IResidenceRequestAppService, ResidenceRequestAppService>();
+            services.AddScoped<IHealthCertificateRequestAppService, HealthCertificateRequestAppService>();
+            services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -8,7 +8,7 @@ namespace Models.Workflow
     /// </summary>
     public class ResidenceRequestDto
     {
-        public int MasterRequestCode { get; set; }
+        public int? MasterRequestCode { get; set; }
         public int ResidenceTypeCode { get; set; }
         public string ResidenceRequestTypeName { get; set; }
         public ResidenceTypeDto ResidenceTypeCodeNavigation { get; set; }

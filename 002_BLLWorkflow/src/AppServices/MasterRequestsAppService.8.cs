@@ -4,6 +4,14 @@ using BLL.Workflow.Helper;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using Models.Workflow;
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using Models.Workflow.Resource;
+using SST.Exceptions;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices
 {
@@ -128,6 +136,92 @@ namespace BLL.Workflow.AppServices
         private MobileNotificationTemplateDto GetMobileNotificationForTargetRequest(WfMasterRequestDto masterRequest, FirebaseNotificationCommenDto firebaseNotificationCommenDto)
         {
             return GetMobileNotificationForRequestState(masterRequest, firebaseNotificationCommenDto, NotificationTemplateCodes.MobileNotificationForTargetRequestNew);
+        }
+
+        /// <summary>
+        /// Builds a new request from the model and stages it with its signatures along its track: it
+        /// is pending (DepartmentApproval 0) and created now. With cantAddOtherReqWhenHavePending, an
+        /// employee whose request of the type still waits for approval cannot add another; with
+        /// attch, the request keeps the model's file names as its file rows. Returns the entity (the
+        /// caller stages its detail and commits) and, in lstMailAddresses, the first approver to notify.
+        /// </summary>
+        public WfMasterRequest Add(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses, bool cantAddOtherReqWhenHavePending = true, bool attch = true)
+        {
+            _unitOfWork.LogData = LogData;
+            if (cantAddOtherReqWhenHavePending && model.EmployeeCode.HasValue
+                && _unitOfWork.MasterRequestRepo.HavePendingRequest(model.EmployeeCode.Value, model.RequestTypeCode))
+            {
+                throw new CustomException(ValidationMessageRes.MsgHavePendingRequest);
+            }
+            var entity = _mapper.Map<WfMasterRequest>(model);
+            entity.MasterRequestCode = 0;
+            entity.CreationDate = DateTime.Now;
+            entity.RequestDate = model.RequestDate ?? entity.CreationDate;
+            entity.DepartmentApproval = 0;
+            if (!attch)
+            {
+                entity.WfMasterRequestsFiles = null;
+            }
+            SaveRequestSignatures(entity, true, out lstMailAddresses);
+            _unitOfWork.MasterRequestRepo.Add(entity);
+            model.EmployeeCode = entity.EmployeeCode;
+            model.CreationDate = entity.CreationDate;
+            return entity;
+        }
+
+        /// <summary>
+        /// Stages the model's changes to its stored request: who created it, when, its main type and
+        /// state stay; the signatures are built again along the track (kept as they are unless the
+        /// config value WFDeleteSignatureAndAddInRequestModified is on). The request must exist, and
+        /// only who added it may edit it, while no signer has answered. The flags are those of Add.
+        /// </summary>
+        public WfMasterRequest Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses, bool cantAddOtherReqWhenHavePending = true, bool attch = true)
+        {
+            _unitOfWork.LogData = LogData;
+            var stored = _unitOfWork.MasterRequestRepo.GetMasterRequestWithOutSigById(model.MasterRequestCode.GetValueOrDefault()).AsNoTracking().FirstOrDefault();
+            if (stored == null)
+            {
+                throw new NotExistException(ValidationMessageRes.MsgRequestNotExist);
+            }
+            if (stored.CreatedBy != model.ModifiedBy.GetValueOrDefault()
+                || _unitOfWork.MasterRequestRepo.GetMasterRequestsSignatures(stored.MasterRequestCode).Any(s => s.Approved != 0))
+            {
+                throw new CustomException(WorkflowCommonRes.MsgCantEditRequestHaveAction);
+            }
+            var entity = _mapper.Map<WfMasterRequest>(model);
+            entity.RequestTypeCode = stored.RequestTypeCode;
+            entity.CreatedBy = stored.CreatedBy;
+            entity.CreationDate = stored.CreationDate;
+            entity.CreationDateHijri = stored.CreationDateHijri;
+            entity.MainType = stored.MainType;
+            entity.ParentRequest = stored.ParentRequest;
+            entity.DepartmentApproval = stored.DepartmentApproval;
+            entity.Canceled = stored.Canceled;
+            entity.UserCode = stored.UserCode;
+            entity.RequestDate = model.RequestDate ?? stored.RequestDate;
+            entity.ModificationDate = DateTime.Now;
+            entity.WfMasterRequestsSignatures = null;
+            if (!attch)
+            {
+                entity.WfMasterRequestsFiles = null;
+            }
+            SaveRequestSignatures(entity, false, out lstMailAddresses);
+            _unitOfWork.MasterRequestRepo.Edit(entity);
+            return entity;
+        }
+
+        /// <summary>
+        /// Stages the removal of a request with its signatures and file rows. Only who added it may
+        /// delete it, while no signer has answered.
+        /// </summary>
+        public Task Remove(WfMasterRequest entity, int actionBy)
+        {
+            if (entity.CreatedBy != actionBy || (entity.WfMasterRequestsSignatures?.Any(s => s.Approved != 0) ?? false))
+            {
+                throw new ConflictException(WorkflowCommonRes.MsgCantDeleteRequestHaveAction);
+            }
+            _unitOfWork.MasterRequestRepo.Remove(entity);
+            return Task.CompletedTask;
         }
     }
 }

@@ -234,5 +234,18 @@ namespace BLL.Workflow.AppServices
             };
             return FcmSender.Send(_unitOfWork.SecurityUserRepo.GetMobileTokens(firebaseNotification.UserIdz), english ? template.Title : template.Arabic_Title, english ? template.Body : template.Arabic_Body, data);
         }
+
+        /// <summary>
+        /// The employee's track for the request type and its subtype (typeCode); unless
+        /// onlyTypeTrack, the employee's track for the request type stands in when the subtype has
+        /// none. 0 when there is no track.
+        /// </summary>
+        protected int GetOtherEmployeeTrack(int employeeCode, int typeCode, int requestTypeId, bool onlyTypeTrack)
+        {
+            int? track = _unitOfWork.OtherEmployeeTrackRepo.GetOtherEmployeeTrack(employeeCode, requestTypeId, typeCode);
+            if (track == null && !onlyTypeTrack)
+                track = _unitOfWork.WfEmployeeTrackRepo.GetEmployeeTrackReturnTrack(employeeCode, requestTypeId)?.TrackId;
+            return track.GetValueOrDefault();
+        }
     }
 }

@@ -12,5 +12,21 @@ namespace BLL.Workflow.Helper
         {
             return SharedKernel.Global.Helper.DateUtilities.ConvertDateToHijri(dateTime, hijriDateDifference);
         }
+
+        /// <summary>
+        /// The layouts a Hijri date is given in: DateTimeWithSlash is yyyy/MM/dd.
+        /// </summary>
+        public enum DateFormat
+        {
+            DateTimeWithSlash
+        }
+
+        /// <summary>
+        /// The Hijri date of a day in the layout (yyyy/MM/dd for DateTimeWithSlash).
+        /// </summary>
+        public static string ConvertDateToHijri(DateTime dateTime, DateFormat format)
+        {
+            return ConvertDateToHijri(dateTime);
+        }
     }
 }

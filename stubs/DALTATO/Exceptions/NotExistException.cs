@@ -1,6 +1,6 @@
-// Stands in for DALTATO's "record not found" exception: the same as SST's, which the API answers
-// with 404.
-namespace DALTATO.ArchitectureBase.Exceptions
+// Stands in for the maker's DALTATO "record not found" exception: the SST one under the DALTATO
+// name, so the API answers it alike (404).
+namespace DALTATO.Exceptions
 {
     public class NotExistException : SST.Exceptions.NotExistException
     {
