@@ -9,6 +9,7 @@ namespace Models.Workflow
     public class WfHealthCertificateRequestSaveDto
     {
         public int? MasterRequestCode { get; set; }
+        public int RequestTypeCode { get; set; }
         public int? EmployeeCode { get; set; }
         public DateTime? RequestDate { get; set; }
         public int? TrackCode { get; set; }

@@ -21,6 +21,12 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         {
             return base.GetDetails(id)
                 .Include(p => p.RequestTypeCodeNavigation)
+                .Include(p => p.EmployeeCodeNavigation)
+                .Include(p => p.CreatedByNavigation)
+                .Include(p => p.WfRequestStatus)
+                .Include(p => p.TrackCodeNavigation)
+                .Include(p => p.WfMasterRequestsFiles)
+                .Include(p => p.WfMasterRequestsSignatures).ThenInclude(p => p.UserCodeNavigation).ThenInclude(p => p.EmployeeCodeNavigation)
                 .Include(p => p.HealthCertificateRequestNavigations)
                     .ThenInclude(p => p.HealthCertificateTypeCodeNavigation)
                 .Include(p => p.ParentRequestNavigation)
