@@ -33,6 +33,9 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasOne(e => e.BackToWorkRequest).WithOne().HasForeignKey<Entities.AdministrativeRequests.BackToWorkRequest>(e => e.MasterRequestCode);
             builder.HasOne(e => e.NewJobRequestNavigations).WithOne().HasForeignKey<Entities.RecruitRequests.WF_NewJobRequest>(e => e.MasterRequestCode);
             builder.HasOne(e => e.SalaryAdvanceRequestNavigations).WithOne().HasForeignKey<Entities.FinancialRequests.SalaryAdvanceRequest>(e => e.MasterRequestCode);
+            builder.HasOne(e => e.WfRequestStatus).WithMany().HasForeignKey(e => e.DepartmentApproval);
+            builder.HasOne(e => e.CreatedByNavigation).WithMany().HasForeignKey(e => e.CreatedBy);
+            builder.HasOne(e => e.TrackCodeNavigation).WithMany().HasForeignKey(e => e.TrackCode);
         }
     }
 }

@@ -11,6 +11,7 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasKey(e => e.MasterRequestSignatureCode);
 
             builder.ToTable("WfMasterRequestsSignatures", "dbo");
+            builder.HasOne(e => e.UserCodeNavigation).WithMany().HasForeignKey(e => e.UserCode);
         }
     }
 }

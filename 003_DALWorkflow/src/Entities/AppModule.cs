@@ -7,5 +7,6 @@ namespace DAL.Workflow.Entities
     {
         public int AppModuleCode { get; set; }
         public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

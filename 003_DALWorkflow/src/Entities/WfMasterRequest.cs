@@ -47,5 +47,11 @@ namespace DAL.Workflow.Entities
         public BackToWorkRequest BackToWorkRequest { get; set; }
         public WF_NewJobRequest NewJobRequestNavigations { get; set; }
         public SalaryAdvanceRequest SalaryAdvanceRequestNavigations { get; set; }
+        public DateTime? ModificationDate { get; set; }
+        public WfRequestStatus WfRequestStatus { get; set; }
+        public SecurityUser CreatedByNavigation { get; set; }
+        public WfTrack TrackCodeNavigation { get; set; }
+        public string CreationDateHijri { get; set; }
+        public string RequestDateHijri { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace DAL.Workflow.Entities
         public int MasterRequestFileCode { get; set; }
         public int MasterRequestCode { get; set; }
         public string FileName { get; set; }
+        public string FileType { get; set; }
     }
 }

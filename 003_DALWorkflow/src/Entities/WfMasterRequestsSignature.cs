@@ -10,5 +10,6 @@ namespace DAL.Workflow.Entities
         public int Approved { get; set; }
         public int UserTypeCode { get; set; }
         public bool IsRecommandOnly { get; set; }
+        public SecurityUser UserCodeNavigation { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -11,5 +12,9 @@ namespace DAL.Workflow.IRepositories
         int GetSignatureStepNumber(int masterRequestSignatureCode);
         IEnumerable<WfMasterRequestsSignature> GetMasterRequestsSignatures(int masterRequestCode);
         int GetSignatureIdForNotificationFirstSign(int masterRequestCode);
+        bool TrackCanceledExist(int masterRequestCode);
+        void Add(WfMasterRequest entity);
+        void Remove(WfMasterRequest entity);
+        IQueryable<WfMasterRequest> GetMasterRequestWithOutSigById(int id);
     }
 }

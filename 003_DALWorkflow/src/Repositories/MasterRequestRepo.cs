@@ -141,5 +141,21 @@ namespace DAL.Workflow.Repositories
                 .Select(p => p.MasterRequestSignatureCode)
                 .FirstOrDefault();
         }
+
+        /// <summary>
+        /// True when some request names masterRequestCode as the request it cancels.
+        /// </summary>
+        public bool TrackCanceledExist(int masterRequestCode)
+        {
+            return _context.WfMasterRequests.AsNoTracking().Any(x => x.CancelRequestNumber == masterRequestCode);
+        }
+
+        /// <summary>
+        /// Stages a new request with what it carries (its detail, files); Commit saves it.
+        /// </summary>
+        public void Add(WfMasterRequest entity)
+        {
+            _context.WfMasterRequests.Add(entity);
+        }
     }
 }

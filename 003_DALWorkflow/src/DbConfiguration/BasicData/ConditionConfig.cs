@@ -11,6 +11,7 @@ namespace DAL.Workflow.DbConfiguration.BasicData
             builder.HasKey(e => e.ConditionCode);
 
             builder.ToTable("Conditions", "dbo");
+            builder.HasOne(e => e.ConditionCategoryCodeNavgation).WithMany().HasForeignKey(e => e.ConditioncategoryCode);
         }
     }
 }

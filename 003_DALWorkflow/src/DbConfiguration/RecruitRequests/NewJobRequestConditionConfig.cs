@@ -12,6 +12,7 @@ namespace DAL.Workflow.DbConfiguration.RecruitRequests
             builder.HasKey(e => new { e.MasterRequestCode, e.ConditionCode });
 
             builder.ToTable("WF_NewJobRequestCondition", "dbo");
+            builder.HasOne(e => e.ConditionCodeNavigation).WithMany().HasForeignKey(e => e.ConditionCode);
         }
     }
 }

@@ -13,6 +13,11 @@ namespace DAL.Workflow.DbConfiguration.RecruitRequests
             builder.Property(e => e.MasterRequestCode).ValueGeneratedNever();
 
             builder.ToTable("WF_NewJobRequest", "dbo");
+            builder.HasOne(e => e.SectionCodeNavigation).WithMany().HasForeignKey(e => e.SectionCode);
+            builder.HasOne(e => e.LevelCodeNavigation).WithMany().HasForeignKey(e => e.LevelCode);
+            builder.HasOne(e => e.EmployeeGradeCodeNavigation).WithMany().HasForeignKey(e => e.EmployeeGradeCode);
+            builder.HasOne(e => e.GeneralTypeCodeNavigation).WithMany().HasForeignKey(e => e.GeneralTypeCode);
+            builder.HasMany(e => e.NewJobRequestConditionNavigations).WithOne().HasForeignKey(e => e.MasterRequestCode);
         }
     }
 }

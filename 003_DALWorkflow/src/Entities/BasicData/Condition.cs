@@ -6,5 +6,6 @@ namespace DAL.Workflow.Entities.BasicData
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public int ConditioncategoryCode { get; set; }
+        public ConditionCategory ConditionCategoryCodeNavgation { get; set; }
     }
 }

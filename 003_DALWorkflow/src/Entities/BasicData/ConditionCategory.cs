@@ -3,5 +3,7 @@ namespace DAL.Workflow.Entities.BasicData
     public class ConditionCategory
     {
         public int ConditionCategoryCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }
