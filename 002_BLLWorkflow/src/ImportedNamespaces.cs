@@ -46,3 +46,13 @@ namespace Models.Workflow.Settings.Dto { }
 namespace Models.Workflow.TargetRequests { }
 namespace Models.Workflow.TasksRelatedRequests { }
 namespace Models.Workflow.TransferRequest.Dto { }
+namespace DAL.Workflow.IDefaultLogic { }
+namespace DAL.Workflow.ImplementedLogic { }
+namespace Models.Workflow.IDefaultLogic { }
+namespace DAL.Workflow.EntityFrameworkCore { }
+namespace DAL.Workflow.EntityFrameworkCore.IRepositories.BasicData { }
+namespace Models.Workflow.Common.AttachmentServices.Dto { }
+namespace Models.Workflow._IAppServices.RecruitRequests { }
+// The stand-in SST.ExtensionMethods.SearchExtensions is the helper class; the help-desk service imports the
+// namespace of that name (the compiler warns, CS0435, and takes this namespace for the import).
+namespace SST.ExtensionMethods.SearchExtensions { }

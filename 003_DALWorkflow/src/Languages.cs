@@ -6,6 +6,8 @@ namespace DAL.Workflow
     public enum Languages
     {
         Arabic = 1,
-        English = 2
+        English = 2,
+        // The name the new-job requests give Arabic.
+        ar = Arabic
     }
 }

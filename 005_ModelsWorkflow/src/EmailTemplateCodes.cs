@@ -38,6 +38,8 @@ namespace Models.Workflow
         TransferRequestAppliedByCitizenToFamilyMember,
         TransferRequestAppliedByCitizenToFamilyMemberAccepted,
         OverTimeRequest = 3,
-        CancelAdministrativeRequest = 60
+        CancelAdministrativeRequest = 60,
+        RequestSubject,
+        طلب_محذوف
     }
 }

@@ -14,5 +14,8 @@ namespace Models.Workflow
         public int? SrchMainType { get; set; }
         public DateTime? SrchActionDate { get; set; }
         public PagingRequest PagingRequest { get; set; }
+        public bool DeptPending { get; set; }
+        public bool DeptAccepted { get; set; }
+        public bool DeptRefused { get; set; }
     }
 }

@@ -50,5 +50,10 @@ namespace Models.Workflow
         public TransferRequestDto TransferRequestNavigations { get; set; }
         public BackToWorkRequestDto BackToWorkRequest { get; set; }
         public NewJobRequestDto NewJobRequestNavigations { get; set; }
+        public int? ModifiedBy { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public LookupNamesDto CreatedByNavigation { get; set; }
+        public List<WfMasterRequestsSignatureDto> WfMasterRequestsSignatures { get; set; }
+        public List<WfMasterRequestsSignatureFilesDto> MasterRequestsSignatureFiles { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace Models.Workflow
         public int MasterRequestCode { get; set; }
         public string FileName { get; set; }
         public string Filebase64 { get; set; }
+        public string FileType { get; set; }
     }
 }

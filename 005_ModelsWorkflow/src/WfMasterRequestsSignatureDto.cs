@@ -11,5 +11,8 @@ namespace Models.Workflow
         public int MasterRequestCode { get; set; }
         public int RequestTypeCode { get; set; }
         public List<WfMasterRequestsSignatureFilesDto> MasterRequestsSignatureFiles { get; set; }
+        public int Approved { get; set; }
+        public int Turn { get; set; }
+        public SecurityUserDto UserCodeNavigation { get; set; }
     }
 }

@@ -27,5 +27,6 @@ namespace DAL.Workflow.IRepositories
         Department GetDepartmentByCode(string departmentCode);
         EmailTemplate GetEmailTemplateByCode(int emailTemplateCode, int branchId = 0);
         EmailTemplate GetEmailTemplate(int templateTypeCode, int levelCode, int? requestTypeCode = null, int branchId = 0, int languageId = 0);
+        List<AppModule> GetAppModules();
     }
 }

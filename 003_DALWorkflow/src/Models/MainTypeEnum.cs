@@ -5,6 +5,8 @@ namespace DAL.Workflow.Models
     /// </summary>
     public enum MainTypeEnum
     {
-        Add = 0
+        Add = 0,
+        // The name the new-job requests give a new request.
+        طلب_جديد = Add
     }
 }

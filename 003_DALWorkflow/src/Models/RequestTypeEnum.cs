@@ -34,6 +34,8 @@ namespace DAL.Workflow.Models
         AirTicketRequest = 118,
         NewHireRequest = 119,
         ResignationRequest = 120,
-        HealthCertificateRequest = 121
+        HealthCertificateRequest = 121,
+        // The name the new-job requests give their type.
+        طلب_وظيفة = NewJobRequest
     }
 }

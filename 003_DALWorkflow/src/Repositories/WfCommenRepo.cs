@@ -146,5 +146,13 @@ namespace DAL.Workflow.Repositories
                 .OrderBy(p => p.LevelCode == null)
                 .FirstOrDefault();
         }
+
+        /// <summary>
+        /// Every module of the application that a help-desk request can be about.
+        /// </summary>
+        public List<AppModule> GetAppModules()
+        {
+            return _context.AppModules.AsNoTracking().ToList();
+        }
     }
 }

@@ -5,12 +5,16 @@ namespace Models.Workflow.Helpdesk
     /// </summary>
     public class HelpdeskRequestDto
     {
-        public int MasterRequestCode { get; set; }
+        public int? MasterRequestCode { get; set; }
         public int HelpdeskTypeCode { get; set; }
         public int? AppModuleCode { get; set; }
         public string Title { get; set; }
-        public int? WorkItemId { get; set; }
-        public int? HelpdeskStatusCode { get; set; }
+        public int? AzureDevOpsWorkItemId { get; set; }
+        public int HelpdeskStatusCode { get; set; }
         public string WorkItemUrl { get; set; }
+        public string CustomerComment { get; set; }
+        public string AppModuleName { get; set; }
+        public string HelpdeskTypeName { get; set; }
+        public string HelpdeskStatusName { get; set; }
     }
 }

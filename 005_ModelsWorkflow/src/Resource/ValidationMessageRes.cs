@@ -10,5 +10,7 @@ namespace Models.Workflow.Resource
         public static string MsgUserNotActive => "The user {0} of the track step {1} is not active.";
         public static string MsgUserDelegatorNotActive => "The delegate {0} of the track step {1} is not active.";
         public static string CommentRequired => "The comment is required.";
+        public static string MsgRequestUnderProcessing => "The request is being processed and can no longer be changed.";
+        public static string MsgGeneralError => "An error occurred; the operation was not completed.";
     }
 }

@@ -9,7 +9,7 @@ namespace Models.Workflow.BasicData.Dto
     {
         public string RequestTypeName { get; set; }
         public string RequestTypeNameEn { get; set; }
-        public int trackCode { get; set; }
+        public int? trackCode { get; set; }
         public int RequestTypeId { get; set; }
         public DateTime RequestDate { get; set; }
         public string DepartmentName { get; set; }

@@ -1,0 +1,9 @@
+// Stands in for the namespace SharedKernel.Global.Entities, which the request services import but take nothing from: a
+// namespace reaches another assembly only through a type, so it holds an empty internal one, that
+// the import resolves.
+namespace SharedKernel.Global.Entities
+{
+    internal static class ImportedNamespace
+    {
+    }
+}
