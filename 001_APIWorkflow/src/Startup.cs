@@ -25,6 +25,10 @@ using SST.Integration;
 using System;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using BLL.Workflow.AppServices.AdministrativeRequests;
+using BLL.Workflow._IAppServices.Helpdesk;
+using BLL.Workflow.AppServices.Helpdesk;
+using BLL.Workflow._IAppServices.RecruitRequests;
+using BLL.Workflow.AppServices.RecruitRequests;
 
 namespace API.Workflow
 {
@@ -75,6 +79,8 @@ namespace API.Workflow
             services.AddScoped<IWfEmployeeTrackRepo, WfEmployeeTrackRepo>();
             services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             services.AddScoped<IUserRequestTrackAppService, UserRequestTrackAppService>();
+            services.AddScoped<IHelpdeskRequestAppService, HelpdeskRequestAppService>();
+            services.AddScoped<INewJobRequestAppService, NewJobRequestAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -37,6 +37,7 @@ namespace Workflow.Tests
             var context = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
             if (context.WfTracks.Find(Track) != null)
                 return;
+            WorkflowFactory.Scalar("INSERT INTO wfrequeststatus (requeststatuscode, requeststatusname, requeststatusnameen) VALUES (0, 'قيد الانتظار', 'Pending') ON CONFLICT DO NOTHING");
             foreach (int code in new[] { Requester, SectionManager, DepartmentManager, DivisionManager, Delegate, Inactive, AcademicManager })
             {
                 context.Employees.Add(new Employee { EmployeeCode = code, Name = "Employee " + code, SectionCode = "S1001", DepartmentCode = "D1001", DivisionCode = "V1001" });
@@ -248,6 +249,8 @@ namespace Workflow.Tests
         {
             var (service, context) = Resolve<IMasterRequestsAppService>();
             var request = NewRequest(context, Track);
+            if (context.ConditionCategories.Find(2) == null)
+                context.ConditionCategories.Add(new ConditionCategory { ConditionCategoryCode = 2 });
             context.Conditions.Add(new Condition { ConditionCode = 1001, Name = "Degree", Arabic_Name = "شهادة", ConditioncategoryCode = 2 });
             context.PositionConditions.Add(new PositionCondition { PositionConditionCode = 1001, ConditionCode = 1001, IsMandatory = true });
             context.WfMasterRequestsConditions.Add(new WfMasterRequestsCondition { MasterRequestCode = request.MasterRequestCode, PositionConditionCode = 1001 });

@@ -143,11 +143,15 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// True when some request names masterRequestCode as the request it cancels.
+        /// True when some request names masterRequestCode as the request it cancels. The request
+        /// lists call it for each row while their own query is still being read, so it asks on a
+        /// connection of its own.
         /// </summary>
         public bool TrackCanceledExist(int masterRequestCode)
         {
-            return _context.WfMasterRequests.AsNoTracking().Any(x => x.CancelRequestNumber == masterRequestCode);
+            return DALTATO.Dapper.DapperDataLayer.Query<int>(ConnectionManager.BranchConnectionString,
+                "SELECT MasterRequestCode FROM WF_MasterRequests WHERE CancelRequestNumber = @MasterRequestCode",
+                new Dictionary<string, object> { { "MasterRequestCode", masterRequestCode } }).Any();
         }
 
         /// <summary>

@@ -13,5 +13,6 @@ namespace DAL.Workflow.Entities.BasicData
         public bool SendEmailNotification { get; set; }
         public bool AsyncWhatsAppMessage { get; set; }
         public string SignatureUrl { get; set; }
+        public byte DisplayUserName { get; set; }
     }
 }

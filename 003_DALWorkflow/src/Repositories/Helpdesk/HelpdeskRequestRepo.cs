@@ -21,6 +21,9 @@ namespace DAL.Workflow.Repositories.Helpdesk
         {
             return base.GetDetails(id)
                 .Include(p => p.RequestTypeCodeNavigation)
+                .Include(p => p.WfMasterRequestsSignatures).ThenInclude(p => p.UserCodeNavigation).ThenInclude(p => p.EmployeeCodeNavigation)
+                .Include(p => p.WfRequestStatus)
+                .Include(p => p.CreatedByNavigation)
                 .Include(p => p.WfMasterRequestsFiles)
                 .Include(p => p.HelpdeskRequestNavigation)
                 .Include(p => p.ParentRequestNavigation)
