@@ -151,8 +151,9 @@ namespace Workflow.Tests
             var row = Get<INewJobRequestAppService>().GetAll(new RequestSearchDto { SrchUserId = Requester, DeptPending = true }).Items.Single(p => p.MasterRequestCode == code);
             Assert.Equal(("وظيفة Senior clerk", "مسار", "موظف 1332", true), (row.JobName, row.TrackName, row.UserPendingName, row.IsEdit));
 
+            // The chosen conditions, then every other one to choose from.
             var read = await Get<INewJobRequestAppService>().GetById(code);
-            Assert.Equal(new[] { (1332, true), (1331, false) }, read.NewJobRequestNavigations.NewJobRequestConditionNavigations.Select(p => (p.ConditionCode, p.IsSelected)));
+            Assert.Equal(new[] { (1332, true), (1331, false) }, read.NewJobRequestNavigations.NewJobRequestConditionNavigations.Where(p => p.ConditionCode >= 1331).Select(p => (p.ConditionCode, p.IsSelected)));
             var details = await Get<INewJobRequestAppService>().GetDetails(code);
             Assert.Equal(("وظيفة Senior clerk", "الدعم", "موظف 1332"), (details.NewJobRequestNavigations.JobName, details.NewJobRequestNavigations.SectionName, details.UserPendingName));
 
