@@ -25,6 +25,10 @@ using SST.Integration;
 using System;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using BLL.Workflow.AppServices.AdministrativeRequests;
+using BLL.Workflow._IAppServices.Helpdesk;
+using BLL.Workflow.AppServices.Helpdesk;
+using BLL.Workflow._IAppServices.RecruitRequests;
+using BLL.Workflow.AppServices.RecruitRequests;
 
 namespace API.Workflow
 {
@@ -78,6 +82,8 @@ namespace API.Workflow
             services.AddScoped<IResidenceRequestAppService, ResidenceRequestAppService>();
             services.AddScoped<IHealthCertificateRequestAppService, HealthCertificateRequestAppService>();
             services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();
+            services.AddScoped<IHelpdeskRequestAppService, HelpdeskRequestAppService>();
+            services.AddScoped<INewJobRequestAppService, NewJobRequestAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

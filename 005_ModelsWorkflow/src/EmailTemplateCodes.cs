@@ -40,6 +40,8 @@ namespace Models.Workflow
         OverTimeRequest = 3,
         CancelAdministrativeRequest = 60,
         ResidenceRequests_Delete,
-        HealthCertificateRequestDeleteEmployee
+        HealthCertificateRequestDeleteEmployee,
+        RequestSubject,
+        طلب_محذوف
     }
 }

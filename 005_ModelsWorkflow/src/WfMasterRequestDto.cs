@@ -59,5 +59,6 @@ namespace Models.Workflow
         public WfTrackDto TrackCodeNavigation { get; set; }
         public ResidenceRequestDto ResidenceRequestNavigations { get; set; }
         public EmployeeDelegationRequestDto EmployeeDelegationRequestNavigations { get; set; }
+        public List<WfMasterRequestsSignatureFilesDto> MasterRequestsSignatureFiles { get; set; }
     }
 }

@@ -46,7 +46,7 @@ namespace Workflow.Tests
             context.ResidenceTypes.Add(new ResidenceType { ResidenceTypeCode = ResidenceType, Name = "New", Arabic_Name = "جديدة" });
             context.HealthCertificateTypes.Add(new HealthCertificateType { HealthCertificateTypeCode = HealthType, Name = "New card", Arabic_Name = "بطاقة جديدة" });
             if (context.WfRequestStatus.Find((byte)0) == null)
-                context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = 0, RequestStatusName = "معلق", RequestStatusNameEn = "Pending" });
+                context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = 0, RequestStatusName = "قيد الانتظار", RequestStatusNameEn = "Pending" });
             foreach (int type in new[] { (int)RequestType.ResidenceRequest, (int)RequestType.HealthCertificate, (int)RequestTypeSubEnum.EmployeeDelegationRequest })
             {
                 if (context.WfRequestTypes.Find(type) == null)
@@ -77,7 +77,7 @@ namespace Workflow.Tests
             var read = await service.GetDetailsWithNavigation(row.MasterRequestCode);
             Assert.Equal(("وافد", "HR", Manager), (read.GeneralTypeName, read.EmployeeInfo.DepartmentName, read.WfMasterRequestsSignatures.Single().UserCodeNavigation.SecurityUserCode));
             var details = await service.GetDetails(row.MasterRequestCode);
-            Assert.Equal(("طباخ", "قسم الإقامات", "الموارد البشرية", "معلق", "P-1"), (details.PositionName, details.SectionName, details.DepartmentName, details.DepartmentApprovalName, details.ResidenceRequestNavigations.PaymentNo));
+            Assert.Equal(("طباخ", "قسم الإقامات", "الموارد البشرية", "قيد الانتظار", "P-1"), (details.PositionName, details.SectionName, details.DepartmentName, details.DepartmentApprovalName, details.ResidenceRequestNavigations.PaymentNo));
 
             var edit = Residence("P-2");
             (edit.MasterRequestCode, edit.ModifiedBy) = (row.MasterRequestCode, Requester);

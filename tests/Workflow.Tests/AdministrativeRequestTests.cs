@@ -41,7 +41,7 @@ namespace Workflow.Tests
             context.WfEmployeeTracks.Add(new WfEmployeeTrack { UserId = Requester, RequestTypeId = (int)RequestTypeEnum.OverTimeRequest, TrackId = Track });
             context.OvertimeTypes.Add(new OvertimeType { OvertimeTypeCode = OverTimeType, Factor = 1.5, Name = "Normal", Arabic_Name = "عادي" });
             if (context.WfRequestStatus.Find((byte)0) == null)
-                context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = 0, RequestStatusName = "معلق", RequestStatusNameEn = "Pending" });
+                context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = 0, RequestStatusName = "قيد الانتظار", RequestStatusNameEn = "Pending" });
             var overtime = context.WfRequestTypes.Find(3) ?? context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 3 }).Entity;
             (overtime.RequestTypeName, overtime.RequestTypeNameEn) = ("عمل إضافي", "Overtime");
             context.Basis.Add(new Basis { BandCode = 1, Name = "Basic", Arabic_Name = "أساسي" });

@@ -36,28 +36,28 @@ namespace Workflow.Tests
         public void ResidencyFeeTypesAreListedSearchedAndSaved()
         {
             var uow = Get<IUnitOfWork>();
-            var passport = new TypeResidencyFee { Name = "Passport fee", Arabic_Name = "رسوم الجواز", IsActive = true };
-            var work = new TypeResidencyFee { Name = "Work permit", Arabic_Name = "رخصة العمل", IsActive = true };
+            var passport = new TypeResidencyFee { Name = "Visa stamp fee", Arabic_Name = "رسوم التأشيرة", IsActive = true };
+            var work = new TypeResidencyFee { Name = "Labour card", Arabic_Name = "بطاقة العمل", IsActive = true };
             uow.TypeResidencyFeeRepo.Add(passport);
             uow.TypeResidencyFeeRepo.Add(work);
             uow.Commit();
             var service = Get<ITypeResidencyFeeAppService>();
 
-            Assert.Contains(service.GetAll(), f => f.TypeResidencyFeeCode == work.TypeResidencyFeeCode && f.Name == "Work permit" && f.IsActive);
+            Assert.Contains(service.GetAll(), f => f.TypeResidencyFeeCode == work.TypeResidencyFeeCode && f.Name == "Labour card" && f.IsActive);
             // Quick search matches the English or the Arabic name, case-sensitively; off, it lists every type.
-            Assert.Equal(new[] { passport.TypeResidencyFeeCode }, service.GetAllSearch(new QuickSearchDto { IsQuickSearch = true, SrchQuickSearch = "Passport" }).Select(f => f.TypeResidencyFeeCode));
-            Assert.Equal(new[] { work.TypeResidencyFeeCode }, service.GetAllSearch(new QuickSearchDto { IsQuickSearch = true, SrchQuickSearch = "رخصة" }).Select(f => f.TypeResidencyFeeCode));
-            Assert.Empty(service.GetAllSearch(new QuickSearchDto { IsQuickSearch = true, SrchQuickSearch = "passport" }));
-            Assert.Equal(2, service.GetAllSearch(new QuickSearchDto { IsQuickSearch = false, SrchQuickSearch = "Passport" }).Count);
+            Assert.Equal(new[] { passport.TypeResidencyFeeCode }, service.GetAllSearch(new QuickSearchDto { IsQuickSearch = true, SrchQuickSearch = "Visa stamp" }).Select(f => f.TypeResidencyFeeCode));
+            Assert.Equal(new[] { work.TypeResidencyFeeCode }, service.GetAllSearch(new QuickSearchDto { IsQuickSearch = true, SrchQuickSearch = "بطاقة العمل" }).Select(f => f.TypeResidencyFeeCode));
+            Assert.Empty(service.GetAllSearch(new QuickSearchDto { IsQuickSearch = true, SrchQuickSearch = "visa stamp" }));
+            Assert.Equal(service.GetAll().Count, service.GetAllSearch(new QuickSearchDto { IsQuickSearch = false, SrchQuickSearch = "Visa stamp" }).Count);
 
             // Save edits every row of the list: the rows sent are the stored ones.
             var rows = service.GetAll().ToList();
             rows.Single(f => f.TypeResidencyFeeCode == work.TypeResidencyFeeCode).IsActive = false;
-            rows.Single(f => f.TypeResidencyFeeCode == passport.TypeResidencyFeeCode).Name = "Passport renewal";
+            rows.Single(f => f.TypeResidencyFeeCode == passport.TypeResidencyFeeCode).Name = "Visa stamp renewal";
             Assert.Equal(2, Get<ITypeResidencyFeeAppService>().Save(rows));
             var stored = Get<IUnitOfWork>().TypeResidencyFeeRepo.GetAll().ToList();
             Assert.False(stored.Single(f => f.TypeResidencyFeeCode == work.TypeResidencyFeeCode).IsActive);
-            Assert.Equal("Passport renewal", stored.Single(f => f.TypeResidencyFeeCode == passport.TypeResidencyFeeCode).Name);
+            Assert.Equal("Visa stamp renewal", stored.Single(f => f.TypeResidencyFeeCode == passport.TypeResidencyFeeCode).Name);
         }
 
         private VacationType AddVacationType(VacationType vacationType)

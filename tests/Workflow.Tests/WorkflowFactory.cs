@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Hosting;
 using Npgsql;
 using System;
 using System.Collections.Generic;
@@ -27,6 +28,14 @@ namespace Workflow.Tests
                 Scalar("DROP SCHEMA IF EXISTS dbo CASCADE; CREATE SCHEMA dbo");
                 _schemaReset = true;
             }
+        }
+
+        protected override IHost CreateHost(IHostBuilder builder)
+        {
+            IHost host = base.CreateHost(builder);
+            // Every request names its department approval among these states.
+            Scalar("INSERT INTO wfrequeststatus (requeststatuscode, requeststatusname, requeststatusnameen) VALUES (0, 'قيد الانتظار', 'Pending'), (1, 'مقبول', 'Accepted'), (2, 'مرفوض', 'Refused') ON CONFLICT DO NOTHING");
+            return host;
         }
 
         public static WorkflowFactory With(Dictionary<string, string> settings) => new WorkflowFactory { _settings = settings };

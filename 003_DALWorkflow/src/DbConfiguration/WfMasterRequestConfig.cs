@@ -40,6 +40,9 @@ namespace DAL.Workflow.DbConfiguration
             builder.HasOne(e => e.TrackCodeNavigation).WithMany().HasForeignKey(e => e.TrackCode);
             builder.HasOne(e => e.ResidenceRequestNavigations).WithOne().HasForeignKey<Entities.AdministrativeRequests.ResidenceRequest>(e => e.MasterRequestCode);
             builder.HasOne(e => e.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<Entities.AdministrativeRequests.EmployeeDelegationRequest>(e => e.MasterRequestCode);
+            builder.HasOne(e => e.WfRequestStatus).WithMany().HasForeignKey(e => e.DepartmentApproval);
+            builder.HasOne(e => e.CreatedByNavigation).WithMany().HasForeignKey(e => e.CreatedBy);
+            builder.HasOne(e => e.TrackCodeNavigation).WithMany().HasForeignKey(e => e.TrackCode);
         }
     }
 }

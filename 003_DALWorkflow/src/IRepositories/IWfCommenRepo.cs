@@ -44,5 +44,6 @@ namespace DAL.Workflow.IRepositories
         IQueryable<Employee> GetEmployeesByUserSearchQueryable(EmployeeSearch search, bool locationMandatory, int userCode, byte hrStatusCode);
         IQueryable<Position> GetPositions();
         Position GetPosition(string positionCode);
+        List<AppModule> GetAppModules();
     }
 }

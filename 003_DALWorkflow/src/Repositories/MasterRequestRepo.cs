@@ -143,17 +143,6 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// Whether a request acting on this one (a cancellation, ParentRequest) exists. It reads on
-        /// a connection of its own, so that a list can ask it for each request it is reading.
-        /// </summary>
-        public bool TrackCanceledExist(int masterRequestCode)
-        {
-            return SST.Dapper.DapperDataLayer.Query<int>(ConnectionManager.BranchConnectionString,
-                "SELECT COUNT(1) FROM dbo.WF_MasterRequests WHERE ParentRequest = @Code",
-                new Dictionary<string, object> { { "Code", masterRequestCode } }).FirstOrDefault() > 0;
-        }
-
-        /// <summary>
         /// Whether the employee has a request of the type still waiting for approval, not cancelled.
         /// </summary>
         public bool HavePendingRequest(int employeeCode, int requestTypeCode)
@@ -183,5 +172,18 @@ namespace DAL.Workflow.Repositories
                 entity.WfMasterRequestsFiles.Add(new WfMasterRequestsFile { MasterRequestCode = entity.MasterRequestCode, FileName = file.FileName });
             }
         }
+
+        /// <summary>
+        /// True when some request names masterRequestCode as the request it cancels. The request
+        /// lists call it for each row while their own query is still being read, so it asks on a
+        /// connection of its own.
+        /// </summary>
+        public bool TrackCanceledExist(int masterRequestCode)
+        {
+            return DALTATO.Dapper.DapperDataLayer.Query<int>(ConnectionManager.BranchConnectionString,
+                "SELECT MasterRequestCode FROM WF_MasterRequests WHERE CancelRequestNumber = @MasterRequestCode",
+                new Dictionary<string, object> { { "MasterRequestCode", masterRequestCode } }).Any();
+        }
+
     }
 }

@@ -253,5 +253,13 @@ namespace DAL.Workflow.Repositories
         {
             return GetPositionByCode(positionCode);
         }
+
+        /// <summary>
+        /// Every module of the application that a help-desk request can be about.
+        /// </summary>
+        public List<AppModule> GetAppModules()
+        {
+            return _context.AppModules.AsNoTracking().ToList();
+        }
     }
 }

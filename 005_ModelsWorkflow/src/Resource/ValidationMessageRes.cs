@@ -12,5 +12,7 @@ namespace Models.Workflow.Resource
         public static string CommentRequired => "The comment is required.";
         public static string PaymentNumberRequired => "The payment number is required.";
         public static string MsgHavePendingRequest => "The employee already has a pending request of this type.";
+        public static string MsgRequestUnderProcessing => "The request is being processed and can no longer be changed.";
+        public static string MsgGeneralError => "An error occurred; the operation was not completed.";
     }
 }
