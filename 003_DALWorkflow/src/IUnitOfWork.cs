@@ -7,6 +7,8 @@ using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
+using Logging;
+using System.Collections.Generic;
 
 namespace DAL.Workflow
 {
@@ -57,5 +59,14 @@ namespace DAL.Workflow
         IVacationTypeRepo VacationTypeRepo { get; }
         LogData LogData { get; set; }
         IWfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
+        IPermissionRequestRepo PermissionRequestRepo { get; }
+        IPermissionRequestSignatureRepo PermissionRequestSignatureRepo { get; }
+        ITimePermissionsTypeRepo TimePermissionsTypeRepo { get; }
+        ICombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
+        ICompensationDayOfRequestRepo CompensationDayOfRequestRepo { get; }
+        IMissionPlaceRepo MissionPlaceRepo { get; }
+        IOtherEmployeeTrackRepo OtherEmployeeTrackRepo { get; }
+        List<AuditDataModel> CommitTransaction();
+        void LogSaveChangesData(List<AuditDataModel> data);
     }
 }

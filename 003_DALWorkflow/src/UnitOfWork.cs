@@ -15,6 +15,12 @@ using DAL.Workflow.IRepositories.General;
 using DAL.Workflow.Repositories.BasicData;
 using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.Repositories.FinancialRequests;
+using DAL.Workflow.Repositories.AttendanceRequests;
+using Logging;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 
 namespace DAL.Workflow
 {
@@ -61,6 +67,13 @@ namespace DAL.Workflow
         private ITypeResidencyFeeRepo _typeResidencyFeeRepo;
         private IVacationTypeRepo _vacationTypeRepo;
         private IWfEmployeeTrackRepo _wfEmployeeTrackRepo;
+        private IPermissionRequestRepo _permissionRequestRepo;
+        private IPermissionRequestSignatureRepo _permissionRequestSignatureRepo;
+        private ITimePermissionsTypeRepo _timePermissionsTypeRepo;
+        private ICombinedVacationRequestRepo _combinedVacationRequestRepo;
+        private ICompensationDayOfRequestRepo _compensationDayOfRequestRepo;
+        private IMissionPlaceRepo _missionPlaceRepo;
+        private IOtherEmployeeTrackRepo _otherEmployeeTrackRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -115,5 +128,39 @@ namespace DAL.Workflow
         /// <summary>Who acts, handed over by the app service before it commits.</summary>
         public LogData LogData { get; set; }
         public IWfEmployeeTrackRepo WfEmployeeTrackRepo => _wfEmployeeTrackRepo ??= new WfEmployeeTrackRepo(_context);
+        public IPermissionRequestRepo PermissionRequestRepo => _permissionRequestRepo ??= new PermissionRequestRepo(_context);
+        public IPermissionRequestSignatureRepo PermissionRequestSignatureRepo => _permissionRequestSignatureRepo ??= new PermissionRequestSignatureRepo(_context);
+        public ITimePermissionsTypeRepo TimePermissionsTypeRepo => _timePermissionsTypeRepo ??= new TimePermissionsTypeRepo(_context);
+        public ICombinedVacationRequestRepo CombinedVacationRequestRepo => _combinedVacationRequestRepo ??= new CombinedVacationRequestRepo(_context);
+        public ICompensationDayOfRequestRepo CompensationDayOfRequestRepo => _compensationDayOfRequestRepo ??= new CompensationDayOfRequestRepo(_context);
+        public IMissionPlaceRepo MissionPlaceRepo => _missionPlaceRepo ??= new MissionPlaceRepo(_context);
+        public IOtherEmployeeTrackRepo OtherEmployeeTrackRepo => _otherEmployeeTrackRepo ??= new OtherEmployeeTrackRepo(_context);
+
+        /// <summary>
+        /// Saves what the repositories staged and returns a row for each entity the save added,
+        /// changed or deleted (added rows with the keys the database gave them).
+        /// </summary>
+        public List<AuditDataModel> CommitTransaction()
+        {
+            var entries = _context.ChangeTracker.Entries().Where(p => p.State == EntityState.Added || p.State == EntityState.Modified || p.State == EntityState.Deleted)
+                .Select(p => new { Entry = p, Action = p.State.ToString(), Old = p.State == EntityState.Added ? null : JsonSerializer.Serialize(p.Properties.ToDictionary(x => x.Metadata.Name, x => x.OriginalValue)) })
+                .ToList();
+            _context.SaveChanges();
+            return entries.Select(p => new AuditDataModel
+            {
+                TableName = p.Entry.Metadata.GetTableName(),
+                Action = p.Action,
+                KeyValues = JsonSerializer.Serialize(p.Entry.Properties.Where(x => x.Metadata.IsPrimaryKey()).ToDictionary(x => x.Metadata.Name, x => x.CurrentValue)),
+                OldValues = p.Old,
+                NewValues = p.Action == "Deleted" ? null : JsonSerializer.Serialize(p.Entry.Properties.ToDictionary(x => x.Metadata.Name, x => x.CurrentValue))
+            }).ToList();
+        }
+
+        /// <summary>Writes the saved rows to the audit log with who acts, when LogData asks for auditing.</summary>
+        public void LogSaveChangesData(List<AuditDataModel> data)
+        {
+            if (LogData != null && LogData.IsAuditingDataEnabled)
+                AuditLog.Write(LogData.ActionBy, LogData.MenuCode, LogData.WinUserName, data);
+        }
     }
 }

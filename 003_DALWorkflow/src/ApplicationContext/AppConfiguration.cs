@@ -25,5 +25,9 @@ namespace DAL.Workflow.ApplicationContext
         public static string ErpPhysicalPath => Configuration["ErpPhysicalPath"];
         /// <summary>The language names are shown in: the CurrentLanguage setting, Arabic by default.</summary>
         public static Languages CurrentLanguage => Enum.TryParse(Configuration["CurrentLanguage"], out Languages language) ? language : Languages.Arabic;
+        public static bool IsHijri => Configuration.GetValue<bool>("IsHijri");
+        public static string WorkFlowFolder => Configuration["WorkFlowFolder"];
+        public static string TempArchiveFolder => Configuration["TempArchiveFolder"];
+        public static string CurrentUserFolderName => Configuration["CurrentUserFolderName"];
     }
 }

@@ -17,6 +17,9 @@ namespace DAL.Workflow.ApplicationContext
             BranchLst.FirstOrDefault()?.BranchConnectionString ?? new AppConfiguration().sqlConnectionString;
 
         public static string PayrollConnectionString => BranchLst.FirstOrDefault()?.PayrollConnectionString;
+
+        /// <summary>The country the program runs for (setting CountryCode), e.g. "EG".</summary>
+        public static string CountryCode => AppConfiguration.Configuration["CountryCode"];
     }
 
     public class BranchConnection

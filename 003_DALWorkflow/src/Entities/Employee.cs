@@ -1,3 +1,5 @@
+using System;
+
 namespace DAL.Workflow.Entities
 {
     public class Employee
@@ -10,5 +12,9 @@ namespace DAL.Workflow.Entities
         public string DepartmentCode { get; set; }
         public byte? GeneralTypeCode { get; set; }
         public Section SectionCodeNavigation { get; set; }
+        public string PositionCode { get; set; }
+        public int? LevelCode { get; set; }
+        public DateTime? HiringDate { get; set; }
+        public int? VacationCalcCode { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace DAL.Workflow.Entities
     {
         public int EmployeeCode { get; set; }
         public DateTime FromDate { get; set; }
+        public int? VacationCode { get; set; }
+        public DateTime ToDate { get; set; }
     }
 }

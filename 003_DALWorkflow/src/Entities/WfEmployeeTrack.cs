@@ -6,5 +6,6 @@ namespace DAL.Workflow.Entities
         public int? UserId { get; set; }
         public int RequestTypeId { get; set; }
         public int? TrackId { get; set; }
+        public int? EmployeeCode { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace DAL.Workflow.Entities
         public bool AutoApproveSigSequence { get; set; }
         public bool IgnoreDuplicateUser { get; set; }
         public ICollection<WfTrackDetail> WfTrackDetails { get; set; }
+        public bool IsOverloadBudget { get; set; }
     }
 }

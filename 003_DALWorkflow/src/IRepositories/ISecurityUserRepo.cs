@@ -6,5 +6,6 @@ namespace DAL.Workflow.IRepositories
     {
         SecurityUser GetById(int id);
         SecurityUser GetByEmployeeCode(int employeeCode);
+        Employee GetEmployeeByUserCode(int userCode);
     }
 }

@@ -1,5 +1,8 @@
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
+using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace DAL.Workflow.IRepositories
@@ -10,5 +13,33 @@ namespace DAL.Workflow.IRepositories
         IQueryable<Department> GetAllDepartmentsAsQueryable();
         Section GetSectionByCode(string sectionCode);
         UserType GetUserType(int userTypeId);
+        IQueryable<TimePermissionsKind> GetTimePermissionsKind();
+        Position GetPositionByCode(string positionCode);
+        Section GetSection(string sectionCode);
+        Department GetDepartmentByCode(string departmentCode);
+        WfRequestType GetRequestType(int requestTypeId);
+        bool CheckHoliday(DateTime date);
+        bool CheckAuthorization(int userId, int privilegeCode);
+        bool CheckEmployeePrivilageRequest(int userId, List<int> employeeCodes, string countryCode, int requestTypeId);
+        bool RequestDateIsValid(DateTime requestDate, DateTime submitDate, int top, out DateTime? toDate, out DateTime? fromDate);
+        EmailTemplate GetEmailTemplate(int emailTemplateCode, int levelCode, int? requestTypeId, int branchId, int employeeTypeCode);
+        MobileNotificationTemplate GetTemplateByNotificationTypeForRequest(int notificationTypeCode, int requestTypeCode, int branchId);
+        bool CheckSignatureRefusedComentMandatory(int requestTypeId);
+        bool CheckSignatureApprovedComentMandatory(int requestTypeId);
+        VacationDue GetEmployeeVacationDue(int year, int employeeCode, int branchId);
+        double GetAnnualBalanceByMonth(int month, VacationDue vacationDue);
+        double GetAnnualByMonth(int month, VacationDue vacationDue);
+        double GetConsumeAnnualByMonth(int month, VacationDue vacationDue);
+        double GetDiscountAnnualByMonth(int month, VacationDue vacationDue);
+        double GetDayoffBalanceByMonth(int month, VacationDue vacationDue);
+        double GetDayoffByMonth(int month, VacationDue vacationDue);
+        double GetConsumeDayoffByMonth(int month, VacationDue vacationDue);
+        double GetDiscountDayoffByMonth(int month, VacationDue vacationDue);
+        double GetHolidayBalanceByMonth(int month, VacationDue vacationDue);
+        double GetFourthBalanceByMonth(int month, VacationDue vacationDue);
+        double GetConsumeFourthByMonth(int month, VacationDue vacationDue);
+        double GetDiscountFourthByMonth(int month, VacationDue vacationDue);
+        double GetHolidayByMonth(DateTime balanceDate);
+        List<byte> GetVacationTypeCodsByVacationCollectCode(byte vacationCollectCode);
     }
 }

@@ -10,5 +10,6 @@ namespace DAL.Workflow.IRepositories
         List<WfEmployeeTrack> GetAllUserTrack(int? userId);
         bool UserNotHaveStoreTrack(int? employeeTrackId, int userId);
         SecurityUserLocation GetUserByLocationCode(int userId, byte locationCode);
+        bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode);
     }
 }

@@ -1,6 +1,9 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
+using DAL.Workflow.Entities;
 using DAL.Workflow.Models;
+using Microsoft.EntityFrameworkCore;
+using System;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories
@@ -60,6 +63,62 @@ namespace DAL.Workflow.Repositories
         {
             var sectionCode = _context.AssignmentRequests.Where(p => p.MasterRequestCode == assignmentCode).Select(p => p.SectionCode).FirstOrDefault();
             return GetEmployeeType(employeeCode, userTypeId, userId, string.Empty, sectionCode);
+        }
+
+        /// <summary>
+        /// The employee with the names of their department, section and position (in both
+        /// languages, whatever the language asked for); null when there is no such employee.
+        /// </summary>
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId = 0)
+        {
+            return _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => new EmployeeInfo
+            {
+                EmployeeCode = p.EmployeeCode,
+                English_Name = p.Name,
+                Arabic_Name = p.ArabicName,
+                LevelCode = p.LevelCode,
+                DepartmentName = _context.Departments.Where(d => d.DepartmentCode == p.DepartmentCode).Select(d => d.Name).FirstOrDefault(),
+                DepartmentNameAr = _context.Departments.Where(d => d.DepartmentCode == p.DepartmentCode).Select(d => d.ArabicName).FirstOrDefault(),
+                SectionName = _context.Sections.Where(s => s.SectionCode == p.SectionCode).Select(s => s.Name).FirstOrDefault(),
+                SectionNameAr = _context.Sections.Where(s => s.SectionCode == p.SectionCode).Select(s => s.ArabicName).FirstOrDefault(),
+                PositionName = _context.Positions.Where(s => s.PositionCode == p.PositionCode).Select(s => s.Name).FirstOrDefault(),
+                PositionNameAr = _context.Positions.Where(s => s.PositionCode == p.PositionCode).Select(s => s.ArabicName).FirstOrDefault()
+            }).FirstOrDefault();
+        }
+
+        public Employee GetById(int employeeCode)
+        {
+            return _context.Employees.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode);
+        }
+
+        /// <summary>The employee's clock-in and clock-out on the day; empty when there were none.</summary>
+        public void GetEmployeeWorkMinutes(int employeeCode, DateTime date, int startPeriod, out string acTimeIn, out string acTimeOut)
+        {
+            var attendance = GetEmployeeOverTimeMinutes(employeeCode, date, startPeriod);
+            acTimeIn = attendance.AcTimeIn;
+            acTimeOut = attendance.AcTimeOut;
+        }
+
+        /// <summary>
+        /// The employee's attendance on the day: shift times and clock-in and clock-out; a day with
+        /// no record comes back empty.
+        /// </summary>
+        public TimeAttendance GetEmployeeOverTimeMinutes(int employeeCode, DateTime date, int startPeriod)
+        {
+            return GetEmployeeAttendance(employeeCode, date, startPeriod, null)
+                ?? new TimeAttendance { EmployeeCode = employeeCode, AttendanceDate = date.Date };
+        }
+
+        /// <summary>The employee's attendance record of the day; null when there is none.</summary>
+        public TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime date, int startPeriod, long? requestId)
+        {
+            return _context.TimeAttendances.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode && p.AttendanceDate == date.Date);
+        }
+
+        /// <summary>The type of the employee's shift on the day; null when there is no record.</summary>
+        public string GetEmployeeShiftType(int employeeCode, DateTime date, int startPeriod)
+        {
+            return _context.TimeAttendances.Where(p => p.EmployeeCode == employeeCode && p.AttendanceDate == date.Date).Select(p => p.ShiftType).FirstOrDefault();
         }
     }
 }

@@ -27,5 +27,11 @@ namespace DAL.Workflow.Repositories
         {
             return _context.SecurityUsers.FirstOrDefault(p => p.EmployeeCode == employeeCode);
         }
+
+        /// <summary>The employee of the user; null when the user has none.</summary>
+        public Employee GetEmployeeByUserCode(int userCode)
+        {
+            return _context.SecurityUsers.Where(p => p.SecurityUserCode == userCode).Select(p => p.EmployeeCodeNavigation).FirstOrDefault();
+        }
     }
 }

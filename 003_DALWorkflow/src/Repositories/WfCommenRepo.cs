@@ -1,7 +1,11 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories;
+using Microsoft.EntityFrameworkCore;
+using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories
@@ -36,6 +40,154 @@ namespace DAL.Workflow.Repositories
         public UserType GetUserType(int userTypeId)
         {
             return _context.UserTypes.FirstOrDefault(p => p.UserTypeId == userTypeId);
+        }
+
+        public IQueryable<TimePermissionsKind> GetTimePermissionsKind()
+        {
+            return _context.TimePermissionsKinds.AsNoTracking();
+        }
+
+        public Position GetPositionByCode(string positionCode)
+        {
+            return _context.Positions.AsNoTracking().FirstOrDefault(p => p.PositionCode == positionCode);
+        }
+
+        public Section GetSection(string sectionCode)
+        {
+            return _context.Sections.AsNoTracking().FirstOrDefault(p => p.SectionCode == sectionCode);
+        }
+
+        public Department GetDepartmentByCode(string departmentCode)
+        {
+            return _context.Departments.AsNoTracking().FirstOrDefault(p => p.DepartmentCode == departmentCode);
+        }
+
+        public WfRequestType GetRequestType(int requestTypeId)
+        {
+            return _context.WfRequestTypes.AsNoTracking().FirstOrDefault(p => p.RequestTypeId == requestTypeId);
+        }
+
+        /// <summary>Whether the day falls in an official holiday.</summary>
+        public bool CheckHoliday(DateTime date)
+        {
+            return _context.Holidays.Any(p => p.FromDate.Date <= date.Date && p.ToDate.Date >= date.Date);
+        }
+
+        /// <summary>Whether the user holds the privilege.</summary>
+        public bool CheckAuthorization(int userId, int privilegeCode)
+        {
+            return _context.SecurityPrivilege.Any(p => p.SecurityUserCode == userId && p.PrivilegeCode == privilegeCode);
+        }
+
+        /// <summary>
+        /// Whether the user may make requests for every one of the employees: each is the user's own
+        /// employee or one linked to the user (SecurityUserEmployees).
+        /// </summary>
+        public bool CheckEmployeePrivilageRequest(int userId, List<int> employeeCodes, string countryCode, int requestTypeId)
+        {
+            int? ownEmployee = _context.SecurityUsers.Where(p => p.SecurityUserCode == userId).Select(p => p.EmployeeCode).FirstOrDefault();
+            var linked = _context.SecurityUserEmployees.Where(p => p.SecurityUserCode == userId).Select(p => p.EmployeeCode).ToList();
+            return employeeCodes.All(p => p == ownEmployee || linked.Contains(p));
+        }
+
+        /// <summary>
+        /// Whether a request for the day may be submitted on submitDate: the day must lie after the
+        /// last closed payroll month (else fromDate is the first open day), and the request must be
+        /// submitted within top days after it (else toDate is the last day it could be).
+        /// </summary>
+        public bool RequestDateIsValid(DateTime requestDate, DateTime submitDate, int top, out DateTime? toDate, out DateTime? fromDate)
+        {
+            toDate = null;
+            fromDate = null;
+            var lastClosed = _context.Closings.AsNoTracking().OrderByDescending(p => p.Pyear).ThenByDescending(p => p.Period).FirstOrDefault();
+            if (lastClosed != null)
+            {
+                DateTime firstOpenDay = new DateTime(lastClosed.Pyear, lastClosed.Period, 1).AddMonths(1);
+                if (requestDate.Date < firstOpenDay)
+                {
+                    fromDate = firstOpenDay;
+                    return false;
+                }
+            }
+            if (submitDate.Date > requestDate.Date.AddDays(top))
+            {
+                toDate = requestDate.Date.AddDays(top);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The e-mail template of the event for the employee's level, else the one for all levels;
+        /// null when there is neither.
+        /// </summary>
+        public EmailTemplate GetEmailTemplate(int emailTemplateCode, int levelCode, int? requestTypeId, int branchId, int employeeTypeCode)
+        {
+            return _context.EmailTemplates.AsNoTracking().Where(p => p.EmailTemplateCode == emailTemplateCode && (p.LevelCode == levelCode || p.LevelCode == null))
+                .OrderBy(p => p.LevelCode == null).FirstOrDefault();
+        }
+
+        public MobileNotificationTemplate GetTemplateByNotificationTypeForRequest(int notificationTypeCode, int requestTypeCode, int branchId)
+        {
+            return _context.MobileNotificationTemplates.AsNoTracking().FirstOrDefault(p => p.NotificationTypeCode == notificationTypeCode && p.RequestTypeCode == requestTypeCode);
+        }
+
+        public bool CheckSignatureRefusedComentMandatory(int requestTypeId)
+        {
+            return _context.WfRequestTypes.Any(p => p.RequestTypeId == requestTypeId && p.SignatureRefusedComentMandatory);
+        }
+
+        public bool CheckSignatureApprovedComentMandatory(int requestTypeId)
+        {
+            return _context.WfRequestTypes.Any(p => p.RequestTypeId == requestTypeId && p.SignatureApprovedComentMandatory);
+        }
+
+        public VacationDue GetEmployeeVacationDue(int year, int employeeCode, int branchId)
+        {
+            return _context.VacationDue.AsNoTracking().FirstOrDefault(p => p.PYear == year && p.EmployeeCode == employeeCode);
+        }
+
+        /// <summary>The month's column of the kind and quantity (e.g. AnnualDue3); 0 when empty.</summary>
+        private static double MonthValue(VacationDue vacationDue, string column, int month)
+        {
+            return (double?)typeof(VacationDue).GetProperty(column + month).GetValue(vacationDue) ?? 0;
+        }
+
+        public double GetAnnualBalanceByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "AnnualBalance", month);
+
+        public double GetAnnualByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "AnnualDue", month);
+
+        public double GetConsumeAnnualByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "AnnualConsume", month);
+
+        public double GetDiscountAnnualByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "AnnualDiscount", month);
+
+        public double GetDayoffBalanceByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "DayoffBalance", month);
+
+        public double GetDayoffByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "DayoffDue", month);
+
+        public double GetConsumeDayoffByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "DayoffConsume", month);
+
+        public double GetDiscountDayoffByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "DayoffDiscount", month);
+
+        public double GetHolidayBalanceByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "HolidayBalance", month);
+
+        public double GetFourthBalanceByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "FourthBalance", month);
+
+        public double GetConsumeFourthByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "FourthConsume", month);
+
+        public double GetDiscountFourthByMonth(int month, VacationDue vacationDue) => MonthValue(vacationDue, "FourthDiscount", month);
+
+        /// <summary>The official holiday days of balanceDate's month up to balanceDate.</summary>
+        public double GetHolidayByMonth(DateTime balanceDate)
+        {
+            DateTime monthStart = new DateTime(balanceDate.Year, balanceDate.Month, 1);
+            return _context.Holidays.AsNoTracking().Where(p => p.FromDate.Date <= balanceDate.Date && p.ToDate.Date >= monthStart).AsEnumerable()
+                .Sum(p => ((p.ToDate.Date < balanceDate.Date ? p.ToDate.Date : balanceDate.Date) - (p.FromDate.Date > monthStart ? p.FromDate.Date : monthStart)).Days + 1);
+        }
+
+        public List<byte> GetVacationTypeCodsByVacationCollectCode(byte vacationCollectCode)
+        {
+            return _context.VacationTypes.Where(p => p.VacationCollectCode == vacationCollectCode).Select(p => p.VacationCode).ToList();
         }
     }
 }

@@ -80,5 +80,15 @@ namespace DAL.Workflow.Repositories
             return _context.SecurityUserLocations.AsNoTracking().Include(p => p.SecurityUserCodeNavigation)
                 .FirstOrDefault(p => p.SecurityUserCode == userId && p.LocationCode == locationCode);
         }
+
+        /// <summary>
+        /// Whether the track is one the employee may follow for the request type: their track for the
+        /// type, or one of their tracks for a subtype of it.
+        /// </summary>
+        public bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode)
+        {
+            return _context.WfEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode)
+                || _context.WfOtherEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode);
+        }
     }
 }

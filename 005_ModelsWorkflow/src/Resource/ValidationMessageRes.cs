@@ -9,5 +9,7 @@ namespace Models.Workflow.Resource
         public static string MsgEmployeeInTrackNotFound => "No employee was found for the track step {0}.";
         public static string MsgUserNotActive => "The user {0} of the track step {1} is not active.";
         public static string MsgUserDelegatorNotActive => "The delegate {0} of the track step {1} is not active.";
+        public static string NoCheckInRecordForTodayLabel => "There is no check-in record for this day.";
+        public static string NoCheckOutRecordForTodayLabel => "There is no check-out record for this day.";
     }
 }

@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.AttendanceRequests
             builder.HasKey(e => e.PermissionRequestSignatureId);
 
             builder.ToTable("PermissionRequestSignatures", "dbo");
+
+            builder.HasOne(e => e.UserCodeNavigation).WithMany().HasForeignKey(e => e.UserId);
         }
     }
 }

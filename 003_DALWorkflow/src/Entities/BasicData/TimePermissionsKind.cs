@@ -6,5 +6,7 @@ namespace DAL.Workflow.Entities.BasicData
     public class TimePermissionsKind
     {
         public int ComeLateOrOutEarly { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

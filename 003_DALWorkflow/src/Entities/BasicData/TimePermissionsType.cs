@@ -3,5 +3,25 @@ namespace DAL.Workflow.Entities.BasicData
     public class TimePermissionsType
     {
         public int TimePermissionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public bool Closed { get; set; }
+        public bool EffectInAppraisal { get; set; }
+        public bool HaveOverTime { get; set; }
+        public bool MustHaveVacationBefor { get; set; }
+        public bool MustHaveVacationAfter { get; set; }
+        public bool IsAttachmentRequired { get; set; }
+        public bool IsBlockedOnHolidays { get; set; }
+        public bool CanNotBreakClock { get; set; }
+        public bool ReasonRequired { get; set; }
+        public bool CantAddRequestForEmpNotHaveFingerPrint { get; set; }
+        public int? MaximumCountPerDay { get; set; }
+        public int? MaximumCountPerMonth { get; set; }
+        public int? MaximumCountPerMonthActionCode { get; set; }
+        public int? MaximumMinutes { get; set; }
+        public int? MinimumMinutes { get; set; }
+        public int? MaximumMinutesPerMonth { get; set; }
+        public int? VacationAffectionCode { get; set; }
+        public int? HiringFromMonths { get; set; }
     }
 }

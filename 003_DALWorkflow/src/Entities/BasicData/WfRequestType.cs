@@ -7,5 +7,11 @@ namespace DAL.Workflow.Entities.BasicData
     public class WfRequestType
     {
         public int RequestTypeId { get; set; }
+        public string RequestTypeName { get; set; }
+        public string RequestTypeNameEn { get; set; }
+        public string SignatureUrl { get; set; }
+        public byte DisplayUserName { get; set; }
+        public bool SignatureRefusedComentMandatory { get; set; }
+        public bool SignatureApprovedComentMandatory { get; set; }
     }
 }

@@ -1,0 +1,16 @@
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.DbConfiguration
+{
+    public class VacationsBalancesConfig : IEntityTypeConfiguration<VacationsBalances>
+    {
+        public void Configure(EntityTypeBuilder<VacationsBalances> builder)
+        {
+            builder.HasKey(e => new { e.EmployeeCode, e.PYear, e.Period });
+
+            builder.ToTable("VacationsBalances", "dbo");
+        }
+    }
+}

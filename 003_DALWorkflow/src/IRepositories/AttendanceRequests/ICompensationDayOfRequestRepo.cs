@@ -1,0 +1,9 @@
+using System;
+
+namespace DAL.Workflow.IRepositories.AttendanceRequests
+{
+    public interface ICompensationDayOfRequestRepo
+    {
+        bool CheckExistRequestWithMission(int employeeCode, DateTime requestDate);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Workflow.IRepositories.AttendanceRequests
+{
+    public interface IPermissionRequestSignatureRepo
+    {
+        long GetSignatureIdForNotificationFirstSign(long permissionRequestId);
+    }
+}

@@ -1,0 +1,20 @@
+namespace DAL.Workflow.Models
+{
+    /// <summary>
+    /// An employee with the names of their department, section and position, as mail templates
+    /// show them.
+    /// </summary>
+    public class EmployeeInfo
+    {
+        public int EmployeeCode { get; set; }
+        public string English_Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public int? LevelCode { get; set; }
+        public string DepartmentName { get; set; }
+        public string DepartmentNameAr { get; set; }
+        public string SectionName { get; set; }
+        public string SectionNameAr { get; set; }
+        public string PositionName { get; set; }
+        public string PositionNameAr { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>
+    /// A permission type and the limits its requests keep to.
+    /// </summary>
+    public class TimePermissionsTypeDto
+    {
+        public int TimePermissionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public bool IsBlockedOnHolidays { get; set; }
+        public bool CanNotBreakClock { get; set; }
+        public bool ReasonRequired { get; set; }
+        public bool CantAddRequestForEmpNotHaveFingerPrint { get; set; }
+        public int? MaximumCountPerDay { get; set; }
+        public int? MaximumCountPerMonth { get; set; }
+        public int? MaximumCountPerMonthActionCode { get; set; }
+        public int? MaximumMinutes { get; set; }
+        public int? MinimumMinutes { get; set; }
+        public int? MaximumMinutesPerMonth { get; set; }
+        public int? VacationAffectionCode { get; set; }
+    }
+}

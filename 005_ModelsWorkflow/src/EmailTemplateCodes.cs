@@ -1,0 +1,12 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// E-mail templates (EmailTemplateCode) by the event they tell of.
+    /// </summary>
+    public enum EmailTemplateCodes
+    {
+        PermissionSubmitted = 1,
+        PermissionRequestDelete = 2,
+        CancelRequest = 3
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow
+{
+    /// <summary>
+    /// An e-mail template, rendered for one request.
+    /// </summary>
+    public class EmailTemplateDto
+    {
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public string MessageTemplate { get; set; }
+        public byte? SubjectAppendCode { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow
+{
+    /// <summary>
+    /// An employee with the names of their organisation units.
+    /// </summary>
+    public class EmployeeInfoOutPutDto
+    {
+        public int EmployeeCode { get; set; }
+        public string English_Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public string DepartmentName { get; set; }
+        public string DepartmentNameAr { get; set; }
+        public string SectionName { get; set; }
+        public string SectionNameAr { get; set; }
+        public string PositionName { get; set; }
+        public string PositionNameAr { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// What a permission type consumes (VacationAffectionCode).
+    /// </summary>
+    public enum RequestAffect
+    {
+        VacationBalance = 1
+    }
+}
