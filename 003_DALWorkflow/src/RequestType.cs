@@ -7,6 +7,8 @@ namespace DAL.Workflow
     /// </summary>
     public enum RequestType
     {
+        PermissionRequest = 2,
+        VacationRequest = 11,
         OverTimeRequestFinal = 47,
         ChangeEmployeeData = 107,
         RenewEmployeeContract = 108,

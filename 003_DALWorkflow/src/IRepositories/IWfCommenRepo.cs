@@ -41,5 +41,7 @@ namespace DAL.Workflow.IRepositories
         double GetDiscountFourthByMonth(int month, VacationDue vacationDue);
         double GetHolidayByMonth(DateTime balanceDate);
         List<byte> GetVacationTypeCodsByVacationCollectCode(byte vacationCollectCode);
+        bool CheckPeriodClosed(int year, int month);
+        bool CheckClosingException(int requestTypeId, int userId);
     }
 }

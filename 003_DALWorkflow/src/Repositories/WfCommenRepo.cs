@@ -189,5 +189,17 @@ namespace DAL.Workflow.Repositories
         {
             return _context.VacationTypes.Where(p => p.VacationCollectCode == vacationCollectCode).Select(p => p.VacationCode).ToList();
         }
+
+        /// <summary>Whether the payroll closed the month.</summary>
+        public bool CheckPeriodClosed(int year, int month)
+        {
+            return _context.Closings.Any(p => p.Pyear == year && p.Period == month);
+        }
+
+        /// <summary>Whether the user may still submit requests of the type into closed months.</summary>
+        public bool CheckClosingException(int requestTypeId, int userId)
+        {
+            return _context.WfRequestTypeClosingExceptions.Any(p => p.RequestTypeId == requestTypeId && p.SecurityUserCode == userId);
+        }
     }
 }

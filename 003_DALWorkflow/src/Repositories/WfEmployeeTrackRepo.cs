@@ -90,5 +90,11 @@ namespace DAL.Workflow.Repositories
             return _context.WfEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode)
                 || _context.WfOtherEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode);
         }
+
+        /// <summary>The employee's track row for the request type; null when none is set.</summary>
+        public WfEmployeeTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId)
+        {
+            return _context.WfEmployeeTracks.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId);
+        }
     }
 }

@@ -45,5 +45,13 @@ namespace DAL.Workflow.Entities.BasicData
         public string Abbreviation { get; set; }
         public bool ForShowOnlyInAttendanceSystem { get; set; }
         public bool? Closed { get; set; }
+
+        // The balance kinds (vacation collect codes) that the request services name through the
+        // type: PermissionRequestAppService imports this entity's namespace and reads
+        // VacationType.AnnualVacation and the others as codes.
+        public const int AnnualVacation = 1;
+        public const int DayOff = 2;
+        public const int OfficialHoliday = 3;
+        public const int MarriageLeave = 4;
     }
 }
