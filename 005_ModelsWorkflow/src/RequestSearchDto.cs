@@ -14,5 +14,11 @@ namespace Models.Workflow
         public int? SrchMainType { get; set; }
         public DateTime? SrchActionDate { get; set; }
         public PagingRequest PagingRequest { get; set; }
+        public int? SrchEmployeeId { get; set; }
+        public bool DeptPending { get; set; }
+        public bool DeptAccepted { get; set; }
+        public bool DeptRefused { get; set; }
+        public bool IsQuickSearch { get; set; }
+        public string SrchQuickSearch { get; set; }
     }
 }

@@ -11,7 +11,6 @@ namespace BLL.Workflow.Helper
     {
         private static readonly RazorLightEngine Engine = new RazorLightEngineBuilder()
             .UseNoProject()
-            .SetOperatingAssembly(typeof(TemplateExtensions).Assembly)
             .UseMemoryCachingProvider()
             .Build();
 
