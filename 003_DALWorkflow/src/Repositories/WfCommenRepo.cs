@@ -91,30 +91,19 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// Whether a request for the day may be submitted on submitDate: the day must lie after the
-        /// last closed payroll month (else fromDate is the first open day), and the request must be
-        /// submitted within top days after it (else toDate is the last day it could be).
+        /// Whether a request for the day may be submitted on submitDate: within top days after the
+        /// day (else toDate is the last day it could be) and no more than top months before it
+        /// (else fromDate is the first day it can be).
         /// </summary>
         public bool RequestDateIsValid(DateTime requestDate, DateTime submitDate, int top, out DateTime? toDate, out DateTime? fromDate)
         {
             toDate = null;
             fromDate = null;
-            var lastClosed = _context.Closings.AsNoTracking().OrderByDescending(p => p.Pyear).ThenByDescending(p => p.Period).FirstOrDefault();
-            if (lastClosed != null)
-            {
-                DateTime firstOpenDay = new DateTime(lastClosed.Pyear, lastClosed.Period, 1).AddMonths(1);
-                if (requestDate.Date < firstOpenDay)
-                {
-                    fromDate = firstOpenDay;
-                    return false;
-                }
-            }
             if (submitDate.Date > requestDate.Date.AddDays(top))
-            {
                 toDate = requestDate.Date.AddDays(top);
-                return false;
-            }
-            return true;
+            else if (submitDate.Date < requestDate.Date.AddMonths(-top))
+                fromDate = requestDate.Date.AddMonths(-top);
+            return toDate == null && fromDate == null;
         }
 
         /// <summary>
