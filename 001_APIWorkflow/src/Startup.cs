@@ -81,6 +81,8 @@ namespace API.Workflow
             services.AddScoped<ITimePermissionsTypeRepo, TimePermissionsTypeRepo>();
             services.AddScoped<IMissionPlaceRepo, MissionPlaceRepo>();
             services.AddScoped<IOtherEmployeeTrackRepo, OtherEmployeeTrackRepo>();
+            services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
+            services.AddScoped<ICombinedVacationsRequestSignatureRepo, CombinedVacationsRequestSignatureRepo>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -68,5 +68,6 @@ namespace DAL.Workflow
         IOtherEmployeeTrackRepo OtherEmployeeTrackRepo { get; }
         List<AuditDataModel> CommitTransaction();
         void LogSaveChangesData(List<AuditDataModel> data);
+        ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo { get; }
     }
 }

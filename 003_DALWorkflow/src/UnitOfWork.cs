@@ -74,6 +74,7 @@ namespace DAL.Workflow
         private ICompensationDayOfRequestRepo _compensationDayOfRequestRepo;
         private IMissionPlaceRepo _missionPlaceRepo;
         private IOtherEmployeeTrackRepo _otherEmployeeTrackRepo;
+        private ICombinedVacationsRequestSignatureRepo _combinedVacationsRequestSignatureRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -162,5 +163,6 @@ namespace DAL.Workflow
             if (LogData != null && LogData.IsAuditingDataEnabled)
                 AuditLog.Write(LogData.ActionBy, LogData.MenuCode, LogData.WinUserName, data);
         }
+        public ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo => _combinedVacationsRequestSignatureRepo ??= new CombinedVacationsRequestSignatureRepo(_context);
     }
 }

@@ -7,6 +7,7 @@ namespace Models.Workflow
     {
         PermissionSubmitted = 1,
         PermissionRequestDelete = 2,
-        CancelRequest = 3
+        CancelRequest = 3,
+        Requests = 4
     }
 }

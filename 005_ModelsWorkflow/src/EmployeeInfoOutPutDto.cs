@@ -17,5 +17,6 @@ namespace Models.Workflow
         public string SectionNameAr { get; set; }
         public string PositionName { get; set; }
         public string PositionNameAr { get; set; }
+        public string LocationName { get; set; }
     }
 }

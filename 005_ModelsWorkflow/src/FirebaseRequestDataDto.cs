@@ -12,5 +12,6 @@ namespace Models.Workflow
         public long SignatureId { get; set; }
         public int RequestType { get; set; }
         public byte RequestStatus { get; set; }
+        public int StepNumber { get; set; }
     }
 }

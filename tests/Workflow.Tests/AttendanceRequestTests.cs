@@ -43,9 +43,6 @@ namespace Workflow.Tests
             context.Sections.AddRange(new Section { SectionCode = "S2101", Name = "Section", ArabicName = "قسم", ManagerCode = SectionManager }, new Section { SectionCode = "S2102", Name = "Other section", ManagerCode = SectionManager });
             context.Departments.Add(new Department { DepartmentCode = "D2101", Name = "Department", ArabicName = "إدارة", ManagerCode = DepartmentManager });
             context.Positions.Add(new Position { PositionCode = "P2101", Name = "Clerk", ArabicName = "كاتب" });
-            for (byte status = 0; status <= 2; status++)
-                if (context.Set<WfRequestStatus>().Find(status) == null)
-                    context.Set<WfRequestStatus>().Add(new WfRequestStatus { RequestStatusCode = status, RequestStatusName = "حالة " + status, RequestStatusNameEn = "Status " + status });
             context.TimePermissionsKinds.AddRange(new TimePermissionsKind { ComeLateOrOutEarly = 1, Name = "Late", Arabic_Name = "تأخير" }, new TimePermissionsKind { ComeLateOrOutEarly = 2, Name = "Early" });
             context.TimePermissionsTypes.AddRange(
                 new TimePermissionsType { TimePermissionCode = Plain, Name = "Personal", Arabic_Name = "شخصي" },
@@ -61,6 +58,7 @@ namespace Workflow.Tests
             context.MobileNotificationTemplates.Add(new MobileNotificationTemplate { NotificationTypeCode = (int)NotificationTemplateEnum.CancelRequest, RequestTypeCode = 2, Body = "@Model.EmployeeName", Arabic_Body = "@Model.EmployeeNameAr" });
             context.VacationCalculationWays.Add(new VacationCalculationWay { VacationCalcCode = 2101, Months1 = 9999 });
             context.SaveChanges();
+            WorkflowFactory.Scalar("INSERT INTO wfrequeststatus (requeststatuscode, requeststatusname, requeststatusnameen) VALUES (0, 'قيد الانتظار', 'Pending'), (1, 'مقبول', 'Accepted'), (2, 'مرفوض', 'Refused') ON CONFLICT DO NOTHING");
             Config("WFStartPeriodTransaction", "1");
             Config("WFPermissionCalcMinute", "1");
         }
@@ -177,7 +175,7 @@ namespace Workflow.Tests
 
             // A permission on a vacation day, in a closed month, or submitted too long after its day.
             var context = Context();
-            context.VacationRequests.Add(new VacationRequest { EmployeeId = Emp, VacationTypeId = 211, FromDate = next.AddDays(5), ToDate = next.AddDays(6), DaysCount = 2, DepartmentApproval = 1 });
+            context.VacationRequests.Add(new VacationRequest { EmployeeId = Emp, AddBy = Emp, VacationTypeId = 211, FromDate = next.AddDays(5), ToDate = next.AddDays(6), DaysCount = 2, DepartmentApproval = 1 });
             context.Closings.Add(new Closing { Pyear = (short)Today.AddMonths(-3).Year, Period = (byte)Today.AddMonths(-3).Month });
             context.SaveChanges();
             Refused($"{Emp} :" + PermissionRequestRes.MsgHaveConflictWithVacation, Permission(Plain, next.AddDays(6), 9, 60));
@@ -226,7 +224,7 @@ namespace Workflow.Tests
                 if (Today.Month != 1)
                     context.VacationsBalances.Add(new VacationsBalances { EmployeeCode = Emp, PYear = Today.Year, Period = 1, TAnnual = 2 });
                 context.VacationCalculationWays.Find(2101).Months1 = 12;
-                var pending = new VacationRequest { EmployeeId = Emp, VacationTypeId = 211, FromDate = Today.AddDays(40), ToDate = Today.AddDays(41), DaysCount = 2 };
+                var pending = new VacationRequest { EmployeeId = Emp, AddBy = Emp, VacationTypeId = 211, FromDate = Today.AddDays(40), ToDate = Today.AddDays(41), DaysCount = 2 };
                 context.VacationRequests.Add(pending);
                 context.SaveChanges();
                 Refused(PermissionRequestRes.MsgEmployeeNotHavePermissionBalanceInThisMonth, Permission(FromBalance, Today, 9, 60));

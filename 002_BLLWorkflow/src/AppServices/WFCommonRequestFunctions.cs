@@ -5,7 +5,6 @@ using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Models;
 using Models.Workflow;
-using Models.Workflow.RequestsFile.Dto;
 using Models.Workflow.Resource;
 using SST.Exceptions;
 using System;

@@ -9,7 +9,7 @@ namespace BLL.Workflow.Helper
     public static class DateUtilities
     {
         /// <summary>The Hijri date (yyyy/MM/dd) of the day, shifted by whole days.</summary>
-        public static string ConvertDateToHijri(DateTime date, int hijriDateDifference = 0)
+        public static string ConvertDateToHijri(this DateTime date, int hijriDateDifference = 0)
         {
             return SharedKernel.Global.Helper.DateUtilities.ConvertDateToHijri(date, hijriDateDifference);
         }

@@ -29,6 +29,10 @@ namespace BLL.Workflow.Mapping
             CreateMap<MobileNotificationTemplate, MobileNotificationTemplateDto>();
             CreateMap<EmployeeInfo, EmployeeInfoOutPutDto>();
             CreateMap<TimeAttendance, TimeAttendanceDto>();
+            CreateMap<VacationRequest, CombinedVacationRequestDto>().ReverseMap();
+            CreateMap<CombinedVacationRequestDto, CombinedVacationRequestDto>();
+            CreateMap<CombinedVacationsRequestDetailDto, CombinedVacationsRequestDetailDto>();
+            CreateMap<RequestsFile, RequestsFileDto>().ReverseMap();
         }
     }
 }

@@ -4,5 +4,6 @@ namespace DAL.Workflow.Entities
     {
         public string ConfigKey { get; set; }
         public string ConfigValue { get; set; }
+        public int? ConfigCategory { get; set; }
     }
 }

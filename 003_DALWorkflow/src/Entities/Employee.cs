@@ -16,5 +16,8 @@ namespace DAL.Workflow.Entities
         public int? LevelCode { get; set; }
         public DateTime? HiringDate { get; set; }
         public int? VacationCalcCode { get; set; }
+        public bool OutAutoWeekendDay { get; set; }
+        public int? CalculateAccordCode { get; set; }
+        public byte? LocationCode { get; set; }
     }
 }

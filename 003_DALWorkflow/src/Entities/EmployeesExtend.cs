@@ -1,7 +1,11 @@
+using System;
+
 namespace DAL.Workflow.Entities
 {
     public class EmployeesExtend
     {
         public int EmployeeExtendCode { get; set; }
+        public int EmployeeCode { get; set; }
+        public DateTime? ResidenceExpireDate { get; set; }
     }
 }

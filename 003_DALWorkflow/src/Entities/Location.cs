@@ -3,5 +3,6 @@ namespace DAL.Workflow.Entities
     public class Location
     {
         public byte LocationCode { get; set; }
+        public string Name { get; set; }
     }
 }

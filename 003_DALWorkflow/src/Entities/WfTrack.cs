@@ -10,5 +10,7 @@ namespace DAL.Workflow.Entities
         public bool IgnoreDuplicateUser { get; set; }
         public ICollection<WfTrackDetail> WfTrackDetails { get; set; }
         public bool IsOverloadBudget { get; set; }
+        public string SendEmailBeforTrackToUserTypes { get; set; }
+        public int? EmailUserTypeBeforTrackTemplateCode { get; set; }
     }
 }

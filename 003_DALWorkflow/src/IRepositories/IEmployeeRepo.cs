@@ -14,5 +14,7 @@ namespace DAL.Workflow.IRepositories
         TimeAttendance GetEmployeeOverTimeMinutes(int employeeCode, DateTime date, int startPeriod);
         TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime date, int startPeriod, long? requestId);
         string GetEmployeeShiftType(int employeeCode, DateTime date, int startPeriod);
+        int GetEmployeeType(int employeeCode, int userTypeId);
+        EmployeesExtend GetEmployeesExtend(int employeeCode);
     }
 }

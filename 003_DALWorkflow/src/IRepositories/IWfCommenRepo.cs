@@ -43,5 +43,18 @@ namespace DAL.Workflow.IRepositories
         List<byte> GetVacationTypeCodsByVacationCollectCode(byte vacationCollectCode);
         bool CheckPeriodClosed(int year, int month);
         bool CheckClosingException(int requestTypeId, int userId);
+        List<VacationType> GetVacationType();
+        List<MissionPlace> GetMissionPlace();
+        bool GetOutAutoWeekendDay(int employeeCode);
+        int GetVacationCollectCode(byte vacationTypeId);
+        List<ConfigParameter> GetConfigParameterByConfigCategory(int configCategory);
+        int GetClosingMonth(int year);
+        int GetCurrentClosingMonth(int year);
+        VacationType GetVacationTypeByVacationCollectCode(byte vacationCollectCode);
+        int GetCalculateAccordCodeByEmpCode(int employeeCode);
+        double GetHolidayByMonth(DateTime balanceDate, int month);
+        List<RequestsFile> GetRequestsFiles(long requestId, int requestSourceCode);
+        void SaveRequestsFiles(long requestId, int requestSourceCode, List<RequestsFile> files);
+        void AddNotification(Notification notification, List<int> userIds);
     }
 }

@@ -16,5 +16,6 @@ namespace DAL.Workflow.Models
         public string SectionNameAr { get; set; }
         public string PositionName { get; set; }
         public string PositionNameAr { get; set; }
+        public string LocationName { get; set; }
     }
 }

@@ -66,7 +66,7 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// The employee with the names of their department, section and position (in both
+        /// The employee with the names of their department, section, position and location (in both
         /// languages, whatever the language asked for); null when there is no such employee.
         /// </summary>
         public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId = 0)
@@ -82,7 +82,8 @@ namespace DAL.Workflow.Repositories
                 SectionName = _context.Sections.Where(s => s.SectionCode == p.SectionCode).Select(s => s.Name).FirstOrDefault(),
                 SectionNameAr = _context.Sections.Where(s => s.SectionCode == p.SectionCode).Select(s => s.ArabicName).FirstOrDefault(),
                 PositionName = _context.Positions.Where(s => s.PositionCode == p.PositionCode).Select(s => s.Name).FirstOrDefault(),
-                PositionNameAr = _context.Positions.Where(s => s.PositionCode == p.PositionCode).Select(s => s.ArabicName).FirstOrDefault()
+                PositionNameAr = _context.Positions.Where(s => s.PositionCode == p.PositionCode).Select(s => s.ArabicName).FirstOrDefault(),
+                LocationName = _context.Locations.Where(s => s.LocationCode == p.LocationCode).Select(s => s.Name).FirstOrDefault()
             }).FirstOrDefault();
         }
 
@@ -119,6 +120,17 @@ namespace DAL.Workflow.Repositories
         public string GetEmployeeShiftType(int employeeCode, DateTime date, int startPeriod)
         {
             return _context.TimeAttendances.Where(p => p.EmployeeCode == employeeCode && p.AttendanceDate == date.Date).Select(p => p.ShiftType).FirstOrDefault();
+        }
+
+        /// <summary>As GetEmployeeType, for a step that names no user.</summary>
+        public int GetEmployeeType(int employeeCode, int userTypeId)
+        {
+            return GetEmployeeType(employeeCode, userTypeId, 0);
+        }
+
+        public EmployeesExtend GetEmployeesExtend(int employeeCode)
+        {
+            return _context.EmployeesExtend.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode);
         }
     }
 }

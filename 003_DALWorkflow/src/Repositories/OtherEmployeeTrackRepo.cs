@@ -1,5 +1,7 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories
@@ -22,6 +24,22 @@ namespace DAL.Workflow.Repositories
         {
             return _context.WfOtherEmployeeTracks.Where(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TypeCode == typeCode)
                 .Select(p => (int?)p.TrackId).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The employee's track row for the request type and subtype; unless onlyTypeTrack, the
+        /// employee's row for the request type's subtype 0 stands in. Null when there is none.
+        /// </summary>
+        public WfOtherEmployeeTrack GetTrack(int employeeCode, byte requestTypeId, byte typeCode, bool onlyTypeTrack)
+        {
+            return _context.WfOtherEmployeeTracks.AsNoTracking().Where(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && (p.TypeCode == typeCode || (!onlyTypeTrack && p.TypeCode == 0)))
+                .OrderByDescending(p => p.TypeCode).FirstOrDefault();
+        }
+
+        /// <summary>The employee's track for the vacation type; 0 when none is set.</summary>
+        public int GetVacationEmployeeTrackCode(int employeeCode, byte requestTypeId, byte vacationTypeId)
+        {
+            return GetOtherEmployeeTrack(employeeCode, requestTypeId, vacationTypeId).GetValueOrDefault();
         }
     }
 }

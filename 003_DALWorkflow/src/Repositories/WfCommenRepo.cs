@@ -190,5 +190,84 @@ namespace DAL.Workflow.Repositories
         {
             return _context.WfRequestTypeClosingExceptions.Any(p => p.RequestTypeId == requestTypeId && p.SecurityUserCode == userId);
         }
+
+        public List<VacationType> GetVacationType()
+        {
+            return _context.VacationTypes.AsNoTracking().ToList();
+        }
+
+        public List<MissionPlace> GetMissionPlace()
+        {
+            return _context.MissionPlaces.AsNoTracking().ToList();
+        }
+
+        /// <summary>Whether the employee's vacations keep their weekend days whole, so that they are not split.</summary>
+        public bool GetOutAutoWeekendDay(int employeeCode)
+        {
+            return _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.OutAutoWeekendDay).FirstOrDefault();
+        }
+
+        /// <summary>The balance kind the vacation type collects into; 0 for an unknown type.</summary>
+        public int GetVacationCollectCode(byte vacationTypeId)
+        {
+            return _context.VacationTypes.Where(p => p.VacationCode == vacationTypeId).Select(p => (int)p.VacationCollectCode).FirstOrDefault();
+        }
+
+        public List<ConfigParameter> GetConfigParameterByConfigCategory(int configCategory)
+        {
+            return _context.ConfigParameters.AsNoTracking().Where(p => p.ConfigCategory == configCategory).ToList();
+        }
+
+        /// <summary>The last month of the year that the payroll closed; 0 when none.</summary>
+        public int GetClosingMonth(int year)
+        {
+            return _context.Closings.Where(p => p.Pyear == year).Max(p => (int?)p.Period) ?? 0;
+        }
+
+        /// <summary>The month of the year that the payroll works on now: the one after the last closed month.</summary>
+        public int GetCurrentClosingMonth(int year)
+        {
+            return GetClosingMonth(year) + 1;
+        }
+
+        public VacationType GetVacationTypeByVacationCollectCode(byte vacationCollectCode)
+        {
+            return _context.VacationTypes.AsNoTracking().FirstOrDefault(p => p.VacationCollectCode == vacationCollectCode);
+        }
+
+        public int GetCalculateAccordCodeByEmpCode(int employeeCode)
+        {
+            return _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CalculateAccordCode).FirstOrDefault() ?? 0;
+        }
+
+        /// <summary>The official holiday days of the given month of balanceDate's year, up to balanceDate.</summary>
+        public double GetHolidayByMonth(DateTime balanceDate, int month)
+        {
+            DateTime monthStart = new DateTime(balanceDate.Year, month, 1);
+            DateTime monthEnd = monthStart.AddMonths(1).AddDays(-1);
+            DateTime until = monthEnd < balanceDate.Date ? monthEnd : balanceDate.Date;
+            return until < monthStart ? 0 : GetHolidayByMonth(until);
+        }
+
+        public List<RequestsFile> GetRequestsFiles(long requestId, int requestSourceCode)
+        {
+            return _context.RequestsFiles.AsNoTracking().Where(p => p.RequestId == requestId && p.RequestSourceCode == requestSourceCode).ToList();
+        }
+
+        /// <summary>Replaces the stored files of the request by the given ones.</summary>
+        public void SaveRequestsFiles(long requestId, int requestSourceCode, List<RequestsFile> files)
+        {
+            _context.RequestsFiles.RemoveRange(_context.RequestsFiles.Where(p => p.RequestId == requestId && p.RequestSourceCode == requestSourceCode));
+            files.ForEach(p => { p.RequestsFileCode = 0; p.RequestId = requestId; p.RequestSourceCode = requestSourceCode; });
+            _context.RequestsFiles.AddRange(files);
+        }
+
+        /// <summary>Saves an in-app notification and stages a row for each user who is to read it.</summary>
+        public void AddNotification(Notification notification, List<int> userIds)
+        {
+            _context.Notifications.Add(notification);
+            _context.SaveChanges();
+            _context.NotificationUsers.AddRange(userIds.Distinct().Select(p => new NotificationUser { NotificationCode = notification.NotificationCode, UserId = p }));
+        }
     }
 }

@@ -13,5 +13,7 @@ namespace DAL.Workflow.Entities.BasicData
         public byte DisplayUserName { get; set; }
         public bool SignatureRefusedComentMandatory { get; set; }
         public bool SignatureApprovedComentMandatory { get; set; }
+        public bool IsMobile { get; set; }
+        public bool SendEmailNotification { get; set; }
     }
 }

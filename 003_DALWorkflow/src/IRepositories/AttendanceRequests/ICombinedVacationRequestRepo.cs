@@ -4,6 +4,7 @@ using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DAL.Workflow.IRepositories.AttendanceRequests
 {
@@ -17,5 +18,21 @@ namespace DAL.Workflow.IRepositories.AttendanceRequests
         VacationsBalances GetVacationsBalances(int month, int year, int employeeCode);
         VacationCalculationWay GetVacationCalculationWayByCode(int vacationCalcCode);
         List<VacationsBalancesModel> GetEmployeeVacationBalances(int employeeCode);
+        VacationRequest GetById(long id);
+        VacationRequest GetByIdForCancel(long id);
+        VacationRequest GetWithOutSigById(long id);
+        List<VacationRequest> CombinedVacationsRequestDetails(long unitNumber);
+        long GetMaxUnitNumber();
+        int GetRequestTrack(long vacationRequestId);
+        void Add(VacationRequest entity);
+        void Edit(VacationRequest entity);
+        void Remove(long vacationRequestId);
+        void SaveRequestSignatures(VacationRequest entity);
+        bool CheckDuplicateReplacementRequest(VacationRequest entity, long vacationRequestId);
+        bool CheckDuplicateReplacementVacation(VacationRequest entity);
+        bool CheckDuplicateVacationRequest(VacationRequest entity, long vacationRequestId);
+        bool CheckDuplicateLeaveTransaction(VacationRequest entity);
+        IQueryable<VacationRequest> GetVacationForCheckRepeat(long? vacationRequestId, int vacationCode, int employeeId);
+        int GetVacationDaysInPeriod(int employeeId, byte vacationTypeId, DateTime fromDate, DateTime toDate, long unitNumber);
     }
 }

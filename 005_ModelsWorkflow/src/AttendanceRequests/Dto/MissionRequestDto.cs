@@ -28,5 +28,7 @@ namespace Models.Workflow.AttendanceRequests.Dto
         public int? ComeLateOrOutEarly2 { get; set; }
         public bool IsNextDay2 { get; set; }
         public int TotalMinutes2 { get; set; }
+        public DateTime? VacFromDate { get; set; }
+        public DateTime? VacToDate { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Models.Workflow.RequestsFile.Dto
+namespace Models.Workflow
 {
     /// <summary>
     /// A file attached to a request.
@@ -9,5 +9,6 @@ namespace Models.Workflow.RequestsFile.Dto
     public class RequestsFileDto
     {
         public string FileName { get; set; }
+        public byte RequestTypeCode { get; set; }
     }
 }
