@@ -14,7 +14,7 @@ namespace Models.Workflow
         public int NotificationTemplateCode { get; set; }
         public FirebaseRequestDataDto FirebaseRequestDataDto { get; set; }
         public MobileNotificationTemplateDto MobileNotificationTemplate { get; set; }
-        public int? TrackCode { get; set; }
+        public int TrackCode { get; set; }
         public string SignatureLink { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace Models.Workflow
         public int ActionBy { get; set; }
         public List<EmployeeDto> lstMailAddresses { get; set; }
         public long RequestId { get; set; }
-        public int? TrackCode { get; set; }
+        public int TrackCode { get; set; }
         public int RequestTypeId { get; set; }
     }
 }

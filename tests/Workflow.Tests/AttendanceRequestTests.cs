@@ -1,3 +1,4 @@
+using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
@@ -20,8 +21,11 @@ namespace Workflow.Tests
     /// <summary>The permission and combined vacation request services, resolved from the program's container.</summary>
     public class AttendanceRequestTests : IClassFixture<WorkflowFactory>
     {
-        // Employees/users 2101 (requester), 2102 (section manager), 2103 (department manager), 2104 (another section's employee).
-        private const int Emp = 2101, SectionManager = 2102, DepartmentManager = 2103, Other = 2104, Track = 2101;
+        // Employees/users 2101 (requester), 2102 (section manager), 2103 (department manager), 2104 (another section's employee),
+        // 2105 (who takes vacations).
+        private const int Emp = 2101, SectionManager = 2102, DepartmentManager = 2103, Other = 2104, Vacationer = 2105, Track = 2101;
+        // Vacation types: 211 annual (from the annual balance), 212 sick (from no balance), 213 with its own rules.
+        private const byte Annual = 211, Sick = 212, Ruled = 213;
         // Permission types: 2101 plain, 2102 with the count and minute limits, 2103 taken from the annual vacation
         // balance, 2104 guarded (not on holidays, after a vacation, with a fingerprint and an attachment).
         private const int Plain = 2101, Limited = 2102, FromBalance = 2103, Guarded = 2104;
@@ -35,7 +39,7 @@ namespace Workflow.Tests
             var context = Context();
             if (context.Employees.Find(Emp) != null)
                 return;
-            foreach (int code in new[] { Emp, SectionManager, DepartmentManager, Other })
+            foreach (int code in new[] { Emp, SectionManager, DepartmentManager, Other, Vacationer })
             {
                 context.Employees.Add(new Employee { EmployeeCode = code, Name = "Employee " + code, ArabicName = "موظف " + code, SectionCode = code == Other ? "S2102" : "S2101", DepartmentCode = "D2101", PositionCode = "P2101", HiringDate = Today.AddMonths(code == Other ? -1 : -5), VacationCalcCode = 2101 });
                 context.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, EmployeeCode = code, Name = "User " + code, Arabic_Name = "مستخدم " + code, Active = 1 });
@@ -50,9 +54,20 @@ namespace Workflow.Tests
                 new TimePermissionsType { TimePermissionCode = FromBalance, Name = "From balance", VacationAffectionCode = 1 },
                 new TimePermissionsType { TimePermissionCode = Guarded, Name = "Guarded", IsBlockedOnHolidays = true, MustHaveVacationBefor = true, CantAddRequestForEmpNotHaveFingerPrint = true, IsAttachmentRequired = true });
             context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 2, RequestTypeName = "استئذان", RequestTypeNameEn = "Permission", SignatureUrl = "/permission" });
-            context.WfTracks.Add(new WfTrack { TrackId = Track, IsOrdered = true, WfTrackDetails = new List<WfTrackDetail> { new WfTrackDetail { StepNumber = 1, UserTypeId = 1 }, new WfTrackDetail { StepNumber = 2, UserTypeId = 2 } } });
+            context.WfTracks.Add(new WfTrack { TrackId = Track, IsOrdered = true, SendEmailBeforTrackToUserTypes = "2", EmailUserTypeBeforTrackTemplateCode = 2201, WfTrackDetails = new List<WfTrackDetail> { new WfTrackDetail { StepNumber = 1, UserTypeId = 1 }, new WfTrackDetail { StepNumber = 2, UserTypeId = 2 } } });
             context.WfEmployeeTracks.AddRange(new WfEmployeeTrack { EmployeeCode = Emp, RequestTypeId = 2, TrackId = Track }, new WfEmployeeTrack { EmployeeCode = Other, RequestTypeId = 2, TrackId = Track });
-            context.VacationTypes.Add(new VacationType { VacationCode = 211, Name = "Annual", VacationCollectCode = 1 });
+            context.VacationTypes.AddRange(new VacationType { VacationCode = Annual, Name = "Annual", Arabic_Name = "سنوية", VacationCollectCode = 1 }, new VacationType { VacationCode = Sick, Name = "Sick", Arabic_Name = "مرضية" },
+                new VacationType { VacationCode = Ruled, Name = "Ruled", MandatoryComment = true, FixedNumberOfDays = 2, MaxDaysPerMonth = 3, CheckResidenceExpireDate = true });
+            context.WfEmployeeTracks.AddRange(new WfEmployeeTrack { EmployeeCode = Vacationer, RequestTypeId = 11, TrackId = Track }, new WfEmployeeTrack { EmployeeCode = Other, RequestTypeId = 11, TrackId = Track });
+            context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 11, RequestTypeName = "إجازة", RequestTypeNameEn = "Vacation", SendEmailNotification = true });
+            context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = 2201, Subject = "Vacation", Body = "<p>@Model.EmployeeName: @Model.VacationTypes, @Model.DaysCount</p>" });
+            context.ConfigParameters.AddRange(new ConfigParameter { ConfigKey = "VacVacationAboveBalance", ConfigValue = "false", ConfigCategory = 2 }, new ConfigParameter { ConfigKey = "VacAboveAnnualBalanceDaysCount", ConfigValue = "2", ConfigCategory = 2 });
+            var due = new VacationDue { EmployeeCode = Vacationer, PYear = (short)Today.Year, Open_Balanc = 5 };
+            var nextDue = new VacationDue { EmployeeCode = Vacationer, PYear = (short)(Today.Year + 1), Open_Balanc = 5 };
+            for (int month = 1; month <= 12; month++)
+                foreach (var row in new[] { due, nextDue })
+                    typeof(VacationDue).GetProperty("AnnualBalance" + month).SetValue(row, 5.0);
+            context.VacationDue.AddRange(due, nextDue);
             foreach (var code in new[] { EmailTemplateCodes.PermissionSubmitted, EmailTemplateCodes.PermissionRequestDelete, EmailTemplateCodes.CancelRequest })
                 context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = (int)code, Subject = code.ToString(), Body = "<p>@Model.EmployeeName</p>" });
             context.MobileNotificationTemplates.Add(new MobileNotificationTemplate { NotificationTypeCode = (int)NotificationTemplateEnum.CancelRequest, RequestTypeCode = 2, Body = "@Model.EmployeeName", Arabic_Body = "@Model.EmployeeNameAr" });
@@ -90,6 +105,35 @@ namespace Workflow.Tests
 
         private void Refused(string message, PermissionRequestDto dto, long id = 0) =>
             Assert.Equal(message, Assert.Throws<CustomException>(() => Permissions().SavePermissionRequest(dto, id)).Message);
+
+        // The caller tells the service whether to mail, as the program's controllers do; here it doesn't.
+        private ICombinedVacationRequestAppService Vacations()
+        {
+            var service = _factory.Services.CreateScope().ServiceProvider.GetRequiredService<ICombinedVacationRequestAppService>();
+            service.SendMailData = new SendMailData();
+            return service;
+        }
+
+        private static CombinedVacationsRequestDetailDto Part(byte type, DateTime from, int days) =>
+            new CombinedVacationsRequestDetailDto { VacationTypeId = type, FromDate = from, ToDate = from.AddDays(days - 1), DaysCount = (byte)days, EffectDaysCount = (byte)days };
+
+        private static CombinedVacationRequestDto VacationRequest(params CombinedVacationsRequestDetailDto[] parts) => new CombinedVacationRequestDto
+        {
+            EmployeeId = Vacationer, AddBy = Vacationer, AddDate = DateTime.Now, Comment = "family", CombinedVacationsRequestDetails = parts.ToList()
+        };
+
+        private void VacationRefused(string message, CombinedVacationRequestDto dto) =>
+            Assert.StartsWith(message, Assert.Throws<DALTATO.Exceptions.CustomException>(() => Vacations().SaveVacationRequest(dto).GetAwaiter().GetResult()).Message);
+
+        private void ClearVacations()
+        {
+            var context = Context();
+            context.VacationRequestSignatures.RemoveRange(context.VacationRequestSignatures);
+            context.VacationRequests.RemoveRange(context.VacationRequests.Where(p => p.EmployeeId != Emp));
+            context.SaveChanges();
+            Config("VacBalanceCalcPeriod", ((int)WorkflowEnums.VacationBalanceCalculationPeriod.VIAHRPAY_FromVacationFirstDay).ToString());
+            Config("WFVacationBalanceSource", "1");
+        }
 
         private void ClearPermissions()
         {
@@ -247,6 +291,104 @@ namespace Workflow.Tests
             {
                 Config("VacCheckCalculationWays", null);
             }
+        }
+
+        [Fact]
+        public void ACombinedVacationRequestIsAddedReadAndEditedWithItsBalances()
+        {
+            ClearVacations();
+            DateTime start = new DateTime(Today.Year, Today.Month, 1).AddMonths(2);
+            long unit = (long)Vacations().SaveVacationRequest(VacationRequest(Part(Annual, start, 3), Part(Sick, start.AddDays(10), 2))).GetAwaiter().GetResult();
+
+            // One row a part, in the one unit; the last part saved carries the signatures along the track; the department
+            // manager, whom the track names before it starts, is told in the program.
+            var context = Context();
+            var rows = context.VacationRequests.Where(p => p.UnitNumber == unit).OrderBy(p => p.FromDate).ToList();
+            Assert.Equal(new[] { (Annual, 3, (short?)start.Year, (byte?)start.Month), (Sick, 2, (short?)start.Year, (byte?)start.Month) }, rows.Select(p => (p.VacationTypeId, (int)p.DaysCount, p.Pyear, p.Period)));
+            Assert.Equal(Track, rows[0].TrackCode);
+            Assert.Equal(new[] { (SectionManager, 0), (DepartmentManager, 2) }, context.VacationRequestSignatures.Where(p => p.VacationRequestId == rows[1].VacationRequestId).OrderBy(p => p.StepNumber).AsEnumerable().Select(p => (p.UserId, p.Turn)));
+            var notice = context.Notifications.OrderByDescending(p => p.NotificationCode).First();
+            Assert.Equal(("<p>Employee 2105: Annual, Sick, 5</p>", rows[1].VacationRequestId), (notice.Body, notice.RequestId));
+            Assert.Equal(DepartmentManager, context.NotificationUsers.Single(p => p.NotificationCode == notice.NotificationCode).UserId);
+
+            // Read with the requester's balances: 5 annual days, 2 after the 3 of this request.
+            var details = Vacations().GetDetails(rows[0].VacationRequestId, Vacationer).GetAwaiter().GetResult();
+            Assert.Equal((start, start.AddDays(11), 5, "موظف 2105"), (details.FromDate.Value, details.ToDate.Value, details.DaysCount, details.EmployeeName));
+            Assert.Equal(new[] { "سنوية", "مرضية" }, details.CombinedVacationsRequestDetails.Select(p => p.VacationTypeName));
+            Assert.Equal((5.0, 2.0), (details.VacationCurrentBalance.Annual, details.VacationEstimatedBalance.Annual));
+            Assert.Equal(2, Vacations().GetWithOutSigById(rows[1].VacationRequestId).CombinedVacationsRequestDetails.Count);
+            Assert.Throws<NotExistException>(() => Vacations().GetByIdForCancel(rows[0].VacationRequestId).GetAwaiter().GetResult());
+
+            // An edit keeps the parts sent: the annual part shortened, the sick part gone.
+            var edit = Vacations().GetById(rows[0].VacationRequestId).GetAwaiter().GetResult();
+            edit.ModifiedBy = Vacationer;
+            edit.CombinedVacationsRequestDetails = edit.CombinedVacationsRequestDetails.Where(p => p.VacationTypeId == Annual).ToList();
+            edit.CombinedVacationsRequestDetails[0].ToDate = start.AddDays(1);
+            edit.CombinedVacationsRequestDetails[0].DaysCount = 2;
+            Vacations().SaveVacationRequest(edit).GetAwaiter().GetResult();
+            context = Context();
+            Assert.Equal((rows[0].VacationRequestId, start.AddDays(1), (byte)2), context.VacationRequests.Where(p => p.UnitNumber == unit).AsEnumerable().Select(p => (p.VacationRequestId, p.ToDate, p.DaysCount)).Single());
+
+            // Someone else can't edit it; once approved, it can be read for cancelling.
+            edit.ModifiedBy = SectionManager;
+            VacationRefused(CombinedVacationRequestRes.MsgCantEditRequestHaveAction, edit);
+            context.VacationRequests.Find(rows[0].VacationRequestId).DepartmentApproval = 1;
+            context.SaveChanges();
+            Assert.Equal(unit, Vacations().GetByIdForCancel(rows[0].VacationRequestId).GetAwaiter().GetResult().UnitNumber);
+        }
+
+        [Fact]
+        public void CombinedVacationRulesRefuseARequestWithTheirMessages()
+        {
+            ClearVacations();
+            DateTime start = new DateTime(Today.Year, Today.Month, 1).AddMonths(2);
+            string employee = "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + Vacationer + ")";
+
+            // The annual balance is 5 days; with VacVacationAboveBalance, VacAboveAnnualBalanceDaysCount (2) more.
+            VacationRefused(string.Format(CombinedVacationRequestRes.MsgBalanceNotEnough, 6, 5), VacationRequest(Part(Annual, start, 6)));
+            Config("VacVacationAboveBalance", null);
+            var context = Context();
+            context.ConfigParameters.Add(new ConfigParameter { ConfigKey = "VacVacationAboveBalance", ConfigValue = "true", ConfigCategory = 2 });
+            context.SaveChanges();
+            Vacations().SaveVacationRequest(VacationRequest(Part(Annual, start, 6))).GetAwaiter().GetResult();
+            context.ConfigParameters.Find("VacVacationAboveBalance").ConfigValue = "false";
+            context.SaveChanges();
+
+            // Parts of a request don't overlap, nor other requests, nor recorded leave.
+            VacationRefused(CombinedVacationRequestRes.MsgCantOverlappingVacation, VacationRequest(Part(Sick, start.AddDays(10), 3), Part(Sick, start.AddDays(12), 2)));
+            VacationRefused(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedRequests + employee, VacationRequest(Part(Sick, start.AddDays(5), 2)));
+            context.LeaveTransaction.Add(new LeaveTransaction { EmployeeCode = Vacationer, FromDate = start.AddDays(20), ToDate = start.AddDays(22) });
+            context.SaveChanges();
+            VacationRefused(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedLeaveTransaction + employee, VacationRequest(Part(Sick, start.AddDays(21), 1)));
+
+            // A type's own rules: a comment, a fixed number of days, days a month, and an end well before the residence expires.
+            var noComment = VacationRequest(Part(Ruled, start.AddDays(30), 2));
+            noComment.Comment = null;
+            VacationRefused(CombinedVacationRequestRes.MsgCommentRequired, noComment);
+            VacationRefused(string.Format(CombinedVacationRequestRes.MsgFixedNumberOfDays, 2), VacationRequest(Part(Ruled, start.AddDays(30), 3)));
+            VacationRefused(string.Format(CombinedVacationRequestRes.MsgMaxDaysPerMonth, 3), VacationRequest(Part(Ruled, start.AddDays(30), 2), Part(Ruled, start.AddDays(33), 2)));
+            Config("MinVacationEndBeforeResidenceExpiryDays", "30");
+            context.EmployeesExtend.Add(new EmployeesExtend { EmployeeCode = Vacationer, ResidenceExpireDate = start.AddDays(50) });
+            context.SaveChanges();
+            VacationRefused(string.Format(CombinedVacationRequestRes.MsgMinVacationEndBeforeResidenceExpiryDays, 30), VacationRequest(Part(Ruled, start.AddDays(30), 2)));
+            Config("MinVacationEndBeforeResidenceExpiryDays", null);
+
+            // A replacement who has a request of their own then; a request for someone the user may not act for; a closed month.
+            Config("WFReplacementApprove", "true");
+            context.VacationRequests.Add(new VacationRequest { EmployeeId = Other, AddBy = Other, VacationTypeId = Sick, FromDate = start.AddDays(40), ToDate = start.AddDays(41), DaysCount = 2 });
+            context.SaveChanges();
+            var replaced = VacationRequest(Part(Sick, start.AddDays(40), 1));
+            replaced.ReplacementEmployeeCode = Other;
+            VacationRefused(CombinedVacationRequestRes.ReplacementHaveRequest, replaced);
+            Config("WFReplacementApprove", null);
+            var forOther = VacationRequest(Part(Sick, start.AddDays(45), 1));
+            forOther.EmployeeId = Other;
+            VacationRefused(WorkflowCommonRes.MsgCantAddRequestForThisEmployee, forOther);
+            context.Closings.Add(new Closing { Pyear = (short)start.Year, Period = (byte)start.Month });
+            context.SaveChanges();
+            VacationRefused(WorkflowCommonRes.MsgPeriodClosed, VacationRequest(Part(Sick, start.AddDays(1), 1)));
+            context.Closings.Remove(context.Closings.Single(p => p.Pyear == (short)start.Year && p.Period == (byte)start.Month));
+            context.SaveChanges();
         }
     }
 }

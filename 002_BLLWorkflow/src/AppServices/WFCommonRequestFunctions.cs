@@ -144,6 +144,8 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         protected void SaveAttachmentListFiles(List<RequestsFileDto> files, long requestId, int requestType, bool deleteOldFiles)
         {
+            if (files == null || !files.Any())
+                return;
             string folder = new LocalStorageManagement().GetWorkFlowPathAttachment(requestId, (RequestType)requestType);
             Directory.CreateDirectory(folder);
             foreach (RequestsFileDto file in files)

@@ -11,6 +11,6 @@ namespace DAL.Workflow.IRepositories
         bool UserNotHaveStoreTrack(int? employeeTrackId, int userId);
         SecurityUserLocation GetUserByLocationCode(int userId, byte locationCode);
         bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode);
-        WfEmployeeTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId);
+        WfTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId);
     }
 }

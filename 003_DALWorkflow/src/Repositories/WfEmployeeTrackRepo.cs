@@ -91,10 +91,11 @@ namespace DAL.Workflow.Repositories
                 || _context.WfOtherEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode);
         }
 
-        /// <summary>The employee's track row for the request type; null when none is set.</summary>
-        public WfEmployeeTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId)
+        /// <summary>The track that the employee follows for the request type; null when none is set.</summary>
+        public WfTrack GetEmployeeTrackReturnTrack(int employeeCode, int requestTypeId)
         {
-            return _context.WfEmployeeTracks.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId);
+            var trackId = _context.WfEmployeeTracks.Where(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId).Select(p => p.TrackId);
+            return _context.WfTracks.AsNoTracking().FirstOrDefault(p => trackId.Contains(p.TrackId));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Models.Workflow.AttendanceRequests.Dto
         public string SectionName { get; set; }
         public string DepartmentName { get; set; }
         public string LocationName { get; set; }
-        public int? TrackCode { get; set; }
+        public int TrackCode { get; set; }
         public byte VacationTypeId { get; set; }
         public DateTime? FromDate { get; set; }
         public DateTime? ToDate { get; set; }

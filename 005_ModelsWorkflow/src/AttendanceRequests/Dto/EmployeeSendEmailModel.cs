@@ -10,7 +10,7 @@ namespace Models.Workflow.AttendanceRequests.Dto
     {
         public int EmployeeCode { get; set; }
         public long RequestId { get; set; }
-        public int? TrackCode { get; set; }
+        public int TrackCode { get; set; }
         public List<EmployeeDto> ToMailingList { get; set; }
         public List<int> UserIdz { get; set; }
     }
