@@ -72,6 +72,7 @@ namespace Workflow.Tests
                 context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = (int)code, Subject = code.ToString(), Body = "<p>@Model.EmployeeName</p>" });
             context.MobileNotificationTemplates.Add(new MobileNotificationTemplate { NotificationTypeCode = (int)NotificationTemplateEnum.CancelRequest, RequestTypeCode = 2, Body = "@Model.EmployeeName", Arabic_Body = "@Model.EmployeeNameAr" });
             context.VacationCalculationWays.Add(new VacationCalculationWay { VacationCalcCode = 2101, Months1 = 9999 });
+            context.MissionPlaces.Add(new MissionPlace { MissionPlaceCode = 2101, Name = "Branch", TimePermissionCode = Plain, VacationCode = Sick });
             context.SaveChanges();
             WorkflowFactory.Scalar("INSERT INTO wfrequeststatus (requeststatuscode, requeststatusname, requeststatusnameen) VALUES (0, 'قيد الانتظار', 'Pending'), (1, 'مقبول', 'Accepted'), (2, 'مرفوض', 'Refused') ON CONFLICT DO NOTHING");
             Config("WFStartPeriodTransaction", "1");
@@ -335,6 +336,10 @@ namespace Workflow.Tests
             context.VacationRequests.Find(rows[0].VacationRequestId).DepartmentApproval = 1;
             context.SaveChanges();
             Assert.Equal(unit, Vacations().GetByIdForCancel(rows[0].VacationRequestId).GetAwaiter().GetResult().UnitNumber);
+
+            // A mission's days become a vacation of its place's type.
+            Vacations().SaveVacationRequestFromMission(new MissionRequestDto { MissionPlaceCode = 2101, EmployeeId = Vacationer, AddBy = Vacationer, AddDate = DateTime.Now, VacFromDate = start.AddDays(60), VacToDate = start.AddDays(61) }).GetAwaiter().GetResult();
+            Assert.Equal((Sick, (byte)2, (int?)2101), Context().VacationRequests.Where(p => p.FromDate == start.AddDays(60)).AsEnumerable().Select(p => (p.VacationTypeId, p.DaysCount, p.MissionPlaceCode)).Single());
         }
 
         [Fact]
@@ -389,6 +394,35 @@ namespace Workflow.Tests
             VacationRefused(WorkflowCommonRes.MsgPeriodClosed, VacationRequest(Part(Sick, start.AddDays(1), 1)));
             context.Closings.Remove(context.Closings.Single(p => p.Pyear == (short)start.Year && p.Period == (byte)start.Month));
             context.SaveChanges();
+        }
+
+        [Fact]
+        public void PermissionsAreSavedInListsAndFromMissionsAndReadWithTheDaysAttendance()
+        {
+            ClearPermissions();
+            DateTime day = new DateTime(Today.Year, Today.Month, 1).AddMonths(1).AddDays(14);
+            var first = Permission(Plain, day, 8, 60);
+            var second = Permission(Plain, day, 12, 30);
+            first.TrackCode = second.TrackCode = Track;
+            Permissions().SaveListPermissionRequest(new List<PermissionRequestDto> { first, second });
+            var context = Context();
+            Assert.Equal(new[] { 60, 30 }, context.PermissionRequests.Where(p => p.PermissionsDate == day).OrderBy(p => p.TimeFrom).Select(p => p.TotalMinutes));
+
+            // A mission's departure becomes a permission of its place's type; a mission with no day is refused.
+            Permissions().SavePermissionRequestFromMission(new MissionRequestDto { MissionPlaceCode = 2101, EmployeeId = Emp, AddBy = Emp, AddDate = DateTime.Now, PermissionsDate = day.AddDays(1), TimeFrom = TimeSpan.FromHours(10), TimeTo = TimeSpan.FromHours(11), TotalMinutes = 60, ComeLateOrOutEarly = 2 });
+            Assert.Equal((Plain, (int?)PermissionFromTypeEnum.Departure), context.PermissionRequests.Where(p => p.PermissionsDate == day.AddDays(1)).AsEnumerable().Select(p => (p.TimePermissionCode, p.DirectionCode)).Single());
+            Assert.Equal(PermissionRequestRes.PermissionsDateRequired, Assert.Throws<CustomException>(() => Permissions().SavePermissionRequestFromMission(new MissionRequestDto { MissionPlaceCode = 2101, EmployeeId = Emp })).Message);
+
+            // The day's attendance gives a late arrival's times; beside a request for signing show the month's count of
+            // permissions, the shift of its day and the attendance of the day it was made.
+            context.TimeAttendances.Add(new TimeAttendance { EmployeeCode = Emp, AttendanceDate = day, ShiftType = "Morning", ShiftTimeFrom = "08:00", ShiftTimeTo = "16:00", AcTimeIn = "09:10" });
+            context.TimeAttendances.Add(new TimeAttendance { EmployeeCode = Emp, AttendanceDate = Today, AcTimeIn = "08:05" });
+            context.SaveChanges();
+            var late = Permissions().GetPermissionFromToTimeAttendance(day, Emp, (byte)TimePermissionsKindEnum.ComeLateMinutes);
+            Assert.Equal((TimeSpan.FromHours(8), new TimeSpan(9, 10, 0)), (late.TimeFrom, late.TimeTo));
+            Assert.Equal(ValidationMessageRes.NoCheckOutRecordForTodayLabel, Assert.Throws<NotExistException>(() => Permissions().GetPermissionFromToTimeAttendance(day, Emp, (byte)TimePermissionsKindEnum.OutEarlyMinutes)).Message);
+            var forSignature = Permissions().GetDetailsForSaveNavigation(first.PermissionRequestId.Value);
+            Assert.Equal(("Morning", 3, "08:05"), (forSignature.ShiftType, forSignature.PermissionCountPerMonth, forSignature.TimeAttendance.AcTimeIn));
         }
     }
 }
