@@ -14,6 +14,7 @@ using SST.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Workflow.Tests
@@ -123,8 +124,8 @@ namespace Workflow.Tests
             EmployeeId = Vacationer, AddBy = Vacationer, AddDate = DateTime.Now, Comment = "family", CombinedVacationsRequestDetails = parts.ToList()
         };
 
-        private void VacationRefused(string message, CombinedVacationRequestDto dto) =>
-            Assert.StartsWith(message, Assert.Throws<DALTATO.Exceptions.CustomException>(() => Vacations().SaveVacationRequest(dto).GetAwaiter().GetResult()).Message);
+        private async Task VacationRefused(string message, CombinedVacationRequestDto dto) =>
+            Assert.StartsWith(message, (await Assert.ThrowsAsync<DALTATO.Exceptions.CustomException>(() => Vacations().SaveVacationRequest(dto))).Message);
 
         private void ClearVacations()
         {
@@ -145,7 +146,7 @@ namespace Workflow.Tests
         }
 
         [Fact]
-        public void APermissionRequestIsAddedEditedSearchedReadDeletedAndCancelled()
+        public async Task APermissionRequestIsAddedEditedSearchedReadDeletedAndCancelled()
         {
             ClearPermissions();
             long id = Add(Permission(Plain, Today, 9, 60));
@@ -175,8 +176,8 @@ namespace Workflow.Tests
 
             // Only the requester deletes, and only before anyone signed.
             Assert.Equal(WorkflowCommonRes.MsgCantDeleteRequestHaveAction,
-                Assert.Throws<CustomException>(() => Permissions().Remove(id, SectionManager).GetAwaiter().GetResult()).Message);
-            Permissions().Remove(id, Emp).GetAwaiter().GetResult();
+                (await Assert.ThrowsAsync<CustomException>(() => Permissions().Remove(id, SectionManager))).Message);
+            await Permissions().Remove(id, Emp);
             Assert.Throws<NotExistException>(() => Permissions().GetById(id));
 
             // An approved request is cancelled by a new request that cancels it; it can't be cancelled twice.
@@ -295,11 +296,11 @@ namespace Workflow.Tests
         }
 
         [Fact]
-        public void ACombinedVacationRequestIsAddedReadAndEditedWithItsBalances()
+        public async Task ACombinedVacationRequestIsAddedReadAndEditedWithItsBalances()
         {
             ClearVacations();
             DateTime start = new DateTime(Today.Year, Today.Month, 1).AddMonths(2);
-            long unit = (long)Vacations().SaveVacationRequest(VacationRequest(Part(Annual, start, 3), Part(Sick, start.AddDays(10), 2))).GetAwaiter().GetResult();
+            long unit = (long)await Vacations().SaveVacationRequest(VacationRequest(Part(Annual, start, 3), Part(Sick, start.AddDays(10), 2)));
 
             // One row a part, in the one unit; the last part saved carries the signatures along the track; the department
             // manager, whom the track names before it starts, is told in the program.
@@ -313,69 +314,69 @@ namespace Workflow.Tests
             Assert.Equal(DepartmentManager, context.NotificationUsers.Single(p => p.NotificationCode == notice.NotificationCode).UserId);
 
             // Read with the requester's balances: 5 annual days, 2 after the 3 of this request.
-            var details = Vacations().GetDetails(rows[0].VacationRequestId, Vacationer).GetAwaiter().GetResult();
+            var details = await Vacations().GetDetails(rows[0].VacationRequestId, Vacationer);
             Assert.Equal((start, start.AddDays(11), 5, "موظف 2105"), (details.FromDate.Value, details.ToDate.Value, details.DaysCount, details.EmployeeName));
             Assert.Equal(new[] { "سنوية", "مرضية" }, details.CombinedVacationsRequestDetails.Select(p => p.VacationTypeName));
             Assert.Equal((5.0, 2.0), (details.VacationCurrentBalance.Annual, details.VacationEstimatedBalance.Annual));
             Assert.Equal(2, Vacations().GetWithOutSigById(rows[1].VacationRequestId).CombinedVacationsRequestDetails.Count);
-            Assert.Throws<NotExistException>(() => Vacations().GetByIdForCancel(rows[0].VacationRequestId).GetAwaiter().GetResult());
+            await Assert.ThrowsAsync<NotExistException>(() => Vacations().GetByIdForCancel(rows[0].VacationRequestId));
 
             // An edit keeps the parts sent: the annual part shortened, the sick part gone.
-            var edit = Vacations().GetById(rows[0].VacationRequestId).GetAwaiter().GetResult();
+            var edit = await Vacations().GetById(rows[0].VacationRequestId);
             edit.ModifiedBy = Vacationer;
             edit.CombinedVacationsRequestDetails = edit.CombinedVacationsRequestDetails.Where(p => p.VacationTypeId == Annual).ToList();
             edit.CombinedVacationsRequestDetails[0].ToDate = start.AddDays(1);
             edit.CombinedVacationsRequestDetails[0].DaysCount = 2;
-            Vacations().SaveVacationRequest(edit).GetAwaiter().GetResult();
+            await Vacations().SaveVacationRequest(edit);
             context = Context();
             Assert.Equal((rows[0].VacationRequestId, start.AddDays(1), (byte)2), context.VacationRequests.Where(p => p.UnitNumber == unit).AsEnumerable().Select(p => (p.VacationRequestId, p.ToDate, p.DaysCount)).Single());
 
             // Someone else can't edit it; once approved, it can be read for cancelling.
             edit.ModifiedBy = SectionManager;
-            VacationRefused(CombinedVacationRequestRes.MsgCantEditRequestHaveAction, edit);
+            await VacationRefused(CombinedVacationRequestRes.MsgCantEditRequestHaveAction, edit);
             context.VacationRequests.Find(rows[0].VacationRequestId).DepartmentApproval = 1;
             context.SaveChanges();
-            Assert.Equal(unit, Vacations().GetByIdForCancel(rows[0].VacationRequestId).GetAwaiter().GetResult().UnitNumber);
+            Assert.Equal(unit, (await Vacations().GetByIdForCancel(rows[0].VacationRequestId)).UnitNumber);
 
             // A mission's days become a vacation of its place's type.
-            Vacations().SaveVacationRequestFromMission(new MissionRequestDto { MissionPlaceCode = 2101, EmployeeId = Vacationer, AddBy = Vacationer, AddDate = DateTime.Now, VacFromDate = start.AddDays(60), VacToDate = start.AddDays(61) }).GetAwaiter().GetResult();
+            await Vacations().SaveVacationRequestFromMission(new MissionRequestDto { MissionPlaceCode = 2101, EmployeeId = Vacationer, AddBy = Vacationer, AddDate = DateTime.Now, VacFromDate = start.AddDays(60), VacToDate = start.AddDays(61) });
             Assert.Equal((Sick, (byte)2, (int?)2101), Context().VacationRequests.Where(p => p.FromDate == start.AddDays(60)).AsEnumerable().Select(p => (p.VacationTypeId, p.DaysCount, p.MissionPlaceCode)).Single());
         }
 
         [Fact]
-        public void CombinedVacationRulesRefuseARequestWithTheirMessages()
+        public async Task CombinedVacationRulesRefuseARequestWithTheirMessages()
         {
             ClearVacations();
             DateTime start = new DateTime(Today.Year, Today.Month, 1).AddMonths(2);
             string employee = "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + Vacationer + ")";
 
             // The annual balance is 5 days; with VacVacationAboveBalance, VacAboveAnnualBalanceDaysCount (2) more.
-            VacationRefused(string.Format(CombinedVacationRequestRes.MsgBalanceNotEnough, 6, 5), VacationRequest(Part(Annual, start, 6)));
+            await VacationRefused(string.Format(CombinedVacationRequestRes.MsgBalanceNotEnough, 6, 5), VacationRequest(Part(Annual, start, 6)));
             Config("VacVacationAboveBalance", null);
             var context = Context();
             context.ConfigParameters.Add(new ConfigParameter { ConfigKey = "VacVacationAboveBalance", ConfigValue = "true", ConfigCategory = 2 });
             context.SaveChanges();
-            Vacations().SaveVacationRequest(VacationRequest(Part(Annual, start, 6))).GetAwaiter().GetResult();
+            await Vacations().SaveVacationRequest(VacationRequest(Part(Annual, start, 6)));
             context.ConfigParameters.Find("VacVacationAboveBalance").ConfigValue = "false";
             context.SaveChanges();
 
             // Parts of a request don't overlap, nor other requests, nor recorded leave.
-            VacationRefused(CombinedVacationRequestRes.MsgCantOverlappingVacation, VacationRequest(Part(Sick, start.AddDays(10), 3), Part(Sick, start.AddDays(12), 2)));
-            VacationRefused(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedRequests + employee, VacationRequest(Part(Sick, start.AddDays(5), 2)));
+            await VacationRefused(CombinedVacationRequestRes.MsgCantOverlappingVacation, VacationRequest(Part(Sick, start.AddDays(10), 3), Part(Sick, start.AddDays(12), 2)));
+            await VacationRefused(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedRequests + employee, VacationRequest(Part(Sick, start.AddDays(5), 2)));
             context.LeaveTransaction.Add(new LeaveTransaction { EmployeeCode = Vacationer, FromDate = start.AddDays(20), ToDate = start.AddDays(22) });
             context.SaveChanges();
-            VacationRefused(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedLeaveTransaction + employee, VacationRequest(Part(Sick, start.AddDays(21), 1)));
+            await VacationRefused(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedLeaveTransaction + employee, VacationRequest(Part(Sick, start.AddDays(21), 1)));
 
             // A type's own rules: a comment, a fixed number of days, days a month, and an end well before the residence expires.
             var noComment = VacationRequest(Part(Ruled, start.AddDays(30), 2));
             noComment.Comment = null;
-            VacationRefused(CombinedVacationRequestRes.MsgCommentRequired, noComment);
-            VacationRefused(string.Format(CombinedVacationRequestRes.MsgFixedNumberOfDays, 2), VacationRequest(Part(Ruled, start.AddDays(30), 3)));
-            VacationRefused(string.Format(CombinedVacationRequestRes.MsgMaxDaysPerMonth, 3), VacationRequest(Part(Ruled, start.AddDays(30), 2), Part(Ruled, start.AddDays(33), 2)));
+            await VacationRefused(CombinedVacationRequestRes.MsgCommentRequired, noComment);
+            await VacationRefused(string.Format(CombinedVacationRequestRes.MsgFixedNumberOfDays, 2), VacationRequest(Part(Ruled, start.AddDays(30), 3)));
+            await VacationRefused(string.Format(CombinedVacationRequestRes.MsgMaxDaysPerMonth, 3), VacationRequest(Part(Ruled, start.AddDays(30), 2), Part(Ruled, start.AddDays(33), 2)));
             Config("MinVacationEndBeforeResidenceExpiryDays", "30");
             context.EmployeesExtend.Add(new EmployeesExtend { EmployeeCode = Vacationer, ResidenceExpireDate = start.AddDays(50) });
             context.SaveChanges();
-            VacationRefused(string.Format(CombinedVacationRequestRes.MsgMinVacationEndBeforeResidenceExpiryDays, 30), VacationRequest(Part(Ruled, start.AddDays(30), 2)));
+            await VacationRefused(string.Format(CombinedVacationRequestRes.MsgMinVacationEndBeforeResidenceExpiryDays, 30), VacationRequest(Part(Ruled, start.AddDays(30), 2)));
             Config("MinVacationEndBeforeResidenceExpiryDays", null);
 
             // A replacement who has a request of their own then; a request for someone the user may not act for; a closed month.
@@ -384,14 +385,14 @@ namespace Workflow.Tests
             context.SaveChanges();
             var replaced = VacationRequest(Part(Sick, start.AddDays(40), 1));
             replaced.ReplacementEmployeeCode = Other;
-            VacationRefused(CombinedVacationRequestRes.ReplacementHaveRequest, replaced);
+            await VacationRefused(CombinedVacationRequestRes.ReplacementHaveRequest, replaced);
             Config("WFReplacementApprove", null);
             var forOther = VacationRequest(Part(Sick, start.AddDays(45), 1));
             forOther.EmployeeId = Other;
-            VacationRefused(WorkflowCommonRes.MsgCantAddRequestForThisEmployee, forOther);
+            await VacationRefused(WorkflowCommonRes.MsgCantAddRequestForThisEmployee, forOther);
             context.Closings.Add(new Closing { Pyear = (short)start.Year, Period = (byte)start.Month });
             context.SaveChanges();
-            VacationRefused(WorkflowCommonRes.MsgPeriodClosed, VacationRequest(Part(Sick, start.AddDays(1), 1)));
+            await VacationRefused(WorkflowCommonRes.MsgPeriodClosed, VacationRequest(Part(Sick, start.AddDays(1), 1)));
             context.Closings.Remove(context.Closings.Single(p => p.Pyear == (short)start.Year && p.Period == (byte)start.Month));
             context.SaveChanges();
         }

@@ -1,6 +1,6 @@
 using DAL.Workflow.ApplicationContext;
-using DAL.Workflow.IRepositories;
 using DAL.Workflow.Entities;
+using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using Microsoft.EntityFrameworkCore;
 using System;
