@@ -1,6 +1,4 @@
 using Models.Workflow.AttendanceSheet.Dto;
-using System;
-using System.Collections.Generic;
 
 namespace Models.Workflow.AttendanceRequests.Dto
 {
