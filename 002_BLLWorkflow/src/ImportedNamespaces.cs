@@ -56,3 +56,20 @@ namespace Models.Workflow._IAppServices.RecruitRequests { }
 // The stand-in SST.ExtensionMethods.SearchExtensions is the helper class; the help-desk service imports the
 // namespace of that name (the compiler warns, CS0435, and takes this namespace for the import).
 namespace SST.ExtensionMethods.SearchExtensions { }
+namespace BLL.Workflow.RulesManagers.AttendanceRejectionCheckers { }
+namespace BLL.Workflow.AppServices.Attendance { }
+namespace BLL.Workflow.AppServices.Reports { }
+namespace DAL.Workflow.IRepositories.VacationMix { }
+namespace DAL.Workflow.IRepositories.VacFollowUp { }
+namespace DAL.Workflow.IRepositories.RequestTransfer { }
+namespace DAL.Workflow.IRepositories.DelegationManagement { }
+namespace DAL.Workflow.Entities.ResignationAndTransfer { }
+namespace DAL.Workflow.RepositoryAggregates { }
+namespace DAL.Workflow.AttendanceAppDbContext.Entities { }
+namespace SST.ArchitectureBase.BLL.Consts { }
+namespace SST.ExtensionMethods.ConversionsExtensionMethods { }
+namespace FirebaseSender.DAL.Repositories._Base { }
+namespace FirebaseSender.Services._Base { }
+namespace FirebaseSender.Services.FCM { }
+namespace FirebaseSender.Domains.Notifications { }
+namespace Models.Workflow.RequestsFile.Dto { }

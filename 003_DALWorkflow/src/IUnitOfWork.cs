@@ -11,6 +11,8 @@ using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
 using DAL.Workflow.IRepositories.TrainingCoursesRequests;
 using DAL.Workflow.IRepositories.Helpdesk;
+using Logging;
+using System.Collections.Generic;
 
 namespace DAL.Workflow
 {
@@ -87,5 +89,13 @@ namespace DAL.Workflow
         IHealthCertificateTypeRepo HealthCertificateTypeRepo { get; }
         IEmployeeDelegationRequestRepo EmployeeDelegationRequestRepo { get; }
         IOtherEmployeeTrackRepo OtherEmployeeTrackRepo { get; }
+        IPermissionRequestRepo PermissionRequestRepo { get; }
+        IPermissionRequestSignatureRepo PermissionRequestSignatureRepo { get; }
+        ITimePermissionsTypeRepo TimePermissionsTypeRepo { get; }
+        ICombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
+        ICompensationDayOfRequestRepo CompensationDayOfRequestRepo { get; }
+        IMissionPlaceRepo MissionPlaceRepo { get; }
+        List<AuditDataModel> CommitTransaction();
+        ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo { get; }
     }
 }

@@ -21,6 +21,12 @@ using DAL.Workflow.IRepositories.TrainingCoursesRequests;
 using DAL.Workflow.Repositories.TrainingCoursesRequests;
 using DAL.Workflow.IRepositories.Helpdesk;
 using DAL.Workflow.Repositories.Helpdesk;
+using DAL.Workflow.Repositories.AttendanceRequests;
+using Logging;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 
 namespace DAL.Workflow
 {
@@ -83,6 +89,14 @@ namespace DAL.Workflow
         private IFollowRequestRepo _followRequestRepo;
         private ITransferRequestFromDepartmentRepo _transferRequestFromDepartmentRepo;
         private IBranchMasterRequestRepo _branchMasterRequestRepo;
+        private IPermissionRequestRepo _permissionRequestRepo;
+        private IPermissionRequestSignatureRepo _permissionRequestSignatureRepo;
+        private ITimePermissionsTypeRepo _timePermissionsTypeRepo;
+        private ICombinedVacationRequestRepo _combinedVacationRequestRepo;
+        private ICompensationDayOfRequestRepo _compensationDayOfRequestRepo;
+        private IMissionPlaceRepo _missionPlaceRepo;
+        private IOtherEmployeeTrackRepo _otherEmployeeTrackRepo;
+        private ICombinedVacationsRequestSignatureRepo _combinedVacationsRequestSignatureRepo;
 
         public UnitOfWork(WorkflowContext context)
         {
@@ -180,7 +194,33 @@ namespace DAL.Workflow
         public IHealthCertificateTypeRepo HealthCertificateTypeRepo => _healthCertificateTypeRepo ??= new HealthCertificateTypeRepo(_context);
         private IEmployeeDelegationRequestRepo _employeeDelegationRequestRepo;
         public IEmployeeDelegationRequestRepo EmployeeDelegationRequestRepo => _employeeDelegationRequestRepo ??= new EmployeeDelegationRequestRepo(_context);
-        private IOtherEmployeeTrackRepo _otherEmployeeTrackRepo;
         public IOtherEmployeeTrackRepo OtherEmployeeTrackRepo => _otherEmployeeTrackRepo ??= new OtherEmployeeTrackRepo(_context);
+        public IPermissionRequestRepo PermissionRequestRepo => _permissionRequestRepo ??= new PermissionRequestRepo(_context);
+        public IPermissionRequestSignatureRepo PermissionRequestSignatureRepo => _permissionRequestSignatureRepo ??= new PermissionRequestSignatureRepo(_context);
+        public ITimePermissionsTypeRepo TimePermissionsTypeRepo => _timePermissionsTypeRepo ??= new TimePermissionsTypeRepo(_context);
+        public ICombinedVacationRequestRepo CombinedVacationRequestRepo => _combinedVacationRequestRepo ??= new CombinedVacationRequestRepo(_context);
+        public ICompensationDayOfRequestRepo CompensationDayOfRequestRepo => _compensationDayOfRequestRepo ??= new CompensationDayOfRequestRepo(_context);
+        public IMissionPlaceRepo MissionPlaceRepo => _missionPlaceRepo ??= new MissionPlaceRepo(_context);
+        /// <summary>
+        /// Saves what the repositories staged and returns a row for each entity the save added,
+        /// changed or deleted (added rows with the keys the database gave them).
+        /// </summary>
+        public List<AuditDataModel> CommitTransaction()
+        {
+            var entries = _context.ChangeTracker.Entries().Where(p => p.State == EntityState.Added || p.State == EntityState.Modified || p.State == EntityState.Deleted)
+                .Select(p => new { Entry = p, Action = p.State.ToString(), Old = p.State == EntityState.Added ? null : JsonSerializer.Serialize(p.Properties.ToDictionary(x => x.Metadata.Name, x => x.OriginalValue)) })
+                .ToList();
+            _context.SaveChanges();
+            return entries.Select(p => new AuditDataModel
+            {
+                TableName = p.Entry.Metadata.GetTableName(),
+                Action = p.Action,
+                KeyValues = JsonSerializer.Serialize(p.Entry.Properties.Where(x => x.Metadata.IsPrimaryKey()).ToDictionary(x => x.Metadata.Name, x => x.CurrentValue)),
+                OldValues = p.Old,
+                NewValues = p.Action == "Deleted" ? null : JsonSerializer.Serialize(p.Entry.Properties.ToDictionary(x => x.Metadata.Name, x => x.CurrentValue))
+            }).ToList();
+        }
+
+        public ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo => _combinedVacationsRequestSignatureRepo ??= new CombinedVacationsRequestSignatureRepo(_context);
     }
 }

@@ -42,6 +42,11 @@ namespace Models.Workflow
         ResidenceRequests_Delete,
         HealthCertificateRequestDeleteEmployee,
         RequestSubject,
-        طلب_محذوف
+        طلب_محذوف,
+
+        PermissionSubmitted = 1,
+        PermissionRequestDelete = 2,
+        CancelRequest = 3,
+        Requests = 4
     }
 }

@@ -15,5 +15,6 @@ namespace Models.Workflow
         public string DepartmentNameAr { get; set; }
         public string PositionName { get; set; }
         public string PositionNameAr { get; set; }
+        public string LocationName { get; set; }
     }
 }

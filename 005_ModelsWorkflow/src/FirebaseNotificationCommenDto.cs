@@ -15,5 +15,8 @@ namespace Models.Workflow
         public int CurrentUserCode { get; set; }
         public FirebaseRequestDataDto FirebaseRequestDataDto { get; set; }
         public MobileNotificationTemplateDto MobileNotificationTemplate { get; set; }
+        public int NotificationTemplateCode { get; set; }
+        public int TrackCode { get; set; }
+        public string SignatureLink { get; set; }
     }
 }

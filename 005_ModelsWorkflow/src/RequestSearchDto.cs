@@ -17,5 +17,8 @@ namespace Models.Workflow
         public bool DeptPending { get; set; }
         public bool DeptAccepted { get; set; }
         public bool DeptRefused { get; set; }
+        public int? SrchEmployeeId { get; set; }
+        public bool IsQuickSearch { get; set; }
+        public string SrchQuickSearch { get; set; }
     }
 }

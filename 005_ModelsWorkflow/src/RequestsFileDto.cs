@@ -6,5 +6,6 @@ namespace Models.Workflow
     public class RequestsFileDto
     {
         public string FileName { get; set; }
+        public byte RequestTypeCode { get; set; }
     }
 }

@@ -11,5 +11,8 @@ namespace Models.Workflow
         AppendEmployeeEnglishName = 4,
         EmployeeNumber = 5,
         EmployeeName = 6,
+
+        EmployeeNationalityAndName = 1,
+        EmployeeNameAndNationality = 2
     }
 }

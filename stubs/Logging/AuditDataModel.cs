@@ -11,5 +11,8 @@ namespace Logging
         public string Action { get; set; }
         public int ActionBy { get; set; }
         public DateTime ActionDate { get; set; }
+        public string KeyValues { get; set; }
+        public string OldValues { get; set; }
+        public string NewValues { get; set; }
     }
 }

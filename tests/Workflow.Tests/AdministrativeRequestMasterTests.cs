@@ -20,8 +20,8 @@ namespace Workflow.Tests
     /// <summary>Residence, health certificate and employee delegation requests, resolved from the program's container.</summary>
     public class AdministrativeRequestMasterTests : IClassFixture<WorkflowFactory>
     {
-        // Employee/user 2101 files requests; 2102 manages their section and signs; 2103 has no track.
-        private const int Requester = 2101, Manager = 2102, Stranger = 2103, Track = 2101, OtherTrack = 2102, ResidenceType = 1, HealthType = 1;
+        // Employee/user 2401 files requests; 2402 manages their section and signs; 2403 has no track.
+        private const int Requester = 2401, Manager = 2402, Stranger = 2403, Track = 2401, OtherTrack = 2402, ResidenceType = 1, HealthType = 1;
         private readonly WorkflowFactory _factory;
 
         public AdministrativeRequestMasterTests(WorkflowFactory factory)
@@ -33,12 +33,12 @@ namespace Workflow.Tests
                 return;
             foreach (int code in new[] { Requester, Manager, Stranger })
             {
-                context.Employees.Add(new Employee { EmployeeCode = code, Name = "Employee " + code, ArabicName = "موظف " + code, SectionCode = "S2101", DepartmentCode = "D2101", PositionCode = "P2101", GeneralTypeCode = 21 });
+                context.Employees.Add(new Employee { EmployeeCode = code, Name = "Employee " + code, ArabicName = "موظف " + code, SectionCode = "S2401", DepartmentCode = "D2401", PositionCode = "P2401", GeneralTypeCode = 21 });
                 context.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, EmployeeCode = code, Name = "User " + code, Arabic_Name = "مستخدم " + code, Active = 1 });
             }
-            context.Sections.Add(new Section { SectionCode = "S2101", Name = "Residence section", ArabicName = "قسم الإقامات", ManagerCode = Manager });
-            context.Departments.Add(new Department { DepartmentCode = "D2101", Name = "HR", ArabicName = "الموارد البشرية" });
-            context.Positions.Add(new Position { PositionCode = "P2101", Name = "Cook", ArabicName = "طباخ" });
+            context.Sections.Add(new Section { SectionCode = "S2401", Name = "Residence section", ArabicName = "قسم الإقامات", ManagerCode = Manager });
+            context.Departments.Add(new Department { DepartmentCode = "D2401", Name = "HR", ArabicName = "الموارد البشرية" });
+            context.Positions.Add(new Position { PositionCode = "P2401", Name = "Cook", ArabicName = "طباخ" });
             context.GeneralTypes.Add(new GeneralTypes { GeneralTypeCode = 21, Name = "Expatriate", Arabic_Name = "وافد" });
             foreach (int track in new[] { Track, OtherTrack })
                 context.WfTracks.Add(new WfTrack { TrackId = track, TrackName = "مسار " + track, TrackNameEn = "Track " + track, WfTrackDetails = new List<WfTrackDetail> { new WfTrackDetail { StepNumber = 1, UserTypeId = (int)UserTypeEnum.SectionManager } } });
@@ -72,7 +72,7 @@ namespace Workflow.Tests
             Assert.Equal(3, await service.Add(Residence()));
             var row = Assert.Single(service.GetAll(Search()).Items, p => p.Notes == "Renew");
             // The section manager signs first; names show in Arabic, the default language.
-            Assert.Equal(("جديدة", "P-1", "موظف 2101", "موظف 2102", "مسار 2101", false), (row.ResidenceRequestTypeName, row.PaymentNo, row.EmployeeName, row.UserPendingName, row.TrackName, row.TrackCanceledExist));
+            Assert.Equal(("جديدة", "P-1", "موظف 2401", "موظف 2402", "مسار 2401", false), (row.ResidenceRequestTypeName, row.PaymentNo, row.EmployeeName, row.UserPendingName, row.TrackName, row.TrackCanceledExist));
 
             var read = await service.GetDetailsWithNavigation(row.MasterRequestCode);
             Assert.Equal(("وافد", "HR", Manager), (read.GeneralTypeName, read.EmployeeInfo.DepartmentName, read.WfMasterRequestsSignatures.Single().UserCodeNavigation.SecurityUserCode));
@@ -136,7 +136,7 @@ namespace Workflow.Tests
             };
             Assert.Equal(3, await service.Add(request));
             var row = Assert.Single(service.GetAll(Search()).Items);
-            Assert.Equal(("بطاقة جديدة", "قسم الإقامات", "موظف 2102", true), (row.HealthCertificateTypeName, row.SectionName, row.UserPendingName, row.IsEdit));
+            Assert.Equal(("بطاقة جديدة", "قسم الإقامات", "موظف 2402", true), (row.HealthCertificateTypeName, row.SectionName, row.UserPendingName, row.IsEdit));
 
             var details = await service.GetDetails(row.MasterRequestCode);
             Assert.Equal(("C-1", "2032-01-01", "بطاقة جديدة", "طباخ"), (details.HealthCertificateRequestNavigations.CardNumber, details.HealthCertificateRequestNavigations.ExpireDateStr, details.HealthCertificateRequestNavigations.HealthCertificateTypeNameStr, details.PositionName));
@@ -153,13 +153,13 @@ namespace Workflow.Tests
         public async Task EmployeeDelegationRequestIsAddedReadAndRemoved()
         {
             var service = Get<IEmployeeDelegationRequestAppService>();
-            var request = new WfMasterRequestDto { EmployeeCode = Requester, CreatedBy = Requester, TrackCode = Track, EmployeeDelegationRequestNavigations = new EmployeeDelegationRequestDto { EmpDelegationCode = 2101 } };
+            var request = new WfMasterRequestDto { EmployeeCode = Requester, CreatedBy = Requester, TrackCode = Track, EmployeeDelegationRequestNavigations = new EmployeeDelegationRequestDto { EmpDelegationCode = 2401 } };
             Assert.Equal(3, service.Add(request));
 
             // The delegation request type is set when none is given; the delegation finds its request.
-            Assert.Equal(request.MasterRequestCode, service.GetMasterRequestCodeByDelegationId(2101));
+            Assert.Equal(request.MasterRequestCode, service.GetMasterRequestCodeByDelegationId(2401));
             var read = await service.GetById(request.MasterRequestCode.Value);
-            Assert.Equal(((int)RequestTypeSubEnum.EmployeeDelegationRequest, 2101, 1), (read.RequestTypeCode, read.EmployeeDelegationRequestNavigations.EmpDelegationCode, read.WfMasterRequestsSignatures.Count));
+            Assert.Equal(((int)RequestTypeSubEnum.EmployeeDelegationRequest, 2401, 1), (read.RequestTypeCode, read.EmployeeDelegationRequestNavigations.EmpDelegationCode, read.WfMasterRequestsSignatures.Count));
             Assert.True(await Get<IEmployeeDelegationRequestAppService>().Remove(request.MasterRequestCode.Value, Requester) > 0);
             await Assert.ThrowsAnyAsync<NotExistException>(() => Get<IEmployeeDelegationRequestAppService>().GetById(request.MasterRequestCode.Value));
         }

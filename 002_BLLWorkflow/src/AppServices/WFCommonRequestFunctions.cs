@@ -1,4 +1,5 @@
 using AutoMapper;
+using BLL.Workflow.Helper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
@@ -8,6 +9,11 @@ using DALTATO.Firebase.FCM;
 using Models.Workflow;
 using SST.Dapper;
 using System.Collections.Generic;
+using Models.Workflow.Resource;
+using SST.Exceptions;
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using BLL.Workflow.Helper;
 using Models.Workflow.BasicData.Dto;
@@ -247,5 +253,52 @@ namespace BLL.Workflow.AppServices
                 track = _unitOfWork.WfEmployeeTrackRepo.GetEmployeeTrackReturnTrack(employeeCode, requestTypeId)?.TrackId;
             return track.GetValueOrDefault();
         }
+
+        /// <summary>
+        /// Refuses a request dated in a month that the payroll has closed; with
+        /// checkClosingException, a user excepted for the request type may still submit it.
+        /// </summary>
+        protected void ValidateClosingRequest(int requestTypeId, DateTime requestDate, int actionBy, bool checkClosingException = false)
+        {
+            if (!_unitOfWork.WfCommenRepo.CheckPeriodClosed(requestDate.Year, requestDate.Month))
+                return;
+            if (checkClosingException && _unitOfWork.WfCommenRepo.CheckClosingException(requestTypeId, actionBy))
+                return;
+            throw new CustomException(WorkflowCommonRes.MsgPeriodClosed);
+        }
+
+        /// <summary>The uploaded file's place in the user's temporary folder.</summary>
+        protected string GetWorkFlowSourceFileAttachment(string fileName)
+        {
+            return Path.Combine((AppConfiguration.TempArchiveFolder ?? string.Empty) + AppConfiguration.CurrentUserFolderName, fileName);
+        }
+
+        /// <summary>The link of the request's signature page (setting WorkflowUrl + the type's SignatureUrl).</summary>
+        protected string GetSignatureLink(WfRequestTypeDto requestType, long requestId, int userId = 0)
+        {
+            string link = AppConfiguration.Configuration["WorkflowUrl"] + requestType?.SignatureUrl + "?id=" + requestId;
+            return userId > 0 ? link + "&userId=" + userId : link;
+        }
+
+        /// <summary>
+        /// Mails the rendered template to the recipients, when the call asks to send mail
+        /// (SendMailData.IsSendMail); with IsGeneralPassword, to the AlternateReceiveEmail setting
+        /// instead.
+        /// </summary>
+        protected void SendRequestMail(SendCommonMailDto mail)
+        {
+            if (SendMailData == null || !SendMailData.IsSendMail || mail.EmailTemplateDto == null)
+                return;
+            List<string> addresses = SendMailData.IsGeneralPassword
+                ? new List<string> { Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AlternateReceiveEmail")) }
+                : mail.lstMailAddresses.Where(p => p != null && !string.IsNullOrEmpty(p.EMail)).Select(p => p.EMail).ToList();
+            if (!addresses.Any())
+                return;
+            using var message = new MailMessage { From = new MailAddress(AppConfiguration.Configuration["Smtp:From"]), Subject = mail.EmailTemplateDto.Subject, Body = mail.EmailTemplateDto.Body, IsBodyHtml = true };
+            addresses.ForEach(p => message.To.Add(p));
+            using var client = new SmtpClient(AppConfiguration.Configuration["Smtp:Host"], Convert.ToInt32(AppConfiguration.Configuration["Smtp:Port"] ?? "25"));
+            client.Send(message);
+        }
+
     }
 }

@@ -35,5 +35,6 @@ namespace DAL.Workflow.ApplicationContext
         public static string BranchWorkFlowFolder => Configuration["BranchWorkFlowFolder"];
         /// <summary>The address of the workflow site that signature links lead to.</summary>
         public static string WorkflowSiteUrl => Configuration["WorkflowSiteUrl"];
+        public static bool IsHijri => Configuration.GetValue<bool>("IsHijri");
     }
 }

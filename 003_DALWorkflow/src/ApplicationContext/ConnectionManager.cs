@@ -42,6 +42,7 @@ namespace DAL.Workflow.ApplicationContext
         {
             return BranchLst.ElementAtOrDefault(branchId)?.BranchConnectionString ?? BranchConnectionString;
         }
+
     }
 
     public class BranchConnection

@@ -12,5 +12,6 @@ namespace DAL.Workflow.Entities
         public string Body { get; set; }
         public string MessageTemplate { get; set; }
         public byte? SubjectAppendCode { get; set; }
+        public int EmailTemplateId { get; set; }
     }
 }

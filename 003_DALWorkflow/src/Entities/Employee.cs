@@ -23,5 +23,8 @@ namespace DAL.Workflow.Entities
         public double? TotalSalary { get; set; }
         public byte? HRStatusCode { get; set; }
         public byte? LocationCode { get; set; }
+        public int? VacationCalcCode { get; set; }
+        public bool OutAutoWeekendDay { get; set; }
+        public int? CalculateAccordCode { get; set; }
     }
 }

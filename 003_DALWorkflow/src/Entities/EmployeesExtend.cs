@@ -8,5 +8,6 @@ namespace DAL.Workflow.Entities
         public DateTime? ResidenceExpireDate { get; set; }
         public string ResidenceExpireDateHijri { get; set; }
         public string ResidenceNumber { get; set; }
+        public int EmployeeCode { get; set; }
     }
 }

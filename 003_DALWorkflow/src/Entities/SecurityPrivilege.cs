@@ -5,5 +5,7 @@ namespace DAL.Workflow.Entities
         public int SecurityPrivilegeCode { get; set; }
         public int SecurityGroupCode { get; set; }
         public int ScreenCode { get; set; }
+        public int SecurityUserCode { get; set; }
+        public int PrivilegeCode { get; set; }
     }
 }

@@ -16,5 +16,7 @@ namespace DAL.Workflow.Entities
         public int? RequestTypeId { get; set; }
         public WfRequestType RequestType { get; set; }
         public byte? LocationCode { get; set; }
+        public string SendEmailBeforTrackToUserTypes { get; set; }
+        public int? EmailUserTypeBeforTrackTemplateCode { get; set; }
     }
 }

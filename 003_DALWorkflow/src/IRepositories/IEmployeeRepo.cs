@@ -2,6 +2,7 @@ using DAL.Workflow.Entities;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 
+using System;
 namespace DAL.Workflow.IRepositories
 {
     public interface IEmployeeRepo
@@ -16,5 +17,11 @@ namespace DAL.Workflow.IRepositories
         int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString);
         Employee GetById(int employeeCode);
         string GetEmployeeGeneralTypeName(int generalTypeCode, Languages language);
+        void GetEmployeeWorkMinutes(int employeeCode, DateTime date, int startPeriod, out string acTimeIn, out string acTimeOut);
+        TimeAttendance GetEmployeeOverTimeMinutes(int employeeCode, DateTime date, int startPeriod);
+        TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime date, int startPeriod, long? requestId);
+        string GetEmployeeShiftType(int employeeCode, DateTime date, int startPeriod);
+        int GetEmployeeType(int employeeCode, int userTypeId);
+        EmployeesExtend GetEmployeesExtend(int employeeCode);
     }
 }

@@ -14,5 +14,6 @@ namespace DAL.Workflow.IRepositories
         WfTrack GetEmployeeTrackOrByLevel(int employeeCode, int requestTypeId);
         WfEmployeeTrack GetEmployeeTrack(int employeeCode, int requestTypeId, bool withTrack);
         List<WfEmployeeTrack> GetEmployeeTrackOverLoadBudget(int employeeCode, int requestTypeId);
+        bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode);
     }
 }

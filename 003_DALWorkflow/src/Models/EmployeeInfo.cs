@@ -21,5 +21,6 @@ namespace DAL.Workflow.Models
         public string PositionName { get; set; }
         public string PositionNameAr { get; set; }
         public int? LevelCode { get; set; }
+        public string LocationName { get; set; }
     }
 }

@@ -2,8 +2,11 @@ using DAL.Workflow.Entities;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
+using Microsoft.EntityFrameworkCore;
+using System;
 using System.Linq;
 using System.Collections.Generic;
 using SST.Dapper;
@@ -162,6 +165,47 @@ namespace DAL.Workflow.Repositories
         {
             return _context.GeneralTypes.AsNoTracking().Where(p => p.GeneralTypeCode == generalTypeCode)
                 .Select(p => language == Languages.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault();
+        }
+
+        /// <summary>The employee's clock-in and clock-out on the day; empty when there were none.</summary>
+        public void GetEmployeeWorkMinutes(int employeeCode, DateTime date, int startPeriod, out string acTimeIn, out string acTimeOut)
+        {
+            var attendance = GetEmployeeOverTimeMinutes(employeeCode, date, startPeriod);
+            acTimeIn = attendance.AcTimeIn;
+            acTimeOut = attendance.AcTimeOut;
+        }
+
+        /// <summary>
+        /// The employee's attendance on the day: shift times and clock-in and clock-out; a day with
+        /// no record comes back empty.
+        /// </summary>
+        public TimeAttendance GetEmployeeOverTimeMinutes(int employeeCode, DateTime date, int startPeriod)
+        {
+            return GetEmployeeAttendance(employeeCode, date, startPeriod, null)
+                ?? new TimeAttendance { EmployeeCode = employeeCode, AttendanceDate = date.Date };
+        }
+
+        /// <summary>The employee's attendance record of the day; null when there is none.</summary>
+        public TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime date, int startPeriod, long? requestId)
+        {
+            return _context.TimeAttendances.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode && p.AttendanceDate == date.Date);
+        }
+
+        /// <summary>The type of the employee's shift on the day; null when there is no record.</summary>
+        public string GetEmployeeShiftType(int employeeCode, DateTime date, int startPeriod)
+        {
+            return _context.TimeAttendances.Where(p => p.EmployeeCode == employeeCode && p.AttendanceDate == date.Date).Select(p => p.ShiftType).FirstOrDefault();
+        }
+
+        /// <summary>As GetEmployeeType, for a step that names no user.</summary>
+        public int GetEmployeeType(int employeeCode, int userTypeId)
+        {
+            return GetEmployeeType(employeeCode, userTypeId, 0);
+        }
+
+        public EmployeesExtend GetEmployeesExtend(int employeeCode)
+        {
+            return _context.EmployeesExtend.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode);
         }
     }
 }

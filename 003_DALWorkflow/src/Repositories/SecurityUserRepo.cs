@@ -70,5 +70,6 @@ namespace DAL.Workflow.Repositories
         {
             return _context.Set<MobileToken>().Where(p => userIds.Contains(p.UserId) && p.Token != null).Select(p => p.Token).ToList();
         }
+
     }
 }

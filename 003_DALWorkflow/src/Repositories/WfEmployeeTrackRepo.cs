@@ -129,5 +129,16 @@ namespace DAL.Workflow.Repositories
             return _context.WfEmployeeTracks.AsNoTracking()
                 .Where(p => p.RequestTypeId == requestTypeId && p.TrackId != null && userIds.Contains(p.UserId));
         }
+
+        /// <summary>
+        /// Whether the track is one the employee may follow for the request type: their track for the
+        /// type, or one of their tracks for a subtype of it.
+        /// </summary>
+        public bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode)
+        {
+            return EmployeeTracks(employeeCode, requestTypeId).Any(p => p.TrackId == trackCode)
+                || _context.WfOtherEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode);
+        }
+
     }
 }

@@ -14,5 +14,7 @@ namespace Models.Workflow.Resource
         public static string MsgHavePendingRequest => "The employee already has a pending request of this type.";
         public static string MsgRequestUnderProcessing => "The request is being processed and can no longer be changed.";
         public static string MsgGeneralError => "An error occurred; the operation was not completed.";
+        public static string NoCheckInRecordForTodayLabel => "There is no check-in record for this day.";
+        public static string NoCheckOutRecordForTodayLabel => "There is no check-out record for this day.";
     }
 }

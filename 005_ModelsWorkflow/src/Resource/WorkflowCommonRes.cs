@@ -21,5 +21,12 @@ namespace Models.Workflow.Resource
         public static string HelpdeskStatusRejectedLabel => "Rejected";
         public static string MsgEmployeeTrackNotExist => "No track is set for the employee.";
         public static string DayLabel => " days";
+        public static string TimePermissionCodeTrackValidation => "The requests of one list must follow the same track.";
+        public static string TrackCodeRequired => "No track is set for this employee and request type.";
+        public static string AttachmentMandatory => "An attachment is required.";
+        public static string MsgTrackNotValidWithRequestType => "The track does not belong to this employee and request type.";
+        public static string MsgRequestMustBeSubmittedBeforeDate => "The request must be submitted before {0}.";
+        public static string MsgRequestMustBeSubmittedAfterDate => "The request must be submitted after {0}.";
+        public static string MsgPeriodClosed => "The period of this request is closed.";
     }
 }

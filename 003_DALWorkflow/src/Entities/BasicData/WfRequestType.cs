@@ -15,5 +15,7 @@ namespace DAL.Workflow.Entities.BasicData
         public string SignatureUrl { get; set; }
         public byte DisplayUserName { get; set; }
         public string RequsetPrint { get; set; }
+        public bool SignatureRefusedComentMandatory { get; set; }
+        public bool SignatureApprovedComentMandatory { get; set; }
     }
 }
