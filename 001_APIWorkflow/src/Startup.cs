@@ -75,6 +75,7 @@ namespace API.Workflow
             services.AddScoped<IWfEmployeeTrackRepo, WfEmployeeTrackRepo>();
             services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             services.AddScoped<IUserRequestTrackAppService, UserRequestTrackAppService>();
+            services.AddScoped<IOverTimeRequestFinalSignaturesAppService, OverTimeRequestFinalSignaturesAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

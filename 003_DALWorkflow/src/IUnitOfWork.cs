@@ -81,5 +81,7 @@ namespace DAL.Workflow
         IBranchMasterRequestRepo BranchMasterRequestRepo { get; }
         IRequestTypeRepo RequestTypeRepo { get; }
         ISecurityGroupRepo SecurityGroupRepo { get; }
+        ICombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
+        IPermissionRequestRepo PermissionRequestRepo { get; }
     }
 }

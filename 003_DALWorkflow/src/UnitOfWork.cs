@@ -21,6 +21,7 @@ using DAL.Workflow.IRepositories.TrainingCoursesRequests;
 using DAL.Workflow.Repositories.TrainingCoursesRequests;
 using DAL.Workflow.IRepositories.Helpdesk;
 using DAL.Workflow.Repositories.Helpdesk;
+using DAL.Workflow.Repositories.AttendanceRequests;
 
 namespace DAL.Workflow
 {
@@ -170,5 +171,9 @@ namespace DAL.Workflow
         public IRequestTypeRepo RequestTypeRepo => _requestTypeRepo ??= new RequestTypeRepo(_context);
         private ISecurityGroupRepo _securityGroupRepo;
         public ISecurityGroupRepo SecurityGroupRepo => _securityGroupRepo ??= new SecurityGroupRepo(_context);
+        private ICombinedVacationRequestRepo _combinedVacationRequestRepo;
+        public ICombinedVacationRequestRepo CombinedVacationRequestRepo => _combinedVacationRequestRepo ??= new CombinedVacationRequestRepo(_context);
+        private IPermissionRequestRepo _permissionRequestRepo;
+        public IPermissionRequestRepo PermissionRequestRepo => _permissionRequestRepo ??= new PermissionRequestRepo(_context);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Models.Workflow
@@ -15,5 +16,12 @@ namespace Models.Workflow
         public int CurrentUserCode { get; set; }
         public FirebaseRequestDataDto FirebaseRequestDataDto { get; set; }
         public MobileNotificationTemplateDto MobileNotificationTemplate { get; set; }
+        public int NextUserId { get; set; }
+        public int AddBy { get; set; }
+        public int EmployeeCode { get; set; }
+        public DateTime RequestDate { get; set; }
+        public List<int> UsersNotifAfterTrack { get; set; }
+        public int NotificationTemplateCode { get; set; }
+        public MobileNotificationTemplateDto MobileNotificationTemplateAfterTrack { get; set; }
     }
 }

@@ -5,9 +5,10 @@ namespace Models.Workflow
     /// </summary>
     public class FirebaseRequestDataDto
     {
-        public int RequestId { get; set; }
-        public int SignatureId { get; set; }
+        public long RequestId { get; set; }
+        public long SignatureId { get; set; }
         public int RequestType { get; set; }
         public byte RequestStatus { get; set; }
+        public int StepNumber { get; set; }
     }
 }

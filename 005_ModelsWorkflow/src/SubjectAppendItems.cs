@@ -11,5 +11,9 @@ namespace Models.Workflow
         AppendEmployeeEnglishName = 4,
         EmployeeNumber = 5,
         EmployeeName = 6,
+        RequestEmployeeArabicName = EmployeeArabic,
+        RequestEmployeeEnglishName = EmployeeEnglish,
+        EmployeeNameAr = EmployeeArabic,
+        EmployeeNameEn = EmployeeEnglish,
     }
 }

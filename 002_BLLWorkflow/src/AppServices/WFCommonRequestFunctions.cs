@@ -14,6 +14,10 @@ using Models.Workflow.BasicData.Dto;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Mail;
+using System;
+using DAL.Workflow.Models;
+using Models.Workflow.Resource;
+using SST.Exceptions;
 
 namespace BLL.Workflow.AppServices
 {
@@ -211,7 +215,7 @@ namespace BLL.Workflow.AppServices
         /// The link to a request's signature page: the site (WorkflowSiteUrl), the request type's
         /// signature page and the request code, and the user who is to sign when one is given.
         /// </summary>
-        protected string GetSignatureLink(WfRequestTypeDto requestType, int masterRequestCode, int userId = 0)
+        protected string GetSignatureLink(WfRequestTypeDto requestType, long masterRequestCode, int userId = 0)
         {
             var link = (AppConfiguration.WorkflowSiteUrl ?? string.Empty).TrimEnd('/') + "/" + (requestType?.SignatureUrl ?? string.Empty).Trim('/') + "/" + masterRequestCode;
             return userId > 0 ? link + "?userId=" + userId : link;
@@ -233,6 +237,106 @@ namespace BLL.Workflow.AppServices
                 { "RequestStatus", request?.RequestStatus.ToString() }
             };
             return FcmSender.Send(_unitOfWork.SecurityUserRepo.GetMobileTokens(firebaseNotification.UserIdz), english ? template.Title : template.Arabic_Title, english ? template.Body : template.Arabic_Body, data);
+        }
+
+        /// <summary>
+        /// As GetEmployeeByUserType, for a user type that names no given user.
+        /// </summary>
+        protected EmployeeDto GetEmployeeByUserType(int? employeeCode, int userTypeId)
+        {
+            return GetEmployeeByUserType(employeeCode, userTypeId, 0);
+        }
+
+        /// <summary>
+        /// Refuses a request dated in a closed payroll period, when the config value
+        /// WFDependsOnTheMonthOfClosure is on: the open period starts on day WFStartPeriodTransaction
+        /// (at least 1) of the last closed period (Closings), so an earlier date is refused. The
+        /// request type and who acts are the caller's; the rule is the same for all.
+        /// </summary>
+        protected void ValidateClosingRequest(int requestTypeId, DateTime requestDate, int userId)
+        {
+            if (!Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFDependsOnTheMonthOfClosure")))
+                return;
+            int closingYear = _unitOfWork.WfCommenRepo.GetClosingYear();
+            int closingMonth = _unitOfWork.WfCommenRepo.GetClosingMonth(closingYear);
+            int startDay = Math.Max(1, Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFStartPeriodTransaction")));
+            var openFrom = new DateTime(closingYear, closingMonth, startDay);
+            if (requestDate.Date < openFrom)
+                throw new CustomException(string.Format(WorkflowCommonRes.MsgRequestDateInClosedPeriod, openFrom.ToString("yyyy-MM-dd")));
+        }
+
+        /// <summary>
+        /// The mails of a signature, when mail is on (SendMailData): its decision to who added the
+        /// request, the pending template to the next signer, and, once the request is decided, the
+        /// after-track template to the users of the track's SendEmailAfterTrackToUserTypes (each user
+        /// type resolved for the request's employee). Returns the users told after the track, whom
+        /// the push notification tells too.
+        /// </summary>
+        protected List<int> SendSignaturedMail(SignatureMailDto mail)
+        {
+            var usersAfterTrack = new List<int>();
+            if (!SendMailData.IsSendMail)
+                return usersAfterTrack;
+            var requestType = (RequestType)mail.RequestTypeId;
+            SendTemplateMail(new List<EmployeeDto> { GetEmployeeNameByUserId(mail.RequestCreatedBy) }, mail.emailTemplate, requestType, mail, mail.UserId);
+            if (mail.NextUserTrackCode > 0)
+                SendTemplateMail(new List<EmployeeDto> { GetEmployeeNameByUserId(mail.NextUserTrackCode) }, mail.sendingEmailTemplate, requestType, mail, mail.UserId);
+            var track = _unitOfWork.TrackRepo.GetById(mail.TrackCode);
+            if (mail.DepartmentApproval.GetValueOrDefault() != (byte)DepartmentApproval.Pending && track != null && !string.IsNullOrEmpty(track.SendEmailAfterTrackToUserTypes))
+            {
+                var receivers = new List<EmployeeDto>();
+                foreach (int userTypeId in track.SendEmailAfterTrackToUserTypes.Split(',').Select(int.Parse))
+                {
+                    var receiver = GetEmployeeByUserType(_unitOfWork.EmployeeRepo.GetEmployeeType(mail.EmployeeId, userTypeId), userTypeId);
+                    if (receiver != null && receiver.UserId > 0)
+                        receivers.Add(receiver);
+                }
+                SendTemplateMail(receivers, mail.emailTemplateAfterTrack, requestType, mail, mail.UserId);
+                usersAfterTrack = receivers.Select(p => p.UserId).Distinct().ToList();
+            }
+            return usersAfterTrack;
+        }
+
+        private void SendTemplateMail(List<EmployeeDto> receivers, EmailTemplateDto template, RequestType requestType, SignatureMailDto mail, int actionBy)
+        {
+            receivers = receivers.Where(p => p != null).ToList();
+            if (template == null || string.IsNullOrEmpty(template.Body) || receivers.Count == 0)
+                return;
+            if (SendMailData.IsGeneralPassword)
+            {
+                var alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(nameof(ConfigParameterEnum.AlternateReceiveEmail)));
+                receivers.ForEach(p => p.EMail = alternateReceiveEmail);
+            }
+            ExtentionMethods.SendMailWithEmbeddedImagesAsync(requestType, mail.TrackCode, receivers, null, null, template.Subject, template.Body,
+                (int)mail.RequestId, actionBy, SendMailData.IsSendMail, true).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// The push notifications of a signature: its template to who added the request and to the
+        /// next signer, and, once the request is decided, the after-track template to the users told
+        /// after the track. Returns how many went out.
+        /// </summary>
+        protected int SendFirebaseNotificationSig(FirebaseNotificationCommenDto firebaseNotification)
+        {
+            firebaseNotification.UserIdz = new List<int> { firebaseNotification.AddBy, firebaseNotification.NextUserId }.Where(p => p > 0).Distinct().ToList();
+            int sent = SendFirebaseNotification(firebaseNotification);
+            if (firebaseNotification.MobileNotificationTemplateAfterTrack != null && firebaseNotification.UsersNotifAfterTrack != null && firebaseNotification.UsersNotifAfterTrack.Count > 0)
+            {
+                firebaseNotification.UserIdz = firebaseNotification.UsersNotifAfterTrack;
+                firebaseNotification.MobileNotificationTemplate = firebaseNotification.MobileNotificationTemplateAfterTrack;
+                sent += SendFirebaseNotification(firebaseNotification);
+            }
+            return sent;
+        }
+
+        /// <summary>
+        /// Copies a decided request into payroll (ISyncWithPayRollRepo), from the current branch's
+        /// database into its payroll database.
+        /// </summary>
+        protected void SyncWithPayRollRepo(RequestsSignatureModel request)
+        {
+            _unitOfWork.SyncWithPayRollRepo.SyncRequestWithPayRoll(request.RequestTypeCode, ConnectionManager.BranchConnectionString, ConnectionManager.PayrollConnectionString,
+                (byte)request.MainType, request.RequestCode.GetValueOrDefault());
         }
     }
 }

@@ -600,6 +600,7 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.ApplyConfiguration(new NotificationTemplateConfig());
             modelBuilder.ApplyConfiguration(new AppModuleConfig());
             modelBuilder.ApplyConfiguration(new SecurityGroupConfig());
+            modelBuilder.ApplyConfiguration(new ShiftsTypeConfig());
 
             #region Query Filters
             // Every LINQ query on CircularsDecision skips rows whose IsDeleted is true. This

@@ -13,5 +13,6 @@ namespace DAL.Workflow.Entities
         public string CostCenterCode { get; set; }
         public string PositionCode { get; set; }
         public int? LevelCode { get; set; }
+        public int? ShiftCode { get; set; }
     }
 }

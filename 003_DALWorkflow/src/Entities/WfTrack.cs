@@ -16,5 +16,9 @@ namespace DAL.Workflow.Entities
         public int? RequestTypeId { get; set; }
         public WfRequestType RequestType { get; set; }
         public byte? LocationCode { get; set; }
+        public string SendEmailAfterTrackToUserTypes { get; set; }
+        public bool SkippSendEmailAfterTrack { get; set; }
+        public int? EmailUserTypeAfterTrackTemplateCode { get; set; }
+        public int? EmailUserTypeRefusedAfterTrackTemplateCode { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 
@@ -13,5 +14,8 @@ namespace DAL.Workflow.IRepositories
         string GetEmployeeCostCenter(int employeeCode);
         double? GetEmployeeBasicSalary(int employeeCode);
         int GetEmployeeTypeForClient(int employeeCode, int userTypeId, int userId, string connectionString);
+        int GetEmployeeType(int employeeCode, int userTypeId);
+        EmployeeOverTimeAttandace GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriodTransaction);
+        List<EmployeeOverTimeAttandace> GetEmployeeLstOverTimeMinutes(List<int> employeeCodes, DateTime attendanceDate, int startPeriodTransaction);
     }
 }

@@ -27,5 +27,8 @@ namespace DAL.Workflow.IRepositories
         Department GetDepartmentByCode(string departmentCode);
         EmailTemplate GetEmailTemplateByCode(int emailTemplateCode, int branchId = 0);
         EmailTemplate GetEmailTemplate(int templateTypeCode, int levelCode, int? requestTypeCode = null, int branchId = 0, int languageId = 0);
+        ShiftsType GetShiftsType(int shiftCode);
+        bool CheckSignatureRefusedComentMandatory(int requestTypeId);
+        bool CheckSignatureApprovedComentMandatory(int requestTypeId);
     }
 }

@@ -1,12 +1,14 @@
 namespace DAL.Workflow.Models
 {
     /// <summary>
-    /// Request type codes of the recruitment requests; each equals the RequestTypeEnum code of the
+    /// Request type codes of the recruitment and overtime requests; each equals the RequestTypeEnum code of the
     /// same request.
     /// </summary>
     public enum RequestTypes
     {
         AssignmentRequest = RequestTypeEnum.AssignmentRequest,
-        TransferRequest = RequestTypeEnum.TransferRequest
+        TransferRequest = RequestTypeEnum.TransferRequest,
+        Overtime = RequestTypeEnum.OverTimeRequest,
+        OvertimeFinal = RequestTypeEnum.FinalOverTimeRequest
     }
 }

@@ -1,5 +1,8 @@
+using DAL.Workflow.Entities;
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories
@@ -22,6 +25,14 @@ namespace DAL.Workflow.Repositories
         public object GetConfigParameterValueByKey(string key)
         {
             return _context.ConfigParameters.Where(p => p.ConfigKey == key).Select(p => p.ConfigValue).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The rows of the given keys (those that exist).
+        /// </summary>
+        public List<ConfigParameter> GetByIdz(List<string> keys)
+        {
+            return _context.ConfigParameters.AsNoTracking().Where(p => keys.Contains(p.ConfigKey)).ToList();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using DAL.Workflow.Entities;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
@@ -147,6 +149,99 @@ namespace DAL.Workflow.Repositories
                 return employeeCode;
             var parameters = new Dictionary<string, object> { { "UserId", userId } };
             return DapperDataLayer.Query<int?>(connectionString, "select EmployeeCode from dbo.SecurityUser where SecurityUserCode = @UserId", parameters).FirstOrDefault() ?? 0;
+        }
+
+        /// <summary>
+        /// As GetEmployeeType, for a user type that names no given user.
+        /// </summary>
+        public int GetEmployeeType(int employeeCode, int userTypeId)
+        {
+            return GetEmployeeType(employeeCode, userTypeId, 0);
+        }
+
+        /// <summary>
+        /// As GetEmployeeLstOverTimeMinutes, for one employee.
+        /// </summary>
+        public EmployeeOverTimeAttandace GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriodTransaction)
+        {
+            return GetEmployeeLstOverTimeMinutes(new List<int> { employeeCode }, attendanceDate, startPeriodTransaction).First();
+        }
+
+        /// <summary>
+        /// Each employee's attendance on the day, one row per employee: the first check-in and the
+        /// last check-out of the payroll's punches (TimeCheckInOutPureData, not ignored), the minutes
+        /// between them, the employee's shift (ShiftsTypes), and the overtime after it: for a fixed
+        /// shift from its end to the check-out, for a flexible one (time type 2) the minutes worked
+        /// beyond its hours. With no check-in or check-out the window is empty and the minutes 0.
+        /// A day's punches do not depend on the payroll period, so startPeriodTransaction (the
+        /// period's start day) does not narrow them.
+        /// </summary>
+        public List<EmployeeOverTimeAttandace> GetEmployeeLstOverTimeMinutes(List<int> employeeCodes, DateTime attendanceDate, int startPeriodTransaction)
+        {
+            var punches = DapperDataLayer.Query<AttendancePunch>(ConnectionManager.PayrollConnectionString,
+                "SELECT EmployeeCode, MyTime, InOut FROM TimeCheckInOutPureData WHERE EmployeeCode IN @employeeCodes AND MyDate = @attendanceDate AND (Ignored IS NULL OR Ignored = @ignored) ORDER BY MyTime",
+                new Dictionary<string, object> { { "employeeCodes", employeeCodes }, { "attendanceDate", attendanceDate.Date }, { "ignored", false } }).ToList();
+            var shiftCodes = _context.Employees.AsNoTracking().Where(p => employeeCodes.Contains(p.EmployeeCode)).ToDictionary(p => p.EmployeeCode, p => p.ShiftCode ?? 0);
+            var shifts = _context.Set<ShiftsType>().AsNoTracking().Where(p => shiftCodes.Values.Contains(p.ShiftCode)).ToList();
+            var result = new List<EmployeeOverTimeAttandace>();
+            foreach (int employeeCode in employeeCodes.Distinct())
+            {
+                var employeePunches = punches.Where(p => p.EmployeeCode == employeeCode).ToList();
+                TimeSpan? timeIn = ReadTime(employeePunches.Where(p => p.InOut == "I").Select(p => p.MyTime).FirstOrDefault());
+                TimeSpan? timeOut = ReadTime(employeePunches.Where(p => p.InOut == "O").Select(p => p.MyTime).LastOrDefault());
+                shiftCodes.TryGetValue(employeeCode, out int shiftCode);
+                var shift = shifts.FirstOrDefault(p => p.ShiftCode == shiftCode);
+                var attendance = new EmployeeOverTimeAttandace
+                {
+                    EmployeeCode = employeeCode,
+                    AttendanceDate = attendanceDate.Date,
+                    AcTimeIn = FormatTime(timeIn),
+                    AcTimeOut = FormatTime(timeOut),
+                    WorkMinutes = timeIn.HasValue && timeOut.HasValue ? (timeOut.Value - timeIn.Value).TotalMinutes : 0,
+                    ShiftCode = shiftCode,
+                    ShiftTimeFrom = shift != null && shift.ShiftTimeTypeCode == 1 ? shift.ShiftTimeFrom : null,
+                    ShiftTimeTo = shift != null && shift.ShiftTimeTypeCode == 1 ? shift.ShiftTimeTo : null,
+                    ShiftWorkingHours = shift?.WorkingHours ?? 0,
+                    ShifFlexible = shift != null && shift.ShiftTimeTypeCode == 2,
+                    IgnoreMinutesBeforeTimeIn = shift != null && shift.IgnoreMinutesBeforeTimeIn,
+                    overTimeFrom = string.Empty,
+                    overTimeTo = string.Empty
+                };
+                TimeSpan? shiftEnd = ReadTime(attendance.ShiftTimeTo);
+                if (timeIn.HasValue && timeOut.HasValue)
+                {
+                    attendance.overTimeTo = attendance.AcTimeOut;
+                    if (attendance.ShifFlexible)
+                    {
+                        attendance.overTimeFrom = attendance.AcTimeIn;
+                        attendance.overMinutes = Math.Max(0, attendance.WorkMinutes - attendance.ShiftWorkingHours * 60);
+                    }
+                    else if (shiftEnd.HasValue)
+                    {
+                        attendance.overTimeFrom = FormatTime(shiftEnd);
+                        attendance.overMinutes = Math.Max(0, (timeOut.Value - shiftEnd.Value).TotalMinutes);
+                    }
+                }
+                result.Add(attendance);
+            }
+            return result;
+        }
+
+        private static TimeSpan? ReadTime(string time)
+        {
+            return TimeSpan.TryParse(time, out TimeSpan value) ? value : (TimeSpan?)null;
+        }
+
+        private static string FormatTime(TimeSpan? time)
+        {
+            return time.HasValue ? time.Value.ToString(@"hh\:mm") : string.Empty;
+        }
+
+        private class AttendancePunch
+        {
+            public int EmployeeCode { get; set; }
+            public string MyTime { get; set; }
+            public string InOut { get; set; }
         }
     }
 }

@@ -146,5 +146,26 @@ namespace DAL.Workflow.Repositories
                 .OrderBy(p => p.LevelCode == null)
                 .FirstOrDefault();
         }
+
+        public ShiftsType GetShiftsType(int shiftCode)
+        {
+            return _context.Set<ShiftsType>().AsNoTracking().FirstOrDefault(p => p.ShiftCode == shiftCode);
+        }
+
+        /// <summary>
+        /// Whether the request type asks a signer who refuses for a comment.
+        /// </summary>
+        public bool CheckSignatureRefusedComentMandatory(int requestTypeId)
+        {
+            return _context.WfRequestTypes.AsNoTracking().Any(p => p.RequestTypeId == requestTypeId && p.SignatureRefusedComentMandatory);
+        }
+
+        /// <summary>
+        /// Whether the request type asks a signer who approves for a comment.
+        /// </summary>
+        public bool CheckSignatureApprovedComentMandatory(int requestTypeId)
+        {
+            return _context.WfRequestTypes.AsNoTracking().Any(p => p.RequestTypeId == requestTypeId && p.SignatureApprovedCommentMandatory);
+        }
     }
 }

@@ -10,5 +10,6 @@ namespace Models.Workflow.Resource
         public static string MsgUserNotActive => "The user {0} of the track step {1} is not active.";
         public static string MsgUserDelegatorNotActive => "The delegate {0} of the track step {1} is not active.";
         public static string CommentRequired => "The comment is required.";
+        public static string MsgOvertimeAttandanceNotVaild => "the attendance is not valid for the day";
     }
 }

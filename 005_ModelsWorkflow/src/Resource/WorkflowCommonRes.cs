@@ -19,5 +19,13 @@ namespace Models.Workflow.Resource
         public static string HelpdeskStatusWaitingPublishLabel => "Waiting to be published";
         public static string HelpdeskStatusClosedLabel => "Closed";
         public static string HelpdeskStatusRejectedLabel => "Rejected";
+        public static string MsgRequestDateInClosedPeriod => "The request date is in a closed period: the open period starts on {0}.";
+        public static string MsgSignatureRefusedComentMandatory => "A comment is required to refuse.";
+        public static string MsgSignatureApprovedComentMandatory => "A comment is required to approve.";
+        public static string SignatureCommentInverseRequired => "A comment is required to send the request back.";
+        public static string SignatureActionTaken => "This signature has already been acted on.";
+        public static string SignatureNotPendingYourTurn => "This signature is not your turn yet.";
+        public static string SignatureNotPendingInThisUser => "This signature is not pending on you.";
+        public static string MsgCantSaveSignatureBecauseSendEmailAfterTrackToUserTypeNotExist => "The signature cannot be saved: a user to tell after the track does not exist.";
     }
 }

@@ -195,7 +195,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// throwIfNotFound a range that no type covers stops the caller; without it an empty type
         /// comes back.
         /// </summary>
-        private OverTimeTypeDto GetOverTimeFactor(int employeeId, DateTime requestDate, TimeSpan timeFrom, TimeSpan timeTo, bool isNextDay, int methodOFCalculateOvertime, bool throwIfNotFound = false)
+        protected OverTimeTypeDto GetOverTimeFactor(int employeeId, DateTime requestDate, TimeSpan timeFrom, TimeSpan timeTo, bool isNextDay, int methodOFCalculateOvertime, bool throwIfNotFound = false)
         {
             var overTimeType = methodOFCalculateOvertime switch
             {

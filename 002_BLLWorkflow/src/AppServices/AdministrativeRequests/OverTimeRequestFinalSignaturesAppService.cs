@@ -73,7 +73,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             {
                 // Sums the hours per employee over the current page only, so an employee whose
                 // rows span pages shows a partial total.
-                x.TotalHours = Math.Round(overTimeRequestsFinalSignatures.Items.ToList().Distinct().ToList().Where(v => v.EmployeeId == x.EmployeeId).Select(i => i.HoursCount).Sum(), 2);
+                x.TotalHours = Math.Round(overTimeRequestsFinalSignatures.Items.ToList().Distinct().ToList().Where(v => v.EmployeeId == x.EmployeeId).Select(i => i.HoursCount.GetValueOrDefault()).Sum(), 2);
             });
 
             // An empty page is treated as an error instead of returning no rows.

@@ -10,5 +10,6 @@ namespace DAL.Workflow.Entities.BasicData
         public double Factor { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public double? BalanceFactor { get; set; }
     }
 }

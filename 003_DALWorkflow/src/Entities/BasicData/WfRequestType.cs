@@ -13,5 +13,7 @@ namespace DAL.Workflow.Entities.BasicData
         public bool SendEmailNotification { get; set; }
         public bool AsyncWhatsAppMessage { get; set; }
         public string SignatureUrl { get; set; }
+        public bool SignatureApprovedCommentMandatory { get; set; }
+        public bool SignatureRefusedComentMandatory { get; set; }
     }
 }

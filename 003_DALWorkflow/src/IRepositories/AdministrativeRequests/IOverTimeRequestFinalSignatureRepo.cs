@@ -24,5 +24,6 @@ namespace DAL.Workflow.IRepositories.AdministrativeRequests
         int GetSignatureStepNumber(long signatureCode);
         void SaveFinalApprovalOvertimeRequestSignatures(OverTimeRequestFinalSignature model, int delegatedUserCode, int changedBy, DateTime changeDate, int oldUserCode);
         void UpdateFinalApprovalOvertimeRequestSignaturesForNotActiveEmps(OverTimeRequestFinalSignature model);
+        List<OverTimeRequestCalculateEmpOvertimeModel> CalculateEmployeesOvertimeFinal(RequestSearchModel searchModel, Languages language);
     }
 }

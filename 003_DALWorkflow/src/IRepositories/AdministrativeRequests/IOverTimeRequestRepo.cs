@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using DAL.Workflow.Entities.AdministrativeRequests;
 
@@ -12,5 +13,6 @@ namespace DAL.Workflow.IRepositories.AdministrativeRequests
         void Edit(OverTimeRequest entity);
         void Remove(OverTimeRequest entity);
         bool CheckHaveRequestInDate(int employeeId, DateTime requestDate, long? exceptRequestId);
+        List<OverTimeRequest> GetByIdz(List<long> ids);
     }
 }

@@ -588,5 +588,34 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 _context.Entry(overTimeRequest).State = EntityState.Modified;
             }
         }
+
+        /// <summary>
+        /// The searching user's final-approval signatures whose turn it is (Turn 0), under the same
+        /// filters as their list, oldest request day first, with the employee named in the language.
+        /// </summary>
+        public List<OverTimeRequestCalculateEmpOvertimeModel> CalculateEmployeesOvertimeFinal(RequestSearchModel searchModel, Languages language)
+        {
+            return GetOverTimeRequestFinalSignaturesByUserQueryable(searchModel)
+                .Where(p => p.Turn == 0)
+                .OrderBy(p => p.OverTimeRequestCodeNavigation.RequestDate)
+                .Select(p => new OverTimeRequestCalculateEmpOvertimeModel
+                {
+                    OverTimeRequestFinalSignatureId = p.OverTimeRequestFinalSignatureId,
+                    OverTimeRequestId = p.OverTimeRequestId,
+                    EmployeeId = p.OverTimeRequestCodeNavigation.EmployeeId,
+                    EmployeeName = language == Languages.Arabic ? p.OverTimeRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.OverTimeRequestCodeNavigation.EmployeeCodeNavigation.Name,
+                    RequestDate = p.OverTimeRequestCodeNavigation.RequestDate,
+                    TimeFrom = p.OverTimeRequestCodeNavigation.TimeFrom,
+                    TimeTo = p.OverTimeRequestCodeNavigation.TimeTo,
+                    MinutesCount = p.OverTimeRequestCodeNavigation.MinutesCount,
+                    OvertimeTypeCode = p.OverTimeRequestCodeNavigation.OvertimeTypeCode ?? 0,
+                    DependOn = p.OverTimeRequestCodeNavigation.DependOn,
+                    OvertimeEffectCode = p.OverTimeRequestCodeNavigation.OvertimeEffectCode,
+                    CostCenter = p.OverTimeRequestCodeNavigation.CostCenter,
+                    ActualMinutes = p.ActualMinutes,
+                    ActualMinutesMorning = p.ActualMinutesMorning,
+                    ActualMinutesEvening = p.ActualMinutesEvening
+                }).ToList();
+        }
     }
 }

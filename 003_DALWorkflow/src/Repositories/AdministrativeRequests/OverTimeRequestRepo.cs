@@ -3,6 +3,7 @@ using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using Microsoft.EntityFrameworkCore;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories.AdministrativeRequests
@@ -38,6 +39,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 .Include(p => p.TrackCodeNavigation)
                 .Include(p => p.WfOverTimeRequestSignatures)
                 .Include(p => p.WfOverTimeRequestDetails)
+                .Include(p => p.WfOverTimeRequestFinalSignatures)
                 .FirstOrDefault(p => p.OverTimeRequestId == id);
         }
 
@@ -87,6 +89,14 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         {
             return _context.OverTimeRequests.Any(p => p.EmployeeId == employeeId && p.RequestDate.Date == requestDate.Date &&
                                                       p.DepartmentApproval != 2 && p.OverTimeRequestId != (exceptRequestId ?? 0));
+        }
+
+        /// <summary>
+        /// The requests of the given ids, with their tracks, read-only.
+        /// </summary>
+        public List<OverTimeRequest> GetByIdz(List<long> ids)
+        {
+            return _context.OverTimeRequests.AsNoTracking().Include(p => p.TrackCodeNavigation).Where(p => ids.Contains(p.OverTimeRequestId)).ToList();
         }
     }
 }

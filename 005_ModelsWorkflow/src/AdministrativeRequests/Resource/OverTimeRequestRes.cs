@@ -15,5 +15,12 @@ namespace Models.Workflow.AdministrativeRequests.Resource
         public static string MsgUploadEmployeeNotExist => "The employee does not exist.";
         public static string MsgOverTimeTypeNotFound => "No overtime type covers the overtime's time.";
         public static string MsgUploadRowNotValid => "The row is not valid: employee, date, from time and to time are required.";
+        public static string MsgEmpDontHaveVacationByTime => "The employee has no vacation by time on the overtime's day.";
+        public static string MsgEmpDontHavePermissionsRequest => "The overtime names no permission request.";
+        public static string MsgForEmployee => "Employee {0}: ";
+        public static string MsgOvertimeFinalFromTimeAttandanceNotVaild => "The attendance has no check-in or check-out to take the overtime from.";
+        public static string MsgActualMinuteValidation => "The actual overtime is less than the minimum hours.";
+        public static string OverTimeRequired => "The actual overtime must not exceed {0} hours.";
+        public static string OvertimeHoursShouldBeMoreThanOrEqualOverTimeShiftHours => "The actual overtime must be at least the shift's {0} hours.";
     }
 }

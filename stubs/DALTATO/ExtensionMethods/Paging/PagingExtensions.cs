@@ -1,4 +1,4 @@
-// Stands in for the maker's DALTATO.ExtensionMethods.Paging.ToPagingResult: sorts by the requested column, if the type has it, and takes one page.
+// Stands in for the maker's DALTATO.ExtensionMethods.Paging.ToPagingResult: sorts by the requested column, if the type has it, and takes one page (of a DALTATO or an SST page request).
 using System.Linq;
 using System.Linq.Expressions;
 
@@ -21,6 +21,21 @@ namespace DALTATO.ExtensionMethods.Paging
                 Count = query.Count(),
                 Items = query.Skip((request.PageNumber - 1) * request.PageSize).Take(request.PageSize).ToList()
             };
+        }
+
+        /// <summary>
+        /// As above, for a page asked with the SST page request (its SortBy is the sort column).
+        /// </summary>
+        public static PagingResult<T> ToPagingResult<T>(this IQueryable<T> query, SST.ExtensionMethods.Paging.PagingRequest request)
+        {
+            request ??= new SST.ExtensionMethods.Paging.PagingRequest();
+            return query.ToPagingResult(new PagingRequest
+            {
+                PageNumber = request.PageNumber,
+                PageSize = request.PageSize,
+                SortColumn = request.SortBy,
+                SortDirection = request.SortDirection == SST.ExtensionMethods.Paging.SortDirection.Descending ? SortDirection.DESC : SortDirection.ASC
+            });
         }
     }
 }

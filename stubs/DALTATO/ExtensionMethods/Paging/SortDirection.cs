@@ -4,6 +4,7 @@ namespace DALTATO.ExtensionMethods.Paging
     public enum SortDirection
     {
         ASC,
-        DESC
+        DESC,
+        Desc = DESC
     }
 }

@@ -1,6 +1,6 @@
-// Stands in for DALTATO's "record not found" exception: the same as SST's, which the API answers
-// with 404.
-namespace DALTATO.ArchitectureBase.Exceptions
+// Stands in for DALTATO's "record not found" exception under DALTATO.Exceptions: the same as SST's,
+// which the API answers with 404.
+namespace DALTATO.Exceptions
 {
     public class NotExistException : SST.Exceptions.NotExistException
     {
