@@ -2,12 +2,15 @@ using BLL.Workflow._IAppServices.AdministrativeRequests;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Models;
 using Microsoft.Extensions.DependencyInjection;
+using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using OfficeOpenXml;
 using SST.Exceptions;
+using SST.ExtensionMethods.Paging;
 using System;
 using System.IO;
 using System.Linq;
@@ -167,6 +170,138 @@ namespace Workflow.Tests
             Assert.Empty(await service.UploadFile("overtime.csv", Requester));
             // The basic salaries come from a T-SQL query ([dbo].[Salary_Details]) that only SQL Server runs.
             await Assert.ThrowsAsync<Npgsql.PostgresException>(() => service.UploadFile("overtime.xlsx", Requester));
+        }
+
+        // Overtime final approval: Manager then Stranger sign along an ordered track, the request dated yesterday.
+        private const int FinalTrack = 2002, AfterTrackTrack = 2003;
+
+        private OverTimeRequest FinalRequest(int track, params int[] signers)
+        {
+            var context = Get<WorkflowContext>();
+            if (context.WfTracks.Find(FinalTrack) == null)
+            {
+                context.WfTracks.Add(new WfTrack { TrackId = FinalTrack, TrackName = "اعتماد", IsOrdered = true });
+                context.WfTracks.Add(new WfTrack { TrackId = AfterTrackTrack, TrackName = "إبلاغ", IsOrdered = true, SendEmailAfterTrackToUserTypes = ((int)UserTypeEnum.DivisionManager).ToString() });
+                foreach (var (code, name) in new[] { ((byte)1, "Approved"), ((byte)2, "Refused") })
+                    if (context.WfRequestStatus.Find(code) == null)
+                        context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = code, RequestStatusName = name, RequestStatusNameEn = name });
+                if (context.WfRequestTypes.Find((int)RequestTypeEnum.FinalOverTimeRequest) == null)
+                    context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = (int)RequestTypeEnum.FinalOverTimeRequest, RequestTypeName = "اعتماد نهائي" });
+            }
+            var request = new OverTimeRequest
+            {
+                EmployeeId = Requester, RecordAddBy = Requester, RecordAddDate = DateTime.Now, RequestDate = DateTime.Today.AddDays(-1), TrackCode = track, FinalApprovalTrackCode = track, DepartmentApproval = 1,
+                OvertimeTypeCode = OverTimeType, MinutesCount = 120, HoursCount = 2, MinutesCountAfterFactor = 180, HoursCountAfterFactor = 3, Cost = 60, CostCenter = "C1",
+                WfOverTimeRequestFinalSignatures = signers.Select((user, i) => new OverTimeRequestFinalSignature { UserId = user, StepNumber = i + 1, Turn = (byte)(i == 0 ? 0 : 2) }).ToList()
+            };
+            context.OverTimeRequests.Add(request);
+            context.SaveChanges();
+            return request;
+        }
+
+        private static OverTimeRequestFinalSignatureDto Sign(OverTimeRequest request, int step, int user, byte approved, double? minutes) => new OverTimeRequestFinalSignatureDto
+        {
+            OverTimeRequestId = request.OverTimeRequestId, OverTimeRequestFinalSignatureId = request.WfOverTimeRequestFinalSignatures.Single(p => p.StepNumber == step).OverTimeRequestFinalSignatureId,
+            UserId = user, Approved = approved, ActualMinutes = minutes, SignatureDate = DateTime.Now, SignatureComment = "ok", CostCenter = "C1"
+        };
+
+        private void FinalType(bool sendEmailNotification, bool refusedCommentMandatory)
+        {
+            var context = Get<WorkflowContext>();
+            var type = context.WfRequestTypes.Find((int)RequestTypeEnum.FinalOverTimeRequest);
+            (type.SendEmailNotification, type.SignatureRefusedComentMandatory) = (sendEmailNotification, refusedCommentMandatory);
+            context.SaveChanges();
+        }
+
+        [Fact]
+        public void OverTimeFinalSignaturesAreSearchedSignedAndRefused()
+        {
+            var request = FinalRequest(FinalTrack, Manager, Stranger);
+            var search = new RequestSearchDto { SrchUserId = Manager, DeptPending = true, SrchMasterRequestCode = (int)request.OverTimeRequestId, PagingRequest = new PagingRequest() };
+            var row = Assert.Single(Get<IOverTimeRequestFinalSignaturesAppService>().GetOverTimeRequestFinalSignaturesByUser(search).Items);
+            Assert.Equal((request.OverTimeRequestId, "موظف 2001", 2.0, Manager), (row.OverTimeRequestId, row.EmployeeName, row.TotalHours.Value, Get<IOverTimeRequestFinalSignaturesAppService>().GetFinalSignatureById(row.OverTimeRequestFinalSignatureId).UserId));
+            // The second signer's row waits for its turn, so their list is empty: an empty page is "not found".
+            search.SrchUserId = Stranger;
+            Assert.ThrowsAny<NotExistException>(() => Get<IOverTimeRequestFinalSignaturesAppService>().GetOverTimeRequestFinalSignaturesByUser(search));
+
+            Config(ConfigParameters.WFMaxOverTimeHoursCount, "8");
+            try
+            {
+                // The first approval moves the turn on and keeps the cost centre given; the last decides the request.
+                var first = Sign(request, 1, Manager, 1, 90);
+                first.CostCenter = "C2";
+                Assert.Equal(Stranger, Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(first));
+                var signed = Get<IOverTimeRequestFinalSignaturesAppService>().GetFinalSignatureById(first.OverTimeRequestFinalSignatureId.Value);
+                Assert.Equal(((byte)1, 90.0, "C2"), (signed.Turn, signed.ActualMinutes.Value, Get<IUnitOfWork>().OverTimeRequestRepo.GetWithOutSigById(request.OverTimeRequestId).CostCenter));
+                Assert.Equal(0, Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(Sign(request, 2, Stranger, 1, 90)));
+                var approved = Get<IUnitOfWork>().OverTimeRequestRepo.GetWithOutSigById(request.OverTimeRequestId);
+                // 90 minutes at factor 180/120 are 135 factored minutes; at 60 per 3 factored hours they cost 45.
+                Assert.Equal(((byte)1, 90.0, 45.0), (approved.FinalApproval, approved.FinalMinutes.Value, approved.FinalCost.Value));
+
+                // A refusal at any step refuses the request.
+                var refused = FinalRequest(FinalTrack, Manager, Stranger);
+                Assert.Equal(0, Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(Sign(refused, 1, Manager, 2, null)));
+                Assert.Equal((byte)2, Get<IUnitOfWork>().OverTimeRequestRepo.GetWithOutSigById(refused.OverTimeRequestId).FinalApproval);
+            }
+            finally
+            {
+                Config(ConfigParameters.WFMaxOverTimeHoursCount, null);
+            }
+        }
+
+        [Fact]
+        public void OverTimeFinalSignatureRulesStopTheSignature()
+        {
+            var request = FinalRequest(FinalTrack, Manager, Stranger);
+            string Refused(OverTimeRequestFinalSignatureDto dto) => Assert.ThrowsAny<CustomException>(() => Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(dto)).Message;
+
+            // Only the signer whose turn it is signs, once.
+            Assert.Equal("This signature is not your turn yet.", Refused(Sign(request, 2, Stranger, 1, 90)));
+            Assert.Equal("This signature is not pending on you.", Refused(Sign(request, 1, Stranger, 1, 90)));
+            // With no maximum set, any approved hour is too many; a refusal is not held to the hours.
+            Assert.Equal("The actual overtime must not exceed 0 hours.", Refused(Sign(request, 1, Manager, 1, 90)));
+            Config(ConfigParameters.WFMaxOverTimeHoursCount, "3");
+            Config(ConfigParameters.WFMinOverTimeHoursCount, "1");
+            Config(ConfigParameters.WFOverTimeNumberShiftHours, "2.5");
+            try
+            {
+                Assert.Equal("The actual overtime must not exceed 3 hours.", Refused(Sign(request, 1, Manager, 1, 240)));
+                Assert.Equal("The actual overtime is less than the minimum hours.", Refused(Sign(request, 1, Manager, 1, 30)));
+                var balance = Sign(request, 1, Manager, 1, 120);
+                balance.OvertimeEffectCode = (byte)OvertimeEffect.Balance;
+                Assert.Equal("The actual overtime must be at least the shift's 2.5 hours.", Refused(balance));
+
+                // From the list, a refusal needs a comment when the request type asks for it.
+                FinalType(false, true);
+                var refusal = Sign(request, 1, Manager, 2, null);
+                (refusal.FromSaveIndex, refusal.SignatureComment) = (true, null);
+                Assert.Equal("A comment is required to refuse.", Refused(refusal));
+                // From the list, an approval first reads the day's attendance: the payroll's punches (TimeCheckInOutPureData), not on the stand-in.
+                var fromList = Sign(request, 1, Manager, 1, 90);
+                fromList.FromSaveIndex = true;
+                Assert.Throws<Npgsql.PostgresException>(() => Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(fromList));
+
+                // With mails on for the type, the last approval needs the users its track tells afterwards (here a division manager, whom the employee lacks).
+                FinalType(true, false);
+                var told = FinalRequest(AfterTrackTrack, Manager);
+                Assert.Equal("The signature cannot be saved: a user to tell after the track does not exist.", Refused(Sign(told, 1, Manager, 1, 90)));
+
+                Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(Sign(request, 1, Manager, 1, 90));
+                Assert.Equal("This signature has already been acted on.", Refused(Sign(request, 1, Manager, 1, 90)));
+
+                // A day before the open period (from the last closed period on) is closed.
+                Config("WFDependsOnTheMonthOfClosure", "true");
+                var context = Get<WorkflowContext>();
+                context.Closings.Add(new Closing { Pyear = (short)(DateTime.Today.Year + 1), Period = 1 });
+                context.SaveChanges();
+                Assert.StartsWith("The request date is in a closed period", Refused(Sign(request, 2, Stranger, 1, 90)));
+            }
+            finally
+            {
+                FinalType(false, false);
+                foreach (var key in new[] { ConfigParameters.WFMaxOverTimeHoursCount, ConfigParameters.WFMinOverTimeHoursCount, ConfigParameters.WFOverTimeNumberShiftHours, "WFDependsOnTheMonthOfClosure" })
+                    Config(key, null);
+            }
         }
     }
 }
