@@ -76,6 +76,8 @@ namespace API.Workflow
             services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             services.AddScoped<IUserRequestTrackAppService, UserRequestTrackAppService>();
             services.AddScoped<IOverTimeRequestFinalSignaturesAppService, OverTimeRequestFinalSignaturesAppService>();
+            services.AddScoped<IDisclaimerRequestAppService, DisclaimerRequestAppService>();
+            services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -46,3 +46,4 @@ namespace Models.Workflow.Settings.Dto { }
 namespace Models.Workflow.TargetRequests { }
 namespace Models.Workflow.TasksRelatedRequests { }
 namespace Models.Workflow.TransferRequest.Dto { }
+namespace BLL.Workflow.AppServices.RequestLifeCycle { }

@@ -83,5 +83,9 @@ namespace DAL.Workflow
         ISecurityGroupRepo SecurityGroupRepo { get; }
         ICombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
         IPermissionRequestRepo PermissionRequestRepo { get; }
+        IResignationRequestRepo ResignationRequestRepo { get; }
+        IResignationRequestSignatureRepo ResignationRequestSignatureRepo { get; }
+        IDisclaimerRequestSignatureRepo DisclaimerRequestSignatureRepo { get; }
+        IReplacementOrganizationStructureRepo ReplacementOrganizationStructureRepo { get; }
     }
 }

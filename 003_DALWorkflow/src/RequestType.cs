@@ -32,6 +32,8 @@ namespace DAL.Workflow
         TransferRequest = 103,
         BonusRequest = 106,
         ChangeEmployeeDataRequest = 107,
-        NewJobRequest = 109
+        NewJobRequest = 109,
+        Resignation = RequestTypeEnum.ResignationRequest,
+        Disclaimer = 122
     }
 }

@@ -175,5 +175,13 @@ namespace DAL.Workflow
         public ICombinedVacationRequestRepo CombinedVacationRequestRepo => _combinedVacationRequestRepo ??= new CombinedVacationRequestRepo(_context);
         private IPermissionRequestRepo _permissionRequestRepo;
         public IPermissionRequestRepo PermissionRequestRepo => _permissionRequestRepo ??= new PermissionRequestRepo(_context);
+        private IResignationRequestRepo _resignationRequestRepo;
+        public IResignationRequestRepo ResignationRequestRepo => _resignationRequestRepo ??= new ResignationRequestRepo(_context);
+        private IResignationRequestSignatureRepo _resignationRequestSignatureRepo;
+        public IResignationRequestSignatureRepo ResignationRequestSignatureRepo => _resignationRequestSignatureRepo ??= new ResignationRequestSignatureRepo(_context);
+        private IDisclaimerRequestSignatureRepo _disclaimerRequestSignatureRepo;
+        public IDisclaimerRequestSignatureRepo DisclaimerRequestSignatureRepo => _disclaimerRequestSignatureRepo ??= new DisclaimerRequestSignatureRepo(_context);
+        private IReplacementOrganizationStructureRepo _replacementOrganizationStructureRepo;
+        public IReplacementOrganizationStructureRepo ReplacementOrganizationStructureRepo => _replacementOrganizationStructureRepo ??= new ReplacementOrganizationStructureRepo(_context);
     }
 }

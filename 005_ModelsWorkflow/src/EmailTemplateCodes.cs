@@ -38,6 +38,9 @@ namespace Models.Workflow
         TransferRequestAppliedByCitizenToFamilyMember,
         TransferRequestAppliedByCitizenToFamilyMemberAccepted,
         OverTimeRequest = 3,
-        CancelAdministrativeRequest = 60
+        CancelAdministrativeRequest = 60,
+        DepartmentResponseOnRequest = 61,
+        ResignationRequest = 62,
+        RequestDeleted = 63
     }
 }

@@ -338,5 +338,15 @@ namespace BLL.Workflow.AppServices
             _unitOfWork.SyncWithPayRollRepo.SyncRequestWithPayRoll(request.RequestTypeCode, ConnectionManager.BranchConnectionString, ConnectionManager.PayrollConnectionString,
                 (byte)request.MainType, request.RequestCode.GetValueOrDefault());
         }
+
+        /// <summary>
+        /// Mails a request's rendered template to its receivers over SMTP, when mail is on
+        /// (SendMailData).
+        /// </summary>
+        protected void SendRequestMail(SendCommonMailDto model)
+        {
+            ExtentionMethods.SendMailWithEmbeddedImagesAsync((RequestType)model.RequestTypeId, model.TrackCode, model.lstMailAddresses, null, null, model.EmailTemplateDto.Subject,
+                model.EmailTemplateDto.Body, (int)model.RequestId, model.ActionBy, SendMailData.IsSendMail, true).GetAwaiter().GetResult();
+        }
     }
 }

@@ -14,5 +14,6 @@ namespace DAL.Workflow.Entities
         public string PositionCode { get; set; }
         public int? LevelCode { get; set; }
         public int? ShiftCode { get; set; }
+        public short? NationalityCode { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities;
 using System;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
@@ -17,5 +18,7 @@ namespace DAL.Workflow.IRepositories
         int GetEmployeeType(int employeeCode, int userTypeId);
         EmployeeOverTimeAttandace GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriodTransaction);
         List<EmployeeOverTimeAttandace> GetEmployeeLstOverTimeMinutes(List<int> employeeCodes, DateTime attendanceDate, int startPeriodTransaction);
+        int GetNationalityTypeForEmp(int employeeCode);
+        Employee GetById(int employeeCode);
     }
 }

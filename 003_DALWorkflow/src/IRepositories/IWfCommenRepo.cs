@@ -1,3 +1,5 @@
+using System;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 using DAL.Workflow.Entities.BasicData;
@@ -30,5 +32,10 @@ namespace DAL.Workflow.IRepositories
         ShiftsType GetShiftsType(int shiftCode);
         bool CheckSignatureRefusedComentMandatory(int requestTypeId);
         bool CheckSignatureApprovedComentMandatory(int requestTypeId);
+        Position GetPositionByCode(string positionCode);
+        Section GetSection(string sectionCode);
+        bool CheckAuthorization(int userCode, int privilegeCode);
+        List<RequestSignaturesFile> GetRequestsSingFiles(int requestCode, int requestTypeCode);
+        bool RequestDateIsValid(DateTime requestDate, DateTime currentDate, int dayNum, out DateTime? minDate, out DateTime? maxDate);
     }
 }

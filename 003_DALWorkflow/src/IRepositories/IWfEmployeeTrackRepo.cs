@@ -14,5 +14,7 @@ namespace DAL.Workflow.IRepositories
         WfTrack GetEmployeeTrackOrByLevel(int employeeCode, int requestTypeId);
         WfEmployeeTrack GetEmployeeTrack(int employeeCode, int requestTypeId, bool withTrack);
         List<WfEmployeeTrack> GetEmployeeTrackOverLoadBudget(int employeeCode, int requestTypeId);
+        int GetEmployeeTrackCode(int employeeCode, int requestTypeId, bool flowEmployeeSupervisor = true, int substituteRequestCode = 0);
+        bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode);
     }
 }

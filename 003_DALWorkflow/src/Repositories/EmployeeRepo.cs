@@ -243,5 +243,21 @@ namespace DAL.Workflow.Repositories
             public string MyTime { get; set; }
             public string InOut { get; set; }
         }
+
+        /// <summary>
+        /// The nationality type (citizen or foreigner) of the employee's nationality; 0 when unknown.
+        /// </summary>
+        public int GetNationalityTypeForEmp(int employeeCode)
+        {
+            return (from e in _context.Employees.AsNoTracking()
+                    join n in _context.Nationalities.AsNoTracking() on e.NationalityCode equals (short?)n.NationalityCode
+                    where e.EmployeeCode == employeeCode
+                    select n.NationalityTypeCode).FirstOrDefault() ?? 0;
+        }
+
+        public Employee GetById(int employeeCode)
+        {
+            return _context.Employees.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode);
+        }
     }
 }

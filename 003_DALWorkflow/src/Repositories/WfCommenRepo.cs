@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
 using System.Collections.Generic;
 using System;
 using Microsoft.EntityFrameworkCore;
@@ -166,6 +167,49 @@ namespace DAL.Workflow.Repositories
         public bool CheckSignatureApprovedComentMandatory(int requestTypeId)
         {
             return _context.WfRequestTypes.AsNoTracking().Any(p => p.RequestTypeId == requestTypeId && p.SignatureApprovedCommentMandatory);
+        }
+
+        public Position GetPositionByCode(string positionCode)
+        {
+            return _context.Positions.AsNoTracking().FirstOrDefault(p => p.PositionCode == positionCode);
+        }
+
+        public Section GetSection(string sectionCode)
+        {
+            return _context.Sections.AsNoTracking().FirstOrDefault(p => p.SectionCode == sectionCode);
+        }
+
+        /// <summary>
+        /// Whether the user's security group holds the privilege (SecurityPrivilege rows of the
+        /// group).
+        /// </summary>
+        public bool CheckAuthorization(int userCode, int privilegeCode)
+        {
+            var groupCode = _context.SecurityUsers.Where(p => p.SecurityUserCode == userCode).Select(p => p.SecurityGroupCode);
+            return _context.SecurityPrivilege.AsNoTracking().Any(p => p.PrivilegeCode == privilegeCode && groupCode.Contains(p.SecurityGroupCode));
+        }
+
+        /// <summary>
+        /// The files that the signers of a request attached, by request code and request type.
+        /// </summary>
+        public List<RequestSignaturesFile> GetRequestsSingFiles(int requestCode, int requestTypeCode)
+        {
+            return _context.RequestSignaturesFiles.AsNoTracking().Where(p => p.RequestCode == requestCode && p.RequestTypeCode == requestTypeCode).ToList();
+        }
+
+        /// <summary>
+        /// Whether a request date lies within dayNum days of the current date, either way. A date
+        /// after the window gives its last day (minDate), one before it its first day (maxDate).
+        /// </summary>
+        public bool RequestDateIsValid(DateTime requestDate, DateTime currentDate, int dayNum, out DateTime? minDate, out DateTime? maxDate)
+        {
+            minDate = null;
+            maxDate = null;
+            if (requestDate.Date > currentDate.Date.AddDays(dayNum))
+                minDate = currentDate.Date.AddDays(dayNum);
+            else if (requestDate.Date < currentDate.Date.AddDays(-dayNum))
+                maxDate = currentDate.Date.AddDays(-dayNum);
+            return minDate == null && maxDate == null;
         }
     }
 }

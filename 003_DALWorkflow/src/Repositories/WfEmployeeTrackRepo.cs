@@ -129,5 +129,37 @@ namespace DAL.Workflow.Repositories
             return _context.WfEmployeeTracks.AsNoTracking()
                 .Where(p => p.RequestTypeId == requestTypeId && p.TrackId != null && userIds.Contains(p.UserId));
         }
+
+        /// <summary>
+        /// The code of the employee's own track of the request type; else, when
+        /// flowEmployeeSupervisor, that of the employee's section manager; else the employee's track
+        /// of the substitute request type, when one is given; 0 when none.
+        /// </summary>
+        public int GetEmployeeTrackCode(int employeeCode, int requestTypeId, bool flowEmployeeSupervisor = true, int substituteRequestCode = 0)
+        {
+            int? trackId = EmployeeTracks(employeeCode, requestTypeId).Select(p => p.TrackId).FirstOrDefault();
+            if (trackId == null && flowEmployeeSupervisor)
+            {
+                int? supervisor = (from e in _context.Employees
+                                   join s in _context.Sections on e.SectionCode equals s.SectionCode
+                                   where e.EmployeeCode == employeeCode
+                                   select s.ManagerCode).FirstOrDefault();
+                if (supervisor != null)
+                    trackId = EmployeeTracks(supervisor.Value, requestTypeId).Select(p => p.TrackId).FirstOrDefault();
+            }
+            if (trackId == null && substituteRequestCode > 0)
+                trackId = EmployeeTracks(employeeCode, substituteRequestCode).Select(p => p.TrackId).FirstOrDefault();
+            return trackId ?? 0;
+        }
+
+        /// <summary>
+        /// Whether the track is one the employee may file the request type along: one of their own
+        /// tracks of the type, or the one GetEmployeeTrackCode gives.
+        /// </summary>
+        public bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode)
+        {
+            return trackCode != 0 && (EmployeeTracks(employeeCode, requestTypeId).Any(p => p.TrackId == trackCode)
+                || GetEmployeeTrackCode(employeeCode, requestTypeId) == trackCode);
+        }
     }
 }

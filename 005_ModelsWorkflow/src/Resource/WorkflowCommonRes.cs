@@ -27,5 +27,13 @@ namespace Models.Workflow.Resource
         public static string SignatureNotPendingYourTurn => "This signature is not your turn yet.";
         public static string SignatureNotPendingInThisUser => "This signature is not pending on you.";
         public static string MsgCantSaveSignatureBecauseSendEmailAfterTrackToUserTypeNotExist => "The signature cannot be saved: a user to tell after the track does not exist.";
+        public static string TrackCodeRequired => "No track is set for the employee.";
+        public static string MsgHaveConflictWithVacation => "The employee has a vacation on this date.";
+        public static string AttachmentMandatory => "An attachment is required.";
+        public static string MsgTrackNotValidWithRequestType => "The track is not valid for this request type.";
+        public static string MsgCanNotAddRequestForAnotherEmployee => "You can only add this request for yourself.";
+        public static string MsgRequestMustBeSubmittedBeforeDate => "The date must be on or before {0}.";
+        public static string MsgRequestMustBeSubmittedAfterDate => "The date must be on or after {0}.";
+        public static string TermsAndConditionsReadRequired => "The terms and conditions must be read.";
     }
 }

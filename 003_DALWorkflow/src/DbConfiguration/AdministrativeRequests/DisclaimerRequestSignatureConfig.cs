@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.HasKey(e => e.DisclaimerRequestSignatureCode);
 
             builder.ToTable("DisclaimerRequestSignatures", "dbo");
+
+            builder.HasOne(e => e.SecurityUserNavigation).WithMany().HasForeignKey(e => e.UserCode);
         }
     }
 }

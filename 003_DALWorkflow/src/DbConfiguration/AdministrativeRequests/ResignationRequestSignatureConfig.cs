@@ -11,6 +11,8 @@ namespace DAL.Workflow.DbConfiguration.AdministrativeRequests
             builder.HasKey(e => e.ResignationRequestSignatureCode);
 
             builder.ToTable("WF_ResignationRequestSignature", "dbo");
+
+            builder.HasOne(e => e.SecurityUserNavigation).WithMany().HasForeignKey(e => e.UserCode);
         }
     }
 }

@@ -15,5 +15,8 @@ namespace DAL.Workflow.Entities.BasicData
         public string SignatureUrl { get; set; }
         public bool SignatureApprovedCommentMandatory { get; set; }
         public bool SignatureRefusedComentMandatory { get; set; }
+        public byte DisplayUserName { get; set; }
+        public string TermsAndConditionsFileNameAr { get; set; }
+        public string TermsAndConditionsFileNameEn { get; set; }
     }
 }
