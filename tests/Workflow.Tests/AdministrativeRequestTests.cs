@@ -3,6 +3,7 @@ using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Models;
 using Microsoft.Extensions.DependencyInjection;
@@ -182,9 +183,7 @@ namespace Workflow.Tests
             {
                 context.WfTracks.Add(new WfTrack { TrackId = FinalTrack, TrackName = "اعتماد", IsOrdered = true });
                 context.WfTracks.Add(new WfTrack { TrackId = AfterTrackTrack, TrackName = "إبلاغ", IsOrdered = true, SendEmailAfterTrackToUserTypes = ((int)UserTypeEnum.DivisionManager).ToString() });
-                foreach (var (code, name) in new[] { ((byte)1, "Approved"), ((byte)2, "Refused") })
-                    if (context.WfRequestStatus.Find(code) == null)
-                        context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = code, RequestStatusName = name, RequestStatusNameEn = name });
+                Statuses(context);
                 if (context.WfRequestTypes.Find((int)RequestTypeEnum.FinalOverTimeRequest) == null)
                     context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = (int)RequestTypeEnum.FinalOverTimeRequest, RequestTypeName = "اعتماد نهائي" });
             }
@@ -197,6 +196,13 @@ namespace Workflow.Tests
             context.OverTimeRequests.Add(request);
             context.SaveChanges();
             return request;
+        }
+
+        private static void Statuses(WorkflowContext context)
+        {
+            foreach (var (code, name) in new[] { ((byte)1, "Approved"), ((byte)2, "Refused") })
+                if (context.WfRequestStatus.Find(code) == null)
+                    context.WfRequestStatus.Add(new WfRequestStatus { RequestStatusCode = code, RequestStatusName = name, RequestStatusNameEn = name });
         }
 
         private static OverTimeRequestFinalSignatureDto Sign(OverTimeRequest request, int step, int user, byte approved, double? minutes) => new OverTimeRequestFinalSignatureDto
@@ -301,6 +307,131 @@ namespace Workflow.Tests
                 FinalType(false, false);
                 foreach (var key in new[] { ConfigParameters.WFMaxOverTimeHoursCount, ConfigParameters.WFMinOverTimeHoursCount, ConfigParameters.WFOverTimeNumberShiftHours, "WFDependsOnTheMonthOfClosure" })
                     Config(key, null);
+            }
+        }
+
+        // Resignation: employees 2004 and 2005 of Requester's section (managed by Manager) file along ResignTrack.
+        private const int Resigner = 2004, OtherResigner = 2005, ResignTrack = 2004, Reason = 2001;
+
+        private ResignationRequestDto Resignation(int employee, int days = 5, int? by = null)
+        {
+            var context = Get<WorkflowContext>();
+            if (context.WfTracks.Find(ResignTrack) == null)
+            {
+                Statuses(context);
+                context.Positions.Add(new Position { PositionCode = "P2004", Name = "Clerk", ArabicName = "كاتب" });
+                context.Departments.Add(new Department { DepartmentCode = "D2004", Name = "Services", ArabicName = "الخدمات" });
+                foreach (int code in new[] { Resigner, OtherResigner })
+                {
+                    context.Employees.Add(new Employee { EmployeeCode = code, Name = "Employee " + code, ArabicName = "موظف " + code, SectionCode = "S2001", DepartmentCode = "D2004", PositionCode = "P2004" });
+                    context.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, EmployeeCode = code, Name = "User " + code, Arabic_Name = "مستخدم " + code, Active = 1 });
+                    context.WfEmployeeTracks.Add(new WfEmployeeTrack { UserId = code, RequestTypeId = (int)RequestTypeEnum.ResignationRequest, TrackId = ResignTrack });
+                }
+                context.WfTracks.Add(new WfTrack { TrackId = ResignTrack, TrackName = "استقالة", IsOrdered = true, WfTrackDetails = new System.Collections.Generic.List<WfTrackDetail> { new WfTrackDetail { StepNumber = 1, UserTypeId = (int)UserTypeEnum.SectionManager } } });
+                context.WfRequestTypes.Add(new WfRequestType { RequestTypeId = (int)RequestTypeEnum.ResignationRequest, RequestTypeName = "استقالة", RequestTypeNameEn = "Resignation" });
+                context.ResignationReasons.Add(new ResignationReason { ResignationReasonCode = Reason, Name = "Studies", Arabic_Name = "دراسة" });
+                context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = 2001, TemplateTypeCode = (int)EmailTemplateCodes.ResignationRequest, Subject = "Resignation", Body = "@Model.EmployeeName leaves on @Model.ResignationDate" });
+                context.SaveChanges();
+            }
+            return new ResignationRequestDto
+            {
+                EmployeeCode = employee, CreatedBy = by ?? employee, CreationDate = DateTime.Now, ResignationDate = DateTime.Today.AddDays(days), PostingDate = DateTime.Today, ResignationReasonCode = Reason, Comment = "Leaving"
+            };
+        }
+
+        private string ResignationRefused(ResignationRequestDto dto) => Assert.ThrowsAny<CustomException>(() => Get<IResignationRequestAppService>().SaveResignationRequest(dto).GetAwaiter().GetResult()).Message;
+
+        [Fact]
+        public async Task ResignationRequestIsAddedEditedSearchedAndRead()
+        {
+            // With the disclaimer opened on submission, its signatures follow the disclaimer track (here the resignation's).
+            var request = Resignation(Resigner);
+            Config("WFResignationAddDisclaimerRequest", ((int)DisclaimerRequest.AfterSubmittingResignationRequest).ToString());
+            try
+            {
+                await Get<IResignationRequestAppService>().SaveResignationRequest(request);
+            }
+            finally
+            {
+                Config("WFResignationAddDisclaimerRequest", null);
+            }
+
+            // Along the employee's track: the section manager signs first.
+            int code = request.ResignationRequestCode.Value;
+            var stored = Get<IUnitOfWork>().ResignationRequestRepo.GetById(code);
+            Assert.Equal((ResignTrack, ResignTrack, Manager, (byte)0), (stored.TrackCode, stored.DisclaimerTrackCode.Value, Assert.Single(stored.ResignationRequestSignatures).UserCode, Assert.Single(stored.ResignationRequestSignatures).Turn));
+
+            request.Comment = "Changed";
+            request.ModifiedBy = Resigner;
+            await Get<IResignationRequestAppService>().SaveResignationRequest(request);
+            Assert.Equal("Changed", (await Get<IResignationRequestAppService>().GetById(code)).Comment);
+
+            var details = await Get<IResignationRequestAppService>().GetDetails(code, Resigner);
+            Assert.Equal(("موظف 2004", "كاتب", "الخدمات", "دراسة", "مستخدم 2004"), (details.EmployeeName, details.PositionName, details.DepartmentName, details.ResignationReasonName, details.CreatorName));
+            var full = Get<IResignationRequestAppService>().GetFullDetailsNavigation(code);
+            Assert.Equal(("Resignation", Resigner), (full.RequestType.RequestTypeNameEn, full.EmployeeInfo.EmployeeCode));
+
+            // The list shows who the request waits on (by their employee's name); once approved, its creator may cancel it, once.
+            var search = new RequestSearchDto { SrchUserId = Resigner, PagingRequest = new PagingRequest() };
+            var row = Assert.Single(Get<IResignationRequestAppService>().GetAll(search).Items);
+            Assert.Equal((code, "موظف 2002", true, false, "موظف 2002"), (row.ResignationRequestCode, row.UserPendingName, row.IsEdit, row.TrackCanceledExist, row.DisclaimerApprovalName));
+            WorkflowFactory.Scalar($"UPDATE dbo.wf_resignationrequest SET departmentapproval = 1 WHERE resignationrequestcode = {code}");
+            Get<IResignationRequestAppService>().CancelRequest(code, Resigner, DateTime.Now);
+            Assert.True(Get<IResignationRequestAppService>().GetAll(search).Items.Single(p => p.ResignationRequestCode == code).TrackCanceledExist);
+            Assert.ThrowsAny<NotExistException>(() => Get<IResignationRequestAppService>().CancelRequest(code, Resigner, DateTime.Now));
+        }
+
+        [Fact]
+        public async Task ResignationRequestRulesStopTheSave()
+        {
+            // Who files it: someone with privilege over the employee, along a track the employee has.
+            Assert.Equal("You cannot add a request for this employee.", ResignationRefused(Resignation(OtherResigner, by: Stranger)));
+            Assert.Equal("No track is set for the employee.", ResignationRefused(Resignation(Stranger)));
+            Config("WfOnlyEmployeeAddResignationRequest", "true");
+            Config("WFMustRequestBeforeDaysforeignUser", "30");
+            Config("WFAttachmentMandatory", "true");
+            try
+            {
+                Assert.Equal("You can only add this request for yourself.", ResignationRefused(Resignation(OtherResigner, by: Manager)));
+                // The notice: the configured days, else a week either way of today.
+                Assert.Equal("The resignation must be filed at least 30 days before its date.", ResignationRefused(Resignation(OtherResigner)));
+                Config("WFMustRequestBeforeDaysforeignUser", null);
+                Assert.Equal($"The date must be on or before {DateTime.Today.AddDays(7):dd/MM/yyyy}.", ResignationRefused(Resignation(OtherResigner, 20)));
+                Assert.Equal("An attachment is required.", ResignationRefused(Resignation(OtherResigner)));
+            }
+            finally
+            {
+                foreach (var key in new[] { "WfOnlyEmployeeAddResignationRequest", "WFMustRequestBeforeDaysforeignUser", "WFAttachmentMandatory" })
+                    Config(key, null);
+            }
+
+            // No vacation that day, no second request on the date, nor while one is pending.
+            var context = Get<WorkflowContext>();
+            context.VacationRequests.Add(new VacationRequest { EmployeeId = OtherResigner, FromDate = DateTime.Today.AddDays(6), ToDate = DateTime.Today.AddDays(6) });
+            context.SaveChanges();
+            Assert.Equal("The employee has a vacation on this date.", ResignationRefused(Resignation(OtherResigner, 6)));
+            var first = Resignation(OtherResigner);
+            await Get<IResignationRequestAppService>().SaveResignationRequest(first);
+            Assert.Equal("The employee already has a resignation request on this date.", ResignationRefused(Resignation(OtherResigner)));
+            Assert.Equal("The employee already has a pending resignation request, or one made this month.", ResignationRefused(Resignation(OtherResigner, 4)));
+
+            // Only who filed it edits or deletes it; a request not approved is not canceled.
+            first.ModifiedBy = Manager;
+            Assert.Equal("The request cannot be edited: it has been acted on, or you did not add it.", ResignationRefused(first));
+            Assert.Equal("The request cannot be deleted: it has been acted on, or you did not add it.", (await Assert.ThrowsAnyAsync<CustomException>(() => Get<IResignationRequestAppService>().Remove(first.ResignationRequestCode.Value, Manager))).Message);
+            Assert.ThrowsAny<NotExistException>(() => Get<IResignationRequestAppService>().CancelRequest(first.ResignationRequestCode.Value, OtherResigner, DateTime.Now));
+            Assert.True(await Get<IResignationRequestAppService>().Remove(first.ResignationRequestCode.Value, OtherResigner) > 0);
+            await Assert.ThrowsAnyAsync<NotExistException>(() => Get<IResignationRequestAppService>().GetById(first.ResignationRequestCode.Value));
+
+            // The request type's terms must be read when it has them.
+            WorkflowFactory.Scalar($"UPDATE dbo.wf_requesttype SET termsandconditionsfilenameen = 'terms.pdf' WHERE requesttypeid = {(int)RequestTypeEnum.ResignationRequest}");
+            try
+            {
+                Assert.Equal("The terms and conditions must be read.", ResignationRefused(Resignation(OtherResigner)));
+            }
+            finally
+            {
+                WorkflowFactory.Scalar($"UPDATE dbo.wf_requesttype SET termsandconditionsfilenameen = NULL WHERE requesttypeid = {(int)RequestTypeEnum.ResignationRequest}");
             }
         }
     }
