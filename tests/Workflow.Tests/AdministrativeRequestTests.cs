@@ -1,3 +1,4 @@
+using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
@@ -244,9 +245,16 @@ namespace Workflow.Tests
                 // 90 minutes at factor 180/120 are 135 factored minutes; at 60 per 3 factored hours they cost 45.
                 Assert.Equal(((byte)1, 90.0, 45.0), (approved.FinalApproval, approved.FinalMinutes.Value, approved.FinalCost.Value));
 
-                // A refusal at any step refuses the request.
+                // A refusal at any step refuses the request. With mail on, the refusal's template is rendered and mailed
+                // to who filed the request once it is saved (no SMTP server is set here).
                 var refused = FinalRequest(FinalTrack, Manager, Stranger);
-                Assert.Equal(0, Get<IOverTimeRequestFinalSignaturesAppService>().SaveOverTimeFinalSignature(Sign(refused, 1, Manager, 2, null)));
+                var context = Get<WorkflowContext>();
+                context.EmailTemplates.Add(new EmailTemplate { EmailTemplateCode = 2002, TemplateTypeCode = (int)EmailTemplates.OvertimeFinalRequestRefused, Subject = "Refused", Body = "@Model.EmployeeName" });
+                context.SecurityUsers.Find(Requester).Email = "2001@example.com";
+                context.SaveChanges();
+                var service = Get<IOverTimeRequestFinalSignaturesAppService>();
+                service.SendMailData = new SendMailData { IsSendMail = true };
+                Assert.Contains($"request {refused.OverTimeRequestId} of type", Assert.Throws<InvalidOperationException>(() => service.SaveOverTimeFinalSignature(Sign(refused, 1, Manager, 2, null))).Message);
                 Assert.Equal((byte)2, Get<IUnitOfWork>().OverTimeRequestRepo.GetWithOutSigById(refused.OverTimeRequestId).FinalApproval);
             }
             finally
