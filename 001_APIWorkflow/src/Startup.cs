@@ -96,6 +96,9 @@ namespace API.Workflow
             services.AddScoped<IOtherEmployeeTrackRepo, OtherEmployeeTrackRepo>();
             services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
             services.AddScoped<ICombinedVacationsRequestSignatureRepo, CombinedVacationsRequestSignatureRepo>();
+            services.AddScoped<IOverTimeRequestFinalSignaturesAppService, OverTimeRequestFinalSignaturesAppService>();
+            services.AddScoped<IDisclaimerRequestAppService, DisclaimerRequestAppService>();
+            services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             services.AddControllers();
             services.AddAutoMapper(cfg => { }, typeof(Startup).Assembly, typeof(AcademicProfile).Assembly);
             services.AddHangfire(config => config.UseInMemoryStorage());

@@ -73,3 +73,4 @@ namespace FirebaseSender.Services._Base { }
 namespace FirebaseSender.Services.FCM { }
 namespace FirebaseSender.Domains.Notifications { }
 namespace Models.Workflow.RequestsFile.Dto { }
+namespace BLL.Workflow.AppServices.RequestLifeCycle { }

@@ -97,5 +97,9 @@ namespace DAL.Workflow
         IMissionPlaceRepo MissionPlaceRepo { get; }
         List<AuditDataModel> CommitTransaction();
         ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo { get; }
+        IResignationRequestRepo ResignationRequestRepo { get; }
+        IResignationRequestSignatureRepo ResignationRequestSignatureRepo { get; }
+        IDisclaimerRequestSignatureRepo DisclaimerRequestSignatureRepo { get; }
+        IReplacementOrganizationStructureRepo ReplacementOrganizationStructureRepo { get; }
     }
 }

@@ -36,6 +36,8 @@ namespace DAL.Workflow
         ChangeEmployeeDataRequest = 107,
         NewJobRequest = 109,
         ResidenceRequest = EqamaRequest,
-        HealthCertificate = RequestTypeEnum.HealthCertificateRequest
+        HealthCertificate = RequestTypeEnum.HealthCertificateRequest,
+        Resignation = RequestTypeEnum.ResignationRequest,
+        Disclaimer = 122
     }
 }

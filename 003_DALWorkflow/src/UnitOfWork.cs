@@ -222,5 +222,13 @@ namespace DAL.Workflow
         }
 
         public ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo => _combinedVacationsRequestSignatureRepo ??= new CombinedVacationsRequestSignatureRepo(_context);
+        private IResignationRequestRepo _resignationRequestRepo;
+        public IResignationRequestRepo ResignationRequestRepo => _resignationRequestRepo ??= new ResignationRequestRepo(_context);
+        private IResignationRequestSignatureRepo _resignationRequestSignatureRepo;
+        public IResignationRequestSignatureRepo ResignationRequestSignatureRepo => _resignationRequestSignatureRepo ??= new ResignationRequestSignatureRepo(_context);
+        private IDisclaimerRequestSignatureRepo _disclaimerRequestSignatureRepo;
+        public IDisclaimerRequestSignatureRepo DisclaimerRequestSignatureRepo => _disclaimerRequestSignatureRepo ??= new DisclaimerRequestSignatureRepo(_context);
+        private IReplacementOrganizationStructureRepo _replacementOrganizationStructureRepo;
+        public IReplacementOrganizationStructureRepo ReplacementOrganizationStructureRepo => _replacementOrganizationStructureRepo ??= new ReplacementOrganizationStructureRepo(_context);
     }
 }

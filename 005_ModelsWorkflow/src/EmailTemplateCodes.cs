@@ -47,6 +47,9 @@ namespace Models.Workflow
         PermissionSubmitted = 1,
         PermissionRequestDelete = 2,
         CancelRequest = 3,
-        Requests = 4
+        Requests = 4,
+        DepartmentResponseOnRequest = 65,
+        ResignationRequest = 66,
+        RequestDeleted = 67
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Models.Workflow
@@ -18,5 +19,11 @@ namespace Models.Workflow
         public int NotificationTemplateCode { get; set; }
         public int TrackCode { get; set; }
         public string SignatureLink { get; set; }
+        public int NextUserId { get; set; }
+        public int AddBy { get; set; }
+        public int EmployeeCode { get; set; }
+        public DateTime RequestDate { get; set; }
+        public List<int> UsersNotifAfterTrack { get; set; }
+        public MobileNotificationTemplateDto MobileNotificationTemplateAfterTrack { get; set; }
     }
 }

@@ -13,6 +13,10 @@ namespace Models.Workflow
         EmployeeName = 6,
 
         EmployeeNationalityAndName = 1,
-        EmployeeNameAndNationality = 2
+        EmployeeNameAndNationality = 2,
+        RequestEmployeeArabicName = EmployeeArabic,
+        RequestEmployeeEnglishName = EmployeeEnglish,
+        EmployeeNameAr = EmployeeArabic,
+        EmployeeNameEn = EmployeeEnglish,
     }
 }

@@ -26,5 +26,6 @@ namespace DAL.Workflow.Entities
         public int? VacationCalcCode { get; set; }
         public bool OutAutoWeekendDay { get; set; }
         public int? CalculateAccordCode { get; set; }
+        public int? ShiftCode { get; set; }
     }
 }

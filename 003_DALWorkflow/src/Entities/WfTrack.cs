@@ -18,5 +18,9 @@ namespace DAL.Workflow.Entities
         public byte? LocationCode { get; set; }
         public string SendEmailBeforTrackToUserTypes { get; set; }
         public int? EmailUserTypeBeforTrackTemplateCode { get; set; }
+        public string SendEmailAfterTrackToUserTypes { get; set; }
+        public bool SkippSendEmailAfterTrack { get; set; }
+        public int? EmailUserTypeAfterTrackTemplateCode { get; set; }
+        public int? EmailUserTypeRefusedAfterTrackTemplateCode { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using System;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 
@@ -18,10 +19,12 @@ namespace DAL.Workflow.IRepositories
         Employee GetById(int employeeCode);
         string GetEmployeeGeneralTypeName(int generalTypeCode, Languages language);
         void GetEmployeeWorkMinutes(int employeeCode, DateTime date, int startPeriod, out string acTimeIn, out string acTimeOut);
-        TimeAttendance GetEmployeeOverTimeMinutes(int employeeCode, DateTime date, int startPeriod);
         TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime date, int startPeriod, long? requestId);
         string GetEmployeeShiftType(int employeeCode, DateTime date, int startPeriod);
         int GetEmployeeType(int employeeCode, int userTypeId);
         EmployeesExtend GetEmployeesExtend(int employeeCode);
+        EmployeeOverTimeAttandace GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriodTransaction);
+        List<EmployeeOverTimeAttandace> GetEmployeeLstOverTimeMinutes(List<int> employeeCodes, DateTime attendanceDate, int startPeriodTransaction);
+        int GetNationalityTypeForEmp(int employeeCode);
     }
 }

@@ -1,4 +1,6 @@
 using System.Threading.Tasks;
+using System;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 using DAL.Workflow.Entities.BasicData;
@@ -82,5 +84,7 @@ namespace DAL.Workflow.IRepositories
         List<RequestsFile> GetRequestsFiles(long requestId, int requestSourceCode);
         void SaveRequestsFiles(long requestId, int requestSourceCode, List<RequestsFile> files);
         void AddNotification(Notification notification, List<int> userIds);
+        ShiftsType GetShiftsType(int shiftCode);
+        List<RequestSignaturesFile> GetRequestsSingFiles(int requestCode, int requestTypeCode);
     }
 }

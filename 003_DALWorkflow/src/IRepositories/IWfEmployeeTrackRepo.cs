@@ -15,5 +15,6 @@ namespace DAL.Workflow.IRepositories
         WfEmployeeTrack GetEmployeeTrack(int employeeCode, int requestTypeId, bool withTrack);
         List<WfEmployeeTrack> GetEmployeeTrackOverLoadBudget(int employeeCode, int requestTypeId);
         bool CheckIsValidTrack(int employeeCode, int requestTypeId, int trackCode);
+        int GetEmployeeTrackCode(int employeeCode, int requestTypeId, bool flowEmployeeSupervisor = true, int substituteRequestCode = 0);
     }
 }

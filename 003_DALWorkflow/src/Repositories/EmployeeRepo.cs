@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using System;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
@@ -175,16 +176,6 @@ namespace DAL.Workflow.Repositories
             acTimeOut = attendance.AcTimeOut;
         }
 
-        /// <summary>
-        /// The employee's attendance on the day: shift times and clock-in and clock-out; a day with
-        /// no record comes back empty.
-        /// </summary>
-        public TimeAttendance GetEmployeeOverTimeMinutes(int employeeCode, DateTime date, int startPeriod)
-        {
-            return GetEmployeeAttendance(employeeCode, date, startPeriod, null)
-                ?? new TimeAttendance { EmployeeCode = employeeCode, AttendanceDate = date.Date };
-        }
-
         /// <summary>The employee's attendance record of the day; null when there is none.</summary>
         public TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime date, int startPeriod, long? requestId)
         {
@@ -207,5 +198,95 @@ namespace DAL.Workflow.Repositories
         {
             return _context.EmployeesExtend.AsNoTracking().FirstOrDefault(p => p.EmployeeCode == employeeCode);
         }
+
+        /// <summary>
+        /// As GetEmployeeLstOverTimeMinutes, for one employee.
+        /// </summary>
+        public EmployeeOverTimeAttandace GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriodTransaction)
+        {
+            return GetEmployeeLstOverTimeMinutes(new List<int> { employeeCode }, attendanceDate, startPeriodTransaction).First();
+        }
+
+        /// <summary>
+        /// Each employee's attendance on the day, one row per employee: the check-in and check-out of
+        /// the day's attendance record (TimeAttendances), the minutes
+        /// between them, the employee's shift (ShiftsTypes), and the overtime after it: for a fixed
+        /// shift from its end to the check-out, for a flexible one (time type 2) the minutes worked
+        /// beyond its hours. With no check-in or check-out the window is empty and the minutes 0.
+        /// A day's punches do not depend on the payroll period, so startPeriodTransaction (the
+        /// period's start day) does not narrow them.
+        /// </summary>
+        public List<EmployeeOverTimeAttandace> GetEmployeeLstOverTimeMinutes(List<int> employeeCodes, DateTime attendanceDate, int startPeriodTransaction)
+        {
+            var attendances = _context.TimeAttendances.AsNoTracking()
+                .Where(p => employeeCodes.Contains(p.EmployeeCode) && p.AttendanceDate == attendanceDate.Date).ToList();
+            var shiftCodes = _context.Employees.AsNoTracking().Where(p => employeeCodes.Contains(p.EmployeeCode)).ToDictionary(p => p.EmployeeCode, p => p.ShiftCode ?? 0);
+            var shifts = _context.Set<ShiftsType>().AsNoTracking().Where(p => shiftCodes.Values.Contains(p.ShiftCode)).ToList();
+            var result = new List<EmployeeOverTimeAttandace>();
+            foreach (int employeeCode in employeeCodes.Distinct())
+            {
+                var day = attendances.FirstOrDefault(p => p.EmployeeCode == employeeCode);
+                TimeSpan? timeIn = ReadTime(day?.AcTimeIn);
+                TimeSpan? timeOut = ReadTime(day?.AcTimeOut);
+                shiftCodes.TryGetValue(employeeCode, out int shiftCode);
+                var shift = shifts.FirstOrDefault(p => p.ShiftCode == shiftCode);
+                var attendance = new EmployeeOverTimeAttandace
+                {
+                    EmployeeCode = employeeCode,
+                    AttendanceDate = attendanceDate.Date,
+                    AcTimeIn = FormatTime(timeIn),
+                    AcTimeOut = FormatTime(timeOut),
+                    WorkMinutes = timeIn.HasValue && timeOut.HasValue ? (timeOut.Value - timeIn.Value).TotalMinutes : 0,
+                    ShiftCode = shiftCode,
+                    ShiftTimeFrom = day?.ShiftTimeFrom ?? (shift != null && shift.ShiftTimeTypeCode == 1 ? shift.ShiftTimeFrom : null),
+                    ShiftTimeTo = day?.ShiftTimeTo ?? (shift != null && shift.ShiftTimeTypeCode == 1 ? shift.ShiftTimeTo : null),
+                    ShiftWorkingHours = shift?.WorkingHours ?? 0,
+                    ShifFlexible = shift != null && shift.ShiftTimeTypeCode == 2,
+                    IgnoreMinutesBeforeTimeIn = shift != null && shift.IgnoreMinutesBeforeTimeIn,
+                    overTimeFrom = string.Empty,
+                    overTimeTo = string.Empty
+                };
+                TimeSpan? shiftEnd = ReadTime(attendance.ShiftTimeTo);
+                if (timeIn.HasValue && timeOut.HasValue)
+                {
+                    attendance.overTimeTo = attendance.AcTimeOut;
+                    if (attendance.ShifFlexible)
+                    {
+                        attendance.overTimeFrom = attendance.AcTimeIn;
+                        attendance.overMinutes = Math.Max(0, attendance.WorkMinutes - attendance.ShiftWorkingHours * 60);
+                    }
+                    else if (shiftEnd.HasValue)
+                    {
+                        attendance.overTimeFrom = FormatTime(shiftEnd);
+                        attendance.overMinutes = Math.Max(0, (timeOut.Value - shiftEnd.Value).TotalMinutes);
+                    }
+                }
+                result.Add(attendance);
+            }
+            return result;
+        }
+
+        private static TimeSpan? ReadTime(string time)
+        {
+            return TimeSpan.TryParse(time, out TimeSpan value) ? value : (TimeSpan?)null;
+        }
+
+        private static string FormatTime(TimeSpan? time)
+        {
+            return time.HasValue ? time.Value.ToString(@"hh\:mm") : string.Empty;
+        }
+
+
+        /// <summary>
+        /// The nationality type (citizen or foreigner) of the employee's nationality; 0 when unknown.
+        /// </summary>
+        public int GetNationalityTypeForEmp(int employeeCode)
+        {
+            return (from e in _context.Employees.AsNoTracking()
+                    join n in _context.Nationalities.AsNoTracking() on e.NationalityCode equals (short?)n.NationalityCode
+                    where e.EmployeeCode == employeeCode
+                    select n.NationalityTypeCode).FirstOrDefault() ?? 0;
+        }
+
     }
 }

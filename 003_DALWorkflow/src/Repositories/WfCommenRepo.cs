@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using System.Collections.Generic;
 using System;
 using Microsoft.EntityFrameworkCore;
@@ -435,5 +436,19 @@ namespace DAL.Workflow.Repositories
             _context.SaveChanges();
             _context.NotificationUsers.AddRange(userIds.Distinct().Select(p => new NotificationUser { NotificationCode = notification.NotificationCode, UserId = p }));
         }
+
+        public ShiftsType GetShiftsType(int shiftCode)
+        {
+            return _context.Set<ShiftsType>().AsNoTracking().FirstOrDefault(p => p.ShiftCode == shiftCode);
+        }
+
+        /// <summary>
+        /// The files that the signers of a request attached, by request code and request type.
+        /// </summary>
+        public List<RequestSignaturesFile> GetRequestsSingFiles(int requestCode, int requestTypeCode)
+        {
+            return _context.RequestSignaturesFiles.AsNoTracking().Where(p => p.RequestCode == requestCode && p.RequestTypeCode == requestTypeCode).ToList();
+        }
+
     }
 }

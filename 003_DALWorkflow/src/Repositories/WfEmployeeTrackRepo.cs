@@ -140,5 +140,28 @@ namespace DAL.Workflow.Repositories
                 || _context.WfOtherEmployeeTracks.Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeId && p.TrackId == trackCode);
         }
 
+
+        /// <summary>
+        /// The code of the employee's own track of the request type; else, when
+        /// flowEmployeeSupervisor, that of the employee's section manager; else the employee's track
+        /// of the substitute request type, when one is given; 0 when none.
+        /// </summary>
+        public int GetEmployeeTrackCode(int employeeCode, int requestTypeId, bool flowEmployeeSupervisor = true, int substituteRequestCode = 0)
+        {
+            int? trackId = EmployeeTracks(employeeCode, requestTypeId).Select(p => p.TrackId).FirstOrDefault();
+            if (trackId == null && flowEmployeeSupervisor)
+            {
+                int? supervisor = (from e in _context.Employees
+                                   join s in _context.Sections on e.SectionCode equals s.SectionCode
+                                   where e.EmployeeCode == employeeCode
+                                   select s.ManagerCode).FirstOrDefault();
+                if (supervisor != null)
+                    trackId = EmployeeTracks(supervisor.Value, requestTypeId).Select(p => p.TrackId).FirstOrDefault();
+            }
+            if (trackId == null && substituteRequestCode > 0)
+                trackId = EmployeeTracks(employeeCode, substituteRequestCode).Select(p => p.TrackId).FirstOrDefault();
+            return trackId ?? 0;
+        }
+
     }
 }

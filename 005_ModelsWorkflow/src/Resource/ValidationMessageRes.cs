@@ -16,5 +16,6 @@ namespace Models.Workflow.Resource
         public static string MsgGeneralError => "An error occurred; the operation was not completed.";
         public static string NoCheckInRecordForTodayLabel => "There is no check-in record for this day.";
         public static string NoCheckOutRecordForTodayLabel => "There is no check-out record for this day.";
+        public static string MsgOvertimeAttandanceNotVaild => "the attendance is not valid for the day";
     }
 }

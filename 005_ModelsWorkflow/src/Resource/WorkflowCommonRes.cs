@@ -28,5 +28,16 @@ namespace Models.Workflow.Resource
         public static string MsgRequestMustBeSubmittedBeforeDate => "The request must be submitted before {0}.";
         public static string MsgRequestMustBeSubmittedAfterDate => "The request must be submitted after {0}.";
         public static string MsgPeriodClosed => "The period of this request is closed.";
+        public static string MsgRequestDateInClosedPeriod => "The request date is in a closed period: the open period starts on {0}.";
+        public static string MsgSignatureRefusedComentMandatory => "A comment is required to refuse.";
+        public static string MsgSignatureApprovedComentMandatory => "A comment is required to approve.";
+        public static string SignatureCommentInverseRequired => "A comment is required to send the request back.";
+        public static string SignatureActionTaken => "This signature has already been acted on.";
+        public static string SignatureNotPendingYourTurn => "This signature is not your turn yet.";
+        public static string SignatureNotPendingInThisUser => "This signature is not pending on you.";
+        public static string MsgCantSaveSignatureBecauseSendEmailAfterTrackToUserTypeNotExist => "The signature cannot be saved: a user to tell after the track does not exist.";
+        public static string MsgHaveConflictWithVacation => "The employee has a vacation on this date.";
+        public static string MsgCanNotAddRequestForAnotherEmployee => "You can only add this request for yourself.";
+        public static string TermsAndConditionsReadRequired => "The terms and conditions must be read.";
     }
 }

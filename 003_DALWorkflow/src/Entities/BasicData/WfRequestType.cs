@@ -17,5 +17,8 @@ namespace DAL.Workflow.Entities.BasicData
         public string RequsetPrint { get; set; }
         public bool SignatureRefusedComentMandatory { get; set; }
         public bool SignatureApprovedComentMandatory { get; set; }
+        public bool SignatureApprovedCommentMandatory { get; set; }
+        public string TermsAndConditionsFileNameAr { get; set; }
+        public string TermsAndConditionsFileNameEn { get; set; }
     }
 }

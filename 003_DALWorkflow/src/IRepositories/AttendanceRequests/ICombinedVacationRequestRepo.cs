@@ -34,5 +34,6 @@ namespace DAL.Workflow.IRepositories.AttendanceRequests
         bool CheckDuplicateLeaveTransaction(VacationRequest entity);
         IQueryable<VacationRequest> GetVacationForCheckRepeat(long? vacationRequestId, int vacationCode, int employeeId);
         int GetVacationDaysInPeriod(int employeeId, byte vacationTypeId, DateTime fromDate, DateTime toDate, long unitNumber);
+        VacationRequest CheckIfEmpHaveVacationByTime(int employeeId, DateTime fromDate, DateTime toDate);
     }
 }

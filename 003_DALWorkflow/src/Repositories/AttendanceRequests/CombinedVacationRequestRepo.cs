@@ -186,5 +186,17 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 .AsEnumerable()
                 .Sum(p => ((p.ToDate.Date < toDate.Date ? p.ToDate.Date : toDate.Date) - (p.FromDate.Date > fromDate.Date ? p.FromDate.Date : fromDate.Date)).Days + 1);
         }
+
+        /// <summary>
+        /// The employee's hourly vacation (with a time range), not refused, that covers the days from
+        /// fromDate to toDate; null when there is none.
+        /// </summary>
+        public VacationRequest CheckIfEmpHaveVacationByTime(int employeeId, DateTime fromDate, DateTime toDate)
+        {
+            var lastDate = toDate.Date < fromDate.Date ? fromDate.Date : toDate.Date;
+            return _context.VacationRequests.AsNoTracking()
+                .Where(p => p.EmployeeId == employeeId && p.TimeFrom != null && p.TimeTo != null && p.DepartmentApproval != (byte)2)
+                .FirstOrDefault(p => p.FromDate.Date <= fromDate.Date && p.ToDate.Date >= lastDate);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for the maker's DALTATO.ExtensionMethods.Paging.ToPagingResult: sorts by the requested column, if the type has it, and takes one page.
+// Stands in for the maker's DALTATO.ExtensionMethods.Paging.ToPagingResult: sorts by the requested column, if the type has it, and takes one page (of a DALTATO or an SST page request).
 using System.Linq;
 using System.Linq.Expressions;
 
@@ -28,5 +28,6 @@ namespace DALTATO.ExtensionMethods.Paging
         {
             return query.ToPagingResult(request == null ? null : new PagingRequest { PageNumber = request.PageNumber, PageSize = request.PageSize, SortColumn = request.SortBy, SortDirection = (SortDirection)(int)request.SortDirection });
         }
+
     }
 }
