@@ -18,15 +18,12 @@ namespace BLL.Workflow.Mapping
         public AttendanceRequestsProfile()
         {
             CreateMap<SST.ExtensionMethods.Paging.PagingRequest, DALTATO.ExtensionMethods.Paging.PagingRequest>();
-            CreateMap<RequestSearchDto, RequestSearchModel>();
             CreateMap<PermissionRequest, PermissionRequestDto>().ReverseMap();
             CreateMap<TimePermissionsType, TimePermissionsTypeDto>();
             CreateMap<Employee, EmployeeDto>()
                 .ForMember(d => d.English_Name, o => o.MapFrom(s => s.Name))
                 .ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
-            CreateMap<WfRequestType, WfRequestTypeDto>();
             CreateMap<EmailTemplate, EmailTemplateDto>();
-            CreateMap<EmployeeInfo, EmployeeInfoOutPutDto>();
             CreateMap<TimeAttendance, TimeAttendanceDto>();
             CreateMap<VacationRequest, CombinedVacationRequestDto>().ReverseMap();
             CreateMap<CombinedVacationRequestDto, CombinedVacationRequestDto>();

@@ -15,11 +15,8 @@ namespace BLL.Workflow.Mapping
     {
         public HelpdeskProfile()
         {
-            CreateMap<WfRequestStatus, WfRequestStatusDto>();
             CreateMap<SecurityUser, LookupNamesDto>();
-            CreateMap<SecurityUser, SecurityUserDto>();
             CreateMap<Employee, LookupNamesDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
-            CreateMap<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>();
             CreateMap<WfMasterRequestDto, WfMasterRequest>()
                 .ForMember(d => d.MasterRequestCode, o => o.MapFrom(s => s.MasterRequestCode ?? 0))
                 .ForMember(d => d.WfMasterRequestsSignatures, o => o.Ignore())
@@ -29,8 +26,6 @@ namespace BLL.Workflow.Mapping
                 .ForMember(d => d.CreatedByNavigation, o => o.Ignore())
                 .ForMember(d => d.TrackCodeNavigation, o => o.Ignore());
             CreateMap<HelpdeskRequestDto, HelpdeskRequest>().ForMember(d => d.MasterRequestCode, o => o.MapFrom(s => s.MasterRequestCode ?? 0));
-            CreateMap<WfMasterRequestsFileDto, WfMasterRequestsFile>();
-            CreateMap<RequestSearchDto, RequestSearchModel>();
         }
     }
 }

@@ -28,10 +28,7 @@ namespace BLL.Workflow.Mapping
                 .ForMember(d => d.HRApprovalStatusNavigation, o => o.Ignore())
                 .ForMember(d => d.DisclaimerDepartmentApprovalNavigation, o => o.Ignore())
                 .ForMember(d => d.ResignationRequestSignatures, o => o.Ignore());
-            CreateMap<Employee, LookupNamesDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
-            CreateMap<SecurityUser, LookupNamesDto>();
             CreateMap<ResignationReason, LookupNamesDto>();
-            CreateMap<WfRequestStatus, WfRequestStatusDto>();
             CreateMap<ResignationRequestSignature, ResignationRequestSignatureDto>();
             CreateMap<ReplacementOrganizationStructureDto, ReplacementOrganizationStructure>()
                 .ForMember(d => d.ReplacementOrganizationStructureCode, o => o.Ignore());

@@ -21,7 +21,6 @@ namespace BLL.Workflow.Mapping
         public WorkflowCoreProfile()
         {
             CreateMap<WfMasterRequest, WfMasterRequestDto>();
-            CreateMap<WfRequestType, WfRequestTypeDto>();
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>();
             CreateMap<HelpdeskRequest, HelpdeskRequestDto>();
             CreateMap<TrainingCourseRequest, TrainingCourseRequestDto>();
@@ -41,7 +40,6 @@ namespace BLL.Workflow.Mapping
             CreateMap<TransferRequest, TransferRequestDto>();
             CreateMap<BackToWorkRequest, BackToWorkRequestDto>();
             CreateMap<WF_NewJobRequest, NewJobRequestDto>();
-            CreateMap<EmailTemplate, EmailTemplateDto>();
             CreateMap<NotificationTemplate, MobileNotificationTemplateDto>();
         }
     }
