@@ -26,7 +26,7 @@ namespace DALTATO.ExtensionMethods.Paging
         /// <summary>As above, for a page asked in the SST framework's terms.</summary>
         public static PagingResult<T> ToPagingResult<T>(this IQueryable<T> query, SST.ExtensionMethods.Paging.PagingRequest request)
         {
-            return query.ToPagingResult(request == null ? null : new PagingRequest { PageNumber = request.PageNumber, PageSize = request.PageSize, SortColumn = request.SortBy, SortDirection = (SortDirection)(int)request.SortDirection });
+            return query.ToPagingResult((PagingRequest)request);
         }
 
     }
