@@ -11,8 +11,6 @@ using DAL.Workflow.IRepositories.BasicData;
 using DAL.Workflow.IRepositories.General;
 using DAL.Workflow.IRepositories.TrainingCoursesRequests;
 using DAL.Workflow.IRepositories.Helpdesk;
-using Logging;
-using System.Collections.Generic;
 
 namespace DAL.Workflow
 {

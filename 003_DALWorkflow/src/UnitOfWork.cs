@@ -22,9 +22,7 @@ using DAL.Workflow.Repositories.TrainingCoursesRequests;
 using DAL.Workflow.IRepositories.Helpdesk;
 using DAL.Workflow.Repositories.Helpdesk;
 using DAL.Workflow.Repositories.AttendanceRequests;
-using Logging;
 using Microsoft.EntityFrameworkCore;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 

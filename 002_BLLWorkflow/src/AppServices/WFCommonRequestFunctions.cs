@@ -15,15 +15,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using BLL.Workflow.Helper;
 using Models.Workflow.BasicData.Dto;
-using System.Collections.Generic;
-using System.IO;
-using System.Net.Mail;
-using System;
-using DAL.Workflow.Models;
-using Models.Workflow.Resource;
-using SST.Exceptions;
 
 namespace BLL.Workflow.AppServices
 {
@@ -286,15 +278,11 @@ namespace BLL.Workflow.AppServices
         {
             if (SendMailData == null || !SendMailData.IsSendMail || mail.EmailTemplateDto == null)
                 return;
-            List<string> addresses = SendMailData.IsGeneralPassword
-                ? new List<string> { Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AlternateReceiveEmail")) }
-                : mail.lstMailAddresses.Where(p => p != null && !string.IsNullOrEmpty(p.EMail)).Select(p => p.EMail).ToList();
-            if (!addresses.Any())
-                return;
-            using var message = new MailMessage { From = new MailAddress(AppConfiguration.Configuration["Smtp:From"]), Subject = mail.EmailTemplateDto.Subject, Body = mail.EmailTemplateDto.Body, IsBodyHtml = true };
-            addresses.ForEach(p => message.To.Add(p));
-            using var client = new SmtpClient(AppConfiguration.Configuration["Smtp:Host"], Convert.ToInt32(AppConfiguration.Configuration["Smtp:Port"] ?? "25"));
-            client.Send(message);
+            List<EmployeeDto> receivers = SendMailData.IsGeneralPassword
+                ? new List<EmployeeDto> { new EmployeeDto { EMail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AlternateReceiveEmail")) } }
+                : mail.lstMailAddresses;
+            ExtentionMethods.SendMailWithEmbeddedImagesAsync((RequestType)mail.RequestTypeId, mail.TrackCode, receivers, null, null, mail.EmailTemplateDto.Subject,
+                mail.EmailTemplateDto.Body, (int)mail.RequestId, mail.ActionBy, true, true).GetAwaiter().GetResult();
         }
 
 

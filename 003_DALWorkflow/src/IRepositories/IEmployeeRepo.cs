@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using DAL.Workflow.Models;
 
-using System;
 namespace DAL.Workflow.IRepositories
 {
     public interface IEmployeeRepo

@@ -5,12 +5,8 @@ using System.Collections.Generic;
 using DAL.Workflow.Models;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities;
-using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using DAL.Workflow.Entities.BasicData;
 
 namespace DAL.Workflow.IRepositories
 {

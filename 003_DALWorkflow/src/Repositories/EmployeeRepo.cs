@@ -3,13 +3,9 @@ using System;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
-using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
-using Microsoft.EntityFrameworkCore;
-using System;
 using System.Linq;
-using System.Collections.Generic;
 using SST.Dapper;
 
 namespace DAL.Workflow.Repositories

@@ -7,15 +7,9 @@ using DAL.Workflow.Models;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
-using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories;
-using Microsoft.EntityFrameworkCore;
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using Microsoft.EntityFrameworkCore;
-using DAL.Workflow.Entities.BasicData;
 
 namespace DAL.Workflow.Repositories
 {
